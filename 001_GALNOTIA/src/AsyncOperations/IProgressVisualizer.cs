@@ -1,0 +1,26 @@
+/*
+ * Declares what a progress display offers: title and action text, an InitProgress range,
+ * ReportProgress, Complete, and a pollable CancelReqested; order isn't enforced.
+ */
+using System.Windows.Forms;
+
+using Nevron.Presentation;
+using Nevron.UI;
+using Nevron.UI.WinForm.Controls;
+using Nevron.UI.WinForm.Form;
+using Nevron.UI.WinForm.Docking;
+using Nevron.Presentation.Windows;
+
+namespace GALNOTIA.AsyncOperations
+{
+    public interface IProgressVisualizer
+    {
+        bool CancelReqested { get; }
+
+        void SetProgressTitle(string text);
+        void SetProgressAction(string text);
+        void InitProgress(int min, int max);
+        void ReportProgress(int current);
+        void Complete();
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares a handler signature taking a sender object and CollapsedEventArgs.
+ */
+using System.Windows.Forms;
+
+namespace GALNOTIA.ExpandableDataGridView
+{
+    public delegate void CollapsedEventHandler( object sender, CollapsedEventArgs e );
+}

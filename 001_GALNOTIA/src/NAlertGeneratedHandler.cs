@@ -1,0 +1,9 @@
+/*
+ * Declares a handler that receives one AlertDetails and no sender object.
+ */
+using GALNOTIA.DataFeed;
+
+namespace GALNOTIA
+{
+    public delegate void AlertGeneratedEventHandler(AlertDetails alert);
+}

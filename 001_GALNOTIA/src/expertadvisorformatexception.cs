@@ -1,0 +1,13 @@
+using System;
+
+namespace GALNOTIA{
+    internal class ExpertAdvisorFormatException : Exception{
+
+        public ExpertAdvisorFormatException(string message)
+            : base(message){
+
+        }
+
+    }
+
+}
