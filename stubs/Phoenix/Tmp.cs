@@ -1,0 +1,1 @@
+namespace Phoenix { public class Socket {} }
