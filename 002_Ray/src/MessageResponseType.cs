@@ -1,0 +1,4 @@
+namespace Ray
+{
+    public delegate void MessageResponse(string message);
+}

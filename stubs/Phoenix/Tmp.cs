@@ -1,1 +1,0 @@
-namespace Phoenix { public class Socket {} }
