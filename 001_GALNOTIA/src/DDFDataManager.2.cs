@@ -1,7 +1,6 @@
 using GALNOTIA.DataFeed;
 using Newtonsoft.Json;
 using Ray;
-using Svg;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,11 +8,10 @@ using System.Linq;
 using System.Resources;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using StrategyWorking;
 
 namespace GALNOTIA
 {
-    public partial class DDFDataManager : DataManager
+    public partial class ctlData : DataManager
     {
         public PriceUpdate GetLastPriceAndVolume(Contract contract, bool SystemWatch = false)
         {

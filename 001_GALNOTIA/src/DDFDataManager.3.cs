@@ -8,7 +8,7 @@ using ListViewItem = System.Windows.Forms.ListViewItem;
 
 namespace GALNOTIA
 {
-	public partial class DDFDataManager : DataManager
+	public partial class ctlData : DataManager
 	{
 		private static readonly object _object = new object();
 

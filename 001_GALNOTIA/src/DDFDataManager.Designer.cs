@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace GALNOTIA
 {
-    public partial class DDFDataManager : DataManager
+    public partial class ctlData : DataManager
     {
         void MarketDataSource_ContractStartEndEvent(string exchange, string action)
         {

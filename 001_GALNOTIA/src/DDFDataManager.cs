@@ -1,12 +1,10 @@
+global using DDFDataManager = GALNOTIA.ctlData;
 using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
-using M4.StockChartControl;
-using Modulus.Apr.ETrade;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -16,7 +14,7 @@ using TradeScriptLib;
 
 namespace GALNOTIA
 {
-    public partial class DDFDataManager : DataManager
+    public partial class ctlData : DataManager
     {
         public void UpdateGridColorsAndIcons(string style)
         {

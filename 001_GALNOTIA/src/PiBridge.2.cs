@@ -4,26 +4,10 @@
  */
 using System.Windows.Forms;
 
-using ModulusFE.BackOffice;
-using Nevron.Presentation.Windows;
 using Nevron.UI;
 
 using GALNOTIA.DataFeed;
-using M4.LoginManagement;
-using M4.Structs;
-using M4.Communication;
 using Nevron.UI.WinForm.Controls;
-using System.Data.SqlServerCe;
-using Nevron.Serialization.Html;
-using ModulusFE.Ticker_PluginEngine;
-using ModulusFE.Ticker;
-using ModulusFE.CoreFeatures;
-using ModulusFE.AppAdministration;
-using ModulusFE.Balancer;
-using ModulusFE.Structs;
-using ModulusFE.Ticker.Features;
-using ModulusFE.MarketViewUtil;
-using M4.Utilities;
 
 namespace GALNOTIA
 {
@@ -36,7 +20,8 @@ namespace GALNOTIA
         MOCK = 1,
         SEMIAUTO = 2,
         FULLYAUTO = 3,
-        TWOWAYSEMI = 4
+        TWOWAYSEMI = 4,
+        GENERATEONLY = 5
     }
     /// <summary>
     /// Receives only the new bool state, with no sender, so a handler shared by several checkboxes

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Modulus.Evo2;
-using System.Data.SqlServerCe;
 
 namespace GALNOTIA
 {

@@ -6,21 +6,14 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
-using Nevron.Math;
 using GALNOTIA.DataFeed;
-using Modulus.CantorDriver;
-using M4.Backtest;
 using Nevron.UI.WinForm.Docking;
 using System.Xml.Serialization;
 using M4.Properties;
-using Nevron.ChartWizard;
 using System.Management;
-using TradeScript;
 using System.Drawing;
 using Ray;
-using Ray.FileStorage;
 using GALNOTIA.Forms;
-using M4.Utilities;
 
 namespace GALNOTIA
 {

@@ -14,10 +14,6 @@ namespace GALNOTIA
 {
     public partial class frmMain : NForm
     {
-        private NStatusBar nStatusBar1;
-        public NStatusBarPanel nStatusBarPanel3;
-        public NStatusBarPanel nStatusBarPanel4;
-
         private void mnuDataLogin_Click(object sender, CommandEventArgs e)
         {
 

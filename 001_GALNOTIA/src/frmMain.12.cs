@@ -3,12 +3,9 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Timers;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Reflection;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
-using Nevron.UI.WinForm.Layout;
-using Nevron.Chart;
 using System.ServiceModel;
 using System.Security.Cryptography;
 using System.Web;
@@ -17,12 +14,9 @@ using System.Runtime.CompilerServices;
 using Newtonsoft;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PiTrading;
-using m4.Core;
 using Microsoft.Win32;
 using GALNOTIA;
 using GALNOTIA.User_Controls;
-using Modulus.Evo2;
 using Ray;
 
 namespace GALNOTIA

@@ -7,15 +7,11 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using M4.Evolutionary;
-using Modulus.TradeScript;
-using Nevron.Chart;
 using Nevron.GraphicsCore;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
 using Newtonsoft.Json.Linq;
-using NewsWidget;
 
 namespace GALNOTIA
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlServerCe;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -15,13 +14,11 @@ using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
 using M4.Properties;
 using GALNOTIA.User_Controls;
-using M4.Utilities;
 using Microsoft.CSharp.RuntimeBinder;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
 using Newtonsoft.Json;
 using PiCHARTLib;
-using zlib;
 
 namespace GALNOTIA
 {
@@ -182,7 +179,7 @@ namespace GALNOTIA
             if (GetIdleTime() > Global.Timeout && reLogin == null|| Global.LatestCurrentTime.ToShortTimeString().Contains("3:00 AM") && reLogin == null)
             {
 
-                uint IdleTime = frmMain.GetIdleTime();
+                uint IdleTime = GetIdleTime();
                 using (Forms.frmUserInactiveReLogin reLoginLocal = reLogin = new Forms.frmUserInactiveReLogin(this, IdleTime))
                 {
                    frmMainUpdateTimetimer.Stop();
@@ -364,7 +361,7 @@ namespace GALNOTIA
 
         private void mnuFilePiLock_Click(object sender, CommandEventArgs e)
         {
-            uint IdleTime = frmMain.GetIdleTime();
+            uint IdleTime = GetIdleTime();
             reLogin = new Forms.frmUserInactiveReLogin(this, IdleTime);
 
             if (reLogin != null)

@@ -1,6 +1,5 @@
 namespace GALNOTIA
 {
-    using Modulus.Evo2.SDK;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -12,13 +11,10 @@ namespace GALNOTIA
     using System.Management;
     using System.Net.NetworkInformation;
     using System.Windows.Forms;
-    using M4.BarManager;
     using System.Media;
     using System.Collections.Concurrent;
     using Nevron.UI.WinForm.Docking;
     using Nevron.UI.WinForm.Controls;
-    using Modulus.Evo2;
-    using APRXUTILLib;
 
     public partial class frmMain : NForm
     {

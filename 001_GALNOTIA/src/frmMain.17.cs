@@ -19,19 +19,12 @@ using System.Management;
 using System.Text.RegularExpressions;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
-using Nevron.UI.WinForm.Editors;
-using Nevron.UI.WinForm.Layout;
-using GALNOTIA.Resources;
 using GALNOTIA.Forms;
-using GALNOTIA.Lib;
-using GALNOTIA.Download;
 using Modulus;
 
 using Microsoft.CSharp;
 using System.Security.Cryptography;
-using Modulus.License;
 using System.Runtime.CompilerServices;
-using Nevron.UI.WinForm.Tabs;
 #endregion
 
 namespace GALNOTIA

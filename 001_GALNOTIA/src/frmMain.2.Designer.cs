@@ -1,7 +1,6 @@
 namespace GALNOTIA
 {
     using System;
-    using System.Data.SqlServerCe;
     using System.Media;
     using System.Windows.Forms;
     using System.Web;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Nevron.UI.WinForm.Controls;
 using System.ComponentModel;
 using Nevron.UI.WinForm.Docking;
-using DDFDataManager;
 using System.IO;
 using Nevron.UI;
 using Newtonsoft.Json;
@@ -12,10 +11,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ServiceModel;
-using System.Data.SqlServerCe;
 using GALNOTIA.Properties;
-using Modulus.TradeScript;
-using ModulusFE.APR;
 
 namespace GALNOTIA
 {

@@ -66,11 +66,5 @@ namespace GALNOTIA
             }
 
         }
-
-        internal NDocumentManager m_DocMan;
-        ctlData m_ctlData;
-        public GALNOTIA.User_Controls.ctlAlertManager ctlAlertManager;
-        internal NCommand mnuGeneratedAlerts;
-        NCommand mnuAlertManager;
     }
 }

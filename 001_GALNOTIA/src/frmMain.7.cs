@@ -9,7 +9,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml;
-using Nevron.Presentation;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
@@ -20,17 +19,11 @@ using GALNOTIA.User_Controls;
 using FeedLister = GALNOTIA.User_Controls.NewToken_Management.FeedLister;
 using GALNOTIA.DataFeed;
 using GALNOTIA.modulusfe.platform;
-using M4.num2words;
 using Service = GALNOTIA.modulusfe.platform.Service;
-using M4.chn.wso.platform;
 using M4.Properties;
-using M4.Updater;
 using Ray;
-using M4.TSServer;
 using System.Security.Policy;
-using M4.LinqToExcel.Extensions;
 using System.Security.Cryptography;
-using M4.wcf;
 using System.Threading;
 
 namespace GALNOTIA

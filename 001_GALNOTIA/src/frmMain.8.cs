@@ -11,16 +11,9 @@ using System.Timers;
 using Nevron.UI.WinForm;
 using Nevron.UI.WinForm.Docking;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.TargetBar;
-using Nevron.UI.WinForm.EventsArgs;
-using Nevron.UI.WinForm.Taskbar;
-using PiChartsLib;
-using Nevron.UI.WinForm.Layout;
-using Nevron.UI.WinForm.Shortcuts;
 using System.Linq;
 using GALNOTIA.Forms;
 using GALNOTIA.DataFeed;
-using Modulus.License;
 using System.Diagnostics.Eventing.Reader;
 using System.Runtime.Versioning;
 

@@ -5,18 +5,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
 using PiCHARTLib;
-using PiCHARTLib.MapConstant;
-using PiCHARTLib.Map;
-using GALNOTIA.NChart;
-using Modulus.Evo2;
-using ModulusFE;
-using Pitrade;
-using Modulus.TradeScript;
-using Nevron.UI.WinForm.Layout;
 using System.ServiceModel;
 using Nevron.UI;
 using Nevron.UI.WinForm.Docking;
-using Modulus.SocketModule;
 using System.Net.Sockets;
 using System.Management;
 

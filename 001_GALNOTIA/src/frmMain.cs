@@ -11,16 +11,11 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using GALNOTIA.Forms;
-using DDFDataManager;
+using PriceUpdate = GALNOTIA.ctlData.PriceUpdate;
 using GALNOTIA.DataFeed;
 using GALNOTIA.User_Controls;
 using M4.Properties;
-using Modulus.APR;
-using Modulus.Evo;
-using Modulus.License;
-using Modulus.Piconnect;
 using Newtonsoft.Json;
-using Nevron.Drawing;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
 using Ray;
@@ -38,14 +33,8 @@ using Rectangle = System.Drawing.Rectangle;
 using TextBox = System.Windows.Forms.TextBox;
 using TrackBar = System.Windows.Forms.TrackBar;
 using Shortcut = GALNOTIA.Forms.Shortcut;
-using TradingPlatform.AmiConnectLib.Util;
-using Nevron.System;
 using Timer = System.Windows.Forms.Timer;
 using System.Security.Policy;
-using ModulusFE.APR;
-using TradingPlatform.AmiConnectLib.Models;
-using Nevron.Imaging;
-using Nevron.UI.Protection;
 
 namespace GALNOTIA
 {
@@ -249,7 +238,6 @@ namespace GALNOTIA
 
         #region Designer Fields
 
-        private IContainer components;
         internal ImageList darkChartIcons;
         internal ImageList m_ImgList3;
         internal Timer tmrClearAlerts;

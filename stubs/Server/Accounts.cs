@@ -17,9 +17,12 @@ sealed class User
     public bool twofa_enabled, reset_two_fa, reset_password;
     public Dictionary<int, string> answers = new();
     public List<string> exchanges = new();
+    /// <summary>The starting balance, demat holdings and carried-forward positions.</summary>
     public decimal cash;
+    public List<Lot> holdings = new(), positions = new();
     /// <summary>A TOTP secret handed out by the set-up, active once a code from it is validated.</summary>
     [JsonIgnore] public string NewSecret;
+    [JsonIgnore] public decimal PaidIn, PaidOut;
 }
 
 sealed class Session
@@ -54,6 +57,11 @@ static class Accounts
     public static Session SessionOf(string header)
     {
         lock (Lock) return Sessions.GetValueOrDefault(header.Split(',')[0].Trim());
+    }
+
+    public static User UserOf(string clientId)
+    {
+        lock (Lock) return _users.Values.FirstOrDefault(u => Same(u.client_id, clientId));
     }
 
     static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();

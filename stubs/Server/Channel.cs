@@ -1,7 +1,7 @@
 // Stand-in for the broker's push channel: the server side of Phoenix channels (serializer v1, JSON objects) at
 // /socket/websocket. The token parameter names the session; topic "h" is joined, heartbeats and the s:n / s:am
 // registrations are answered, and n:order, n:trade, n:alert and n:am are pushed to the user's sockets.
-// POST /admin/message {"target":"all"|login_id,"message"} is the admin console.
+// POST /admin/message {"target":"all"|login_id,"message"} is the admin console; a message to all is also news.
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -43,6 +43,7 @@ static class PhoenixChannel
             string target = (string)b["target"] ?? "all", message = (string)b["message"];
             if (string.IsNullOrEmpty(message)) return Rest.Error("message is required");
             int n = Send(k => target == "all" || k.Session.User.login_id == target, "n:am", new JObject { ["raw_message"] = message });
+            if (target == "all") News.Add("Message from the broker", message);
             return Rest.Ok($"Sent to {n} socket(s)", new { delivered = n });
         });
     }

@@ -111,6 +111,14 @@ static class History
         return Market.All.FirstOrDefault(c => c.Exchange == ex && (c.Code == name || c.Symbol.ToLowerInvariant() == name || c.TradingSymbol.ToLowerInvariant() == name));
     }
 
+    /// <summary>The daily bars before today (IST), for the year's range and the screeners.</summary>
+    public static List<long[]> Past(Contract c)
+    {
+        var ist = new DateTime(1970, 1, 1).AddSeconds(19800);
+        long today = (long)(DateTime.UtcNow.AddSeconds(19800).Date - ist).TotalSeconds;
+        return Bars(c, Day, 1, 0, 0).Where(b => b[0] < today).ToList();
+    }
+
     /// <summary>Bars {time, open, high, low, close, volume} (wire prices) in the exchange's sessions between start and end.</summary>
     static List<long[]> Bars(Contract c, short code, int barSize, long start, long end)
     {

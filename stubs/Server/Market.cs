@@ -1,6 +1,6 @@
 // Stand-in for the exchanges behind the broker: the contracts of data/contracts.json with their prices, moved by a
-// small random walk every second, 5-level depth around the price, and the contract routes v2/contracts.json and
-// v2/scripinfo of the REST API.
+// small random walk every second and by each fill, held within the circuit band, 5-level depth around the price,
+// the index members the screeners filter on, and the contract routes v2/contracts.json, v2/scripinfo and v1/contract.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,10 +14,10 @@ using Ray;
 
 sealed class Contract
 {
-    public string Segment, Exchange, Code, Symbol, TradingSymbol, Series, Company, Kind;
+    public string Segment, Exchange, Code, Symbol, TradingSymbol, Series, Company, Kind, Isin;
     public bool Index;
     public int Lot;
-    public double Tick, Strike;
+    public double Tick, Strike, Band, YearHigh, YearLow;
     public DateTime? Expiry;
     // Market state.
     public double Price, Close, Open, High, Low, Turnover;
@@ -32,8 +32,8 @@ sealed class Contract
     public int Wire(double p) => (int)Math.Round(p * Scale);
     public double Round(double p) => Math.Max(Tick, Math.Round(Math.Round(p / Tick) * Tick, 4));
     public bool Tradable => !Index;
-    public double UpperCircuit => Index ? 0 : Round(Close * 1.2);
-    public double LowerCircuit => Index ? 0 : Round(Close * 0.8);
+    public double UpperCircuit => Index ? 0 : Round(Close * (1 + Band / 100));
+    public double LowerCircuit => Index ? 0 : Round(Close * (1 - Band / 100));
 }
 
 static class Market
@@ -41,6 +41,8 @@ static class Market
     public static readonly object Lock = new();
     public static readonly List<Contract> All = new();
     public static readonly Dictionary<string, (TimeSpan Open, TimeSpan Close)> Sessions = new();
+    /// <summary>Trading symbols of the NSE equities in each index the screeners name (nifty_50 ...).</summary>
+    public static Dictionary<string, string[]> Members;
     /// <summary>Raised under Lock after every price step.</summary>
     public static event Action Stepped;
     static Timer _timer;
@@ -57,13 +59,19 @@ static class Market
                 Segment = (string)e["segment"], Exchange = (string)e["exchange"], Code = (string)e["code"], Company = (string)e["company"] ?? "",
                 Symbol = (string)e["symbol"], TradingSymbol = (string)e["trading_symbol"], Series = (string)e["series"] ?? "", Kind = (string)e["kind"],
                 Index = (bool?)e["index"] ?? false, Lot = (int?)e["lot"] ?? 1, Tick = (double)e["tick"], Strike = (double?)e["strike"] ?? 0,
+                Isin = (string)e["isin"] ?? "", Band = (double?)e["band"] ?? 20,
             };
             if (c.Kind != null) Derivative(c, (string)e["name"], (int?)e["expiry"] ?? 0);
             c.Price = c.Close = c.Open = c.High = c.Low = c.Round((double)e["price"]);
+            // The year's range is that of the history server's daily bars before today.
+            var year = History.Past(c);
+            c.YearHigh = year.Count == 0 ? c.Price : year.Max(b => b[2]) / (double)c.Scale;
+            c.YearLow = year.Count == 0 ? c.Price : year.Min(b => b[3]) / (double)c.Scale;
             c.Oi = c.Oi0 = c.Kind != null ? c.Lot * 1000L : 0;
             Depth(c);
             All.Add(c);
         }
+        Members = j["index_members"].ToObject<Dictionary<string, string[]>>();
     }
 
     /// <summary>Names a future or option after its expiry, the last Thursday of a month counted from the nearest one ahead.</summary>
@@ -104,27 +112,35 @@ static class Market
         if (!Monitor.TryEnter(Lock)) return;
         try
         {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             foreach (var c in All)
             {
-                c.Price = c.Round(c.Price * (1 + 0.0004 * Gauss(Rng)));
-                c.High = Math.Max(c.High, c.Price);
-                c.Low = Math.Min(c.Low, c.Price);
-                c.TradeTime = now;
-                if (!c.Index)
-                {
-                    c.Ltq = c.Lot * Rng.Next(1, 20);
-                    c.Volume += c.Ltq;
-                    c.Turnover += c.Ltq * c.Price;
-                }
+                Move(c, c.Price * (1 + 0.0004 * Gauss(Rng)), c.Index ? 0 : c.Lot * Rng.Next(1, 20));
                 if (c.Kind != null) c.Oi = Math.Max(0, c.Oi + c.Lot * Rng.Next(-5, 6));
-                Depth(c);
             }
             Stepped?.Invoke();
         }
         catch (Exception e) { Console.WriteLine("step: " + e); }
         finally { Monitor.Exit(Lock); }
     }
+
+    /// <summary>A trade of qty at price, held within the circuit band.</summary>
+    static void Move(Contract c, double price, int qty)
+    {
+        c.Price = c.Index ? c.Round(price) : Math.Clamp(c.Round(price), c.LowerCircuit, c.UpperCircuit);
+        c.High = Math.Max(c.High, c.Price);
+        c.Low = Math.Min(c.Low, c.Price);
+        c.TradeTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        if (qty > 0)
+        {
+            c.Ltq = qty;
+            c.Volume += qty;
+            c.Turnover += qty * c.Price;
+        }
+        Depth(c);
+    }
+
+    /// <summary>A client's fill: it trades a tick through the price, up for a buy, down for a sell.</summary>
+    public static void Fill(Contract c, int qty, bool buy) => Move(c, c.Price + (buy ? c.Tick : -c.Tick), qty);
 
     public static double Gauss(Random r) => Math.Sqrt(-2 * Math.Log(1 - r.NextDouble())) * Math.Cos(2 * Math.PI * r.NextDouble());
 
@@ -152,8 +168,8 @@ static class Market
         LastTradedPrice = c.Wire(c.Price), LastTradeQty = c.Ltq, LastTradeTime = (int)c.TradeTime,
         AverageTradePrice = c.Volume > 0 ? c.Wire(c.Turnover / c.Volume) : c.Wire(c.Price), Volume = c.Volume,
         TotalBuyQty = c.BuyQty, TotalSellQty = c.SellQty, OpenPrice = c.Wire(c.Open), HighPrice = c.Wire(c.High),
-        LowPrice = c.Wire(c.Low), ClosePrice = c.Wire(c.Close), YearlyHigh = c.Wire(Math.Max(c.High, c.Close * 1.25)),
-        YearlyLow = c.Wire(Math.Min(c.Low, c.Close * 0.75)), BestBidPrice = c.BidPrice[0], BestBidQty = c.BidQty[0],
+        LowPrice = c.Wire(c.Low), ClosePrice = c.Wire(c.Close), YearlyHigh = c.Wire(Math.Max(c.High, c.YearHigh)),
+        YearlyLow = c.Wire(Math.Min(c.Low, c.YearLow)), BestBidPrice = c.BidPrice[0], BestBidQty = c.BidQty[0],
         BestAskPrice = c.AskPrice[0], BestAskQty = c.AskQty[0], ExchangeTimeStamp = (int)c.TradeTime,
         HighCircuitLimit = c.Wire(c.UpperCircuit), LowCircuitLimit = c.Wire(c.LowerCircuit),
         CurrentOpenInterest = (int)c.Oi, InitialOpenInterest = (int)c.Oi0,
@@ -212,6 +228,25 @@ static class Market
                     ["tick_size"] = k.Tick, ["higher_circuit_limit"] = k.UpperCircuit, ["lower_circuit_limit"] = k.LowerCircuit,
                     ["issue_maturity_date"] = expiry, ["expiry_date"] = expiry, ["last_trading_date"] = expiry, ["market_type"] = "NORMAL",
                     ["open_interest"] = (int)k.Oi, ["tradable"] = k.Tradable ? "TRUE" : "FALSE", ["comments"] = k.Company,
+                });
+            }
+        });
+        // The exchange comes as a name or a code and goes back as its code (frmMain.5.cs).
+        Rest.Api(app, "GET", "v1/contract/{exchange}", true, (c, b, s) =>
+        {
+            string ex = Rest.Route(c, "exchange");
+            if (int.TryParse(ex, out int code)) ex = ((Ray.Exchange)code).ToString();
+            lock (Lock)
+            {
+                var k = Find(ex, Rest.Query(c, "token"));
+                if (k == null || Rest.Query(c, "info") != "scrip") return Rest.Error("Invalid exchange, token or info");
+                return Rest.Json(new JObject
+                {
+                    ["status"] = "success", ["result"] = new JObject
+                    {
+                        ["exchange"] = k.ExchangeCode, ["token"] = k.Code, ["trading_symbol"] = k.TradingSymbol, ["symbol"] = k.Symbol,
+                        ["short_code"] = k.Series, ["surveillance_indicator"] = "0", ["isin"] = k.Isin,
+                    },
                 });
             }
         });

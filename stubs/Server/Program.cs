@@ -1,6 +1,6 @@
-// Stand-in for the broker's servers, all on loopback: the REST API (Accounts.cs, Trading.cs, Market.cs), the push
-// channel (Channel.cs), the market feed (Feed.cs), the updater files (here), the platform web service (Soap.cs) and
-// the history server (History.cs). Args: --http PORT (18080) --history PORT (5021) --data DIR (data beside the dll).
+// Stand-in for the broker's servers, all on loopback: the REST API (Accounts.cs, Trading.cs, Portfolio.cs, Market.cs,
+// Screeners.cs), the push channel (Channel.cs), the market feed (Feed.cs), the updater files (here), the platform web
+// service (Soap.cs), the history server (History.cs) and a news feed (News.cs). Args: --http PORT (18080) --history PORT (5021) --data DIR (data beside the dll).
 using System;
 using System.Globalization;
 using System.IO;
@@ -28,11 +28,12 @@ static class Program
             else if (args[i] == "--history") history = int.Parse(args[i + 1]);
             else if (args[i] == "--data") data = args[i + 1];
         }
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Market.Load(Path.Combine(data, "contracts.json"));
         Accounts.Load(Path.Combine(data, "users.json"));
         Soap.Load(Path.Combine(data, "userdata.json"));
 
-        var builder = WebApplication.CreateBuilder();
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
         builder.Logging.ClearProviders();
         builder.WebHost.ConfigureKestrel(o => o.Listen(IPAddress.Loopback, http));
         var app = builder.Build();
@@ -48,6 +49,9 @@ static class Program
         Accounts.Map(app);
         Market.Map(app);
         Trading.Map(app);
+        Portfolio.Map(app);
+        Screeners.Map(app);
+        News.Map(app);
         PhoenixChannel.Map(app);
         Feed.Map(app);
         Soap.Map(app);

@@ -1,8 +1,11 @@
 // Stand-in for the broker's order management and alert service: a book per user whose orders fill against the
-// market model (MARKET at once, LIMIT when the price crosses, SL/SL-M after the trigger), trades, and price alerts
-// checked on every price step. Each change is pushed on the channel as n:order, n:trade or n:alert.
+// market model (MARKET at once, LIMIT when the price crosses, SL/SL-M after the trigger), after-market orders that
+// wait until cancelled, cover orders (a stop leg at the trigger) and bracket orders (target and stop legs, one
+// cancelling the other, the stop trailing if asked) with their exits, trades, the fills positions are built from,
+// and price alerts checked on every price step. Each change is pushed on the channel as n:order, n:trade or n:alert.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -19,7 +22,9 @@ sealed class Order
     public long order_entry_time, exchange_time;
     [JsonIgnore] public Contract C;
     [JsonIgnore] public List<JObject> History = new();
-    [JsonIgnore] public bool Live => order_status is "open" or "trigger pending";
+    /// <summary>Bracket orders: the target and stop distances from the fill, and the trailing step of the stop.</summary>
+    [JsonIgnore] public decimal Target, Stop, Trail;
+    [JsonIgnore] public bool Live => order_status is "open" or "trigger pending" or Trading.Amo;
 }
 
 sealed class Trade
@@ -40,27 +45,62 @@ sealed class Alert
     [JsonIgnore] public long Quiet;
 }
 
+/// <summary>A quantity (negative when sold) at a price in a product; Cf when carried forward from an earlier day.</summary>
+sealed class Fill
+{
+    public Contract C;
+    public string Product, TradeId = "", OrderId = "";
+    public int Qty;
+    public decimal Price;
+    public bool Cf;
+}
+
 sealed class Book
 {
     public readonly List<Order> Orders = new();
     public readonly List<Trade> Trades = new();
     public readonly List<Alert> Alerts = new();
+    public readonly List<Fill> Fills = new();
 }
 
 static class Trading
 {
+    public const string Amo = "after market order req received";
+    const decimal TriggerPercent = 3;
     static readonly Dictionary<string, Book> Books = new();
     static readonly string[] Conditions = { "ABOVE", "BELOW", "EQUALS", "CROSSES_ABOVE", "CROSSES_BELOW", "COMES_INTO_EFFECT", "GOES_OUT_OF_EFFECT" };
     static long _orders, _trades, _alerts;
 
     static long Now => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-    static Book BookOf(User u) => Books.TryGetValue(u.login_id, out var b) ? b : Books[u.login_id] = new Book();
-    static decimal Money(double p) => (decimal)Math.Round(p, 4);
+    public static decimal Money(double p) => (decimal)Math.Round(p, 4);
+
+    /// <summary>The user's book, opened with the positions carried forward in the users file.</summary>
+    public static Book BookOf(User u)
+    {
+        if (Books.TryGetValue(u.login_id, out var b)) return b;
+        b = Books[u.login_id] = new Book();
+        foreach (var p in u.positions)
+            b.Fills.Add(new Fill { C = Market.Find(p.exchange, p.token), Product = p.product, Qty = p.quantity, Price = p.price, Cf = true });
+        return b;
+    }
 
     public static void Map(WebApplication app)
     {
         Market.Stepped += Step;
-        Rest.Api(app, "POST", "v2/order", true, (c, b, s) => Locked(() => Place(b, s.User)));
+        Rest.Api(app, "POST", "v2/order", true, (c, b, s) => Locked(() => Place(b, s.User, "")));
+        Rest.Api(app, "POST", "v2/amo", true, (c, b, s) => Locked(() => Place(b, s.User, "amo")));
+        Rest.Api(app, "POST", "v2/bracketorder", true, (c, b, s) => Locked(() => Place(b, s.User, "bo")));
+        Rest.Api(app, "DELETE", "v2/bracketorder", true, (c, b, s) => Locked(() => Exit(Rest.Query(c, "oms_order_id"), s.User, "BO")));
+        Rest.Api(app, "DELETE", "v2/coverorder", true, (c, b, s) => Locked(() => Exit(Rest.Query(c, "oms_order_id"), s.User, "CO")));
+        Rest.Api(app, "GET", "v2/cotriggerrange", true, (c, b, s) => Locked(() =>
+        {
+            var k = Market.Find(Rest.Query(c, "exchange"), Rest.Query(c, "token"));
+            string side = Rest.Query(c, "transaction_type").ToUpperInvariant();
+            if (k == null || !k.Tradable) return Rest.Error($"Invalid instrument {Rest.Query(c, "exchange")} {Rest.Query(c, "token")}");
+            if (side is not ("BUY" or "SELL")) return Rest.Error("transaction_type must be BUY or SELL");
+            var (low, high) = TriggerRange(k, side == "BUY");
+            return Rest.Ok("", new { trigger_range = FormattableString.Invariant($"{low} - {high}"), trigger_percent = TriggerPercent.ToString(CultureInfo.InvariantCulture) });
+        }));
         Rest.Api(app, "PUT", "v2/order", true, (c, b, s) => Locked(() => Modify(b, s.User)));
         Rest.Api(app, "DELETE", "v2/order", true, (c, b, s) => Locked(() => Cancel(Rest.Query(c, "oms_order_id"), s.User)));
         Rest.Api(app, "GET", "v2/order", true, (c, b, s) => Locked(() =>
@@ -100,7 +140,7 @@ static class Trading
         }));
     }
 
-    static T Locked<T>(Func<T> f)
+    public static T Locked<T>(Func<T> f)
     {
         lock (Market.Lock) return f();
     }
@@ -131,33 +171,68 @@ static class Trading
         if (o.order_type is "LIMIT" or "SL" && (o.price < Money(c.LowerCircuit) || o.price > Money(c.UpperCircuit)))
             return $"Price {o.price} is outside the circuit limits {c.LowerCircuit} - {c.UpperCircuit}";
         if (o.order_type is "SL" or "SL-M" && o.trigger_price <= 0) return "A stop-loss order needs a trigger price";
+        if (o.product == "CNC" && c.Kind != null) return "CNC is for equity delivery only";
         return null;
     }
 
-    static IResult Place(JObject b, User u)
+    /// <summary>Where a cover order's stop may lie: up to TriggerPercent below the price for a buy, above it for a sell.</summary>
+    static (decimal Low, decimal High) TriggerRange(Contract c, bool buy)
+    {
+        double p = c.Price, d = p * (double)TriggerPercent / 100;
+        return buy ? (Money(c.Round(p - d)), Money(c.Round(p - c.Tick))) : (Money(c.Round(p + c.Tick)), Money(c.Round(p + d)));
+    }
+
+    /// <summary>The product's own fields: a bracket order's distances, a cover order's type and stop; null when well formed.</summary>
+    static string Special(Order o, JObject b, string kind)
+    {
+        if (kind == "bo")
+        {
+            o.Target = (decimal?)b["square_off_value"] ?? 0;
+            o.Stop = (decimal?)b["stop_loss_value"] ?? 0;
+            o.Trail = ((decimal?)b["trailing_stop_loss"] ?? 0) * (decimal)o.C.Tick;
+            return o.Target > 0 && o.Stop > 0 ? null : "square_off_value and stop_loss_value must be positive";
+        }
+        if (o.product is not ("CNC" or "MIS" or "NRML" or "SPL" or "CO")) return $"Unknown product {o.product}";
+        if (o.product != "CO") return null;
+        if (o.order_type is not ("MARKET" or "LIMIT")) return "A cover order must be MARKET or LIMIT";
+        var (low, high) = TriggerRange(o.C, o.transaction_type == "BUY");
+        return o.trigger_price >= low && o.trigger_price <= high ? null : $"Trigger price {o.trigger_price} is outside the range {low} - {high}";
+    }
+
+    static Order New(Contract c, string login, string client, string product, string source) => new()
+    {
+        C = c, exchange = c.Exchange, instrument_token = int.Parse(c.Code), trading_symbol = c.TradingSymbol, product = product,
+        source = source, login_id = login, client_id = client, order_entry_time = Now,
+    };
+
+    /// <summary>kind: "" a regular or cover order, "amo" an after-market order, "bo" a bracket order.</summary>
+    static IResult Place(JObject b, User u, string kind)
     {
         var c = Market.Find((string)b["exchange"], (string)b["instrument_token"]);
         if (c == null) return Rest.Error($"Invalid instrument {b["exchange"]} {b["instrument_token"]}");
-        var o = new Order
-        {
-            C = c, exchange = c.Exchange, instrument_token = int.Parse(c.Code), trading_symbol = c.TradingSymbol, product = (string)b["product"] ?? "MIS",
-            source = (string)b["source"], login_id = u.login_id, client_id = u.client_id, order_entry_time = Now,
-        };
-        var wrong = Fields(o, b);
+        var o = New(c, u.login_id, u.client_id, kind == "bo" ? "BO" : ((string)b["product"] ?? "MIS").ToUpperInvariant(), (string)b["source"]);
+        var wrong = Fields(o, b) ?? Special(o, b, kind);
         if (wrong != null) return Rest.Error(wrong);
+        Submit(o, BookOf(u), u, kind == "amo" ? Amo : null);
+        return Rest.Ok(kind == "amo" ? "After market order placed successfully" : "Order placed successfully", new { oms_order_id = o.oms_order_id });
+    }
+
+    /// <summary>Books a new order: refused for the exchange's or the funds' reasons (a leg, with no user, is not checked),
+    /// else live in status or as its type makes it, and worked at once unless work is false.</summary>
+    static void Submit(Order o, Book book, User u, string status = null, bool work = true)
+    {
         o.remaining_quantity = o.quantity;
         o.nest_request_id = o.oms_order_id = $"{DateTime.Now:yyMMdd}{++_orders:D6}";
-        BookOf(u).Orders.Add(o);
-        o.rejection_reason = Refusal(o, u) ?? "";
+        o.rejection_reason = u == null ? "" : Refusal(o, u) ?? Portfolio.Shortfall(o, u) ?? "";
+        book.Orders.Add(o);
         if (o.rejection_reason != "") o.order_status = "rejected";
         else
         {
             o.exchange_order_id = $"{1100000000000000 + _orders}";
-            o.order_status = o.order_type is "SL" or "SL-M" ? "trigger pending" : "open";
+            o.order_status = status ?? (o.order_type is "SL" or "SL-M" ? "trigger pending" : "open");
         }
         Push(o);
-        Work(o);
-        return Rest.Ok("Order placed successfully", new { oms_order_id = o.oms_order_id });
+        if (work) Work(o);
     }
 
     static IResult Modify(JObject b, User u)
@@ -172,7 +247,7 @@ static class Trading
         bool stop = o.order_type is "SL" or "SL-M";
         Fields(o, b);
         o.remaining_quantity = o.quantity - o.filled_quantity;
-        if (!stop && o.order_type is "SL" or "SL-M") o.order_status = "trigger pending";
+        if (!stop && o.order_type is "SL" or "SL-M" && o.order_status == "open") o.order_status = "trigger pending";
         Push(o);
         Work(o);
         return Rest.Ok("Order modified successfully", new { oms_order_id = o.oms_order_id });
@@ -183,10 +258,37 @@ static class Trading
         var o = BookOf(u).Orders.FirstOrDefault(k => k.oms_order_id == id);
         if (o == null) return Rest.Error("Order not found");
         if (!o.Live) return Rest.Error($"Order {id} is {o.order_status} and cannot be cancelled");
-        o.order_status = "cancelled";
+        if (o.leg_order_indicator != "") return Rest.Error("The legs of cover and bracket orders end through their exit");
+        End(o, "cancelled");
+        return Rest.Ok("Order cancelled successfully", new { oms_order_id = id });
+    }
+
+    /// <summary>Exits a cover or bracket order named by any of its orders: an unfilled main order is cancelled; after
+    /// the fill the other legs are cancelled and the stop leg squares the position off at market.</summary>
+    static IResult Exit(string id, User u, string product)
+    {
+        var book = BookOf(u);
+        var o = book.Orders.FirstOrDefault(k => k.oms_order_id == id);
+        var main = o == null || o.leg_order_indicator == "" ? o : book.Orders.First(k => k.oms_order_id == o.leg_order_indicator);
+        if (main == null || main.product != product) return Rest.Error($"No {(product == "CO" ? "cover" : "bracket")} order {id}");
+        if (!main.Live)
+        {
+            var legs = book.Orders.Where(k => k.Live && k.leg_order_indicator == main.oms_order_id).ToList();
+            if (legs.Count == 0) return Rest.Error($"Order {main.oms_order_id} has no open legs to exit");
+            var exit = legs.FirstOrDefault(k => k.order_type == "SL-M") ?? legs[0];
+            foreach (var k in legs.Where(k => k != exit)) End(k, "cancelled");
+            (exit.order_type, exit.order_status) = ("MARKET", "open");
+            Work(exit);
+        }
+        else End(main, "cancelled");
+        return Rest.Ok("Order exited successfully", new { oms_order_id = main.oms_order_id });
+    }
+
+    static void End(Order o, string status)
+    {
+        o.order_status = status;
         o.exchange_time = Now;
         Push(o);
-        return Rest.Ok("Order cancelled successfully", new { oms_order_id = id });
     }
 
     static void Push(Order o)
@@ -225,8 +327,44 @@ static class Trading
         o.exchange_time = t.exchange_time;
         o.order_status = "complete";
         Push(o);
-        Books[o.login_id].Trades.Add(t);
+        var book = Books[o.login_id];
+        book.Trades.Add(t);
+        book.Fills.Add(new Fill { C = o.C, Product = o.product, Qty = buy ? t.filled_quantity : -t.filled_quantity, Price = t.trade_price, TradeId = t.trade_id, OrderId = o.oms_order_id });
         PhoenixChannel.Push(o.login_id, "n:trade", JObject.FromObject(t));
+        Market.Fill(o.C, t.filled_quantity, buy);
+        if (o.leg_order_indicator != "")
+            foreach (var k in book.Orders.Where(k => k.Live && k.leg_order_indicator == o.leg_order_indicator).ToList()) End(k, "cancelled");
+        else if (o.product is "CO" or "BO") Legs(o, book);
+    }
+
+    /// <summary>The exit legs of a filled cover order (a stop at its trigger) or bracket order (a target and a stop at
+    /// their distances from the fill); they carry the main order's id as leg_order_indicator.</summary>
+    static void Legs(Order o, Book book)
+    {
+        decimal dir = o.transaction_type == "BUY" ? 1 : -1;
+        decimal Tick(decimal p) => p == 0 ? 0 : Money(o.C.Round((double)p));
+        Order Leg(string type, decimal price, decimal trigger)
+        {
+            var k = New(o.C, o.login_id, o.client_id, o.product, o.source);
+            (k.transaction_type, k.order_type, k.price, k.trigger_price, k.quantity, k.validity, k.leg_order_indicator) =
+                (dir > 0 ? "SELL" : "BUY", type, Tick(price), Tick(trigger), o.quantity, o.validity, o.oms_order_id);
+            return k;
+        }
+        var legs = o.product == "CO"
+            ? new[] { Leg("SL-M", 0, o.trigger_price) }
+            : new[] { Leg("LIMIT", o.average_price + dir * o.Target, 0), Leg("SL-M", 0, o.average_price - dir * o.Stop) };
+        (legs[^1].Stop, legs[^1].Trail) = (o.Stop, o.Trail);
+        foreach (var k in legs) Submit(k, book, null, work: false);
+        foreach (var k in legs.Where(k => k.Live)) Work(k);
+    }
+
+    /// <summary>A trailing stop follows the price in steps of Trail, Stop behind it.</summary>
+    static void Trail(Order o)
+    {
+        if (o.Trail <= 0 || o.order_status != "trigger pending") return;
+        decimal dir = o.transaction_type == "SELL" ? 1 : -1, ltp = Money(o.C.Price), was = o.trigger_price;
+        while (dir * (ltp - dir * o.Stop - o.trigger_price) >= o.Trail) o.trigger_price += dir * o.Trail;
+        if (o.trigger_price != was) Push(o);
     }
 
     static IResult SetAlert(JObject b, User u, string id)
@@ -292,7 +430,11 @@ static class Trading
         long now = Now;
         foreach (var (login, book) in Books)
         {
-            foreach (var o in book.Orders.Where(o => o.Live).ToList()) Work(o);
+            foreach (var o in book.Orders.Where(o => o.Live).ToList())
+            {
+                Trail(o);
+                Work(o);
+            }
             foreach (var a in book.Alerts.ToList())
             {
                 double last = a.Last;

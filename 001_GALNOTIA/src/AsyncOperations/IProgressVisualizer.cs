@@ -4,12 +4,9 @@
  */
 using System.Windows.Forms;
 
-using Nevron.Presentation;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.Form;
 using Nevron.UI.WinForm.Docking;
-using Nevron.Presentation.Windows;
 
 namespace GALNOTIA.AsyncOperations
 {

@@ -10,9 +10,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ComponentAce.Compression.Libs.zlib;
-using Modulus.TradeScript;
 using M4.Properties;
-using M4.Calculations;
 
 namespace GALNOTIA.DataFeed
 {
@@ -475,7 +473,7 @@ namespace GALNOTIA.DataFeed
             byte[] DOutPacket;
             CompressData(_outputPacket, out DOutPacket);
             Marshal.FreeHGlobal(ptr);
-            int size = DOutPacket.size();
+            int size = DOutPacket.Length;
             byte[] SendPacket = Enumerable.Repeat((byte)0, 1024).ToArray();
             byte[] len = BitConverter.GetBytes((Int16)(size + 6));
             SendPacket[0] = 0xff;

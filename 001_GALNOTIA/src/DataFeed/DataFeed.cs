@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using GALNOTIA.UserControls;
-using Modulus.Trade.Script;
 using System.Timers;
 using Ray;
 using Timer = System.Timers.Timer;

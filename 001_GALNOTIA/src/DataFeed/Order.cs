@@ -152,7 +152,8 @@ namespace GALNOTIA.DataFeed
             PartialFill = 11,
             Expired = 12,
             Rejected = 13,
-            Unknown = 14
+            Unknown = 14,
+            Invalid = 15
         }
 
         /// <summary>

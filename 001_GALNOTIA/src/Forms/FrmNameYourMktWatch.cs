@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using M4.BL;
 using Nevron.UI.WinForm.Controls;
 
 namespace GALNOTIA.Forms

@@ -12,8 +12,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using M4.Annotations;
-using M4.BL;
 using M4.Properties;
 using GALNOTIA.User_Controls;
 using Nevron.UI.WinForm.Controls;
@@ -135,7 +133,7 @@ namespace GALNOTIA.Forms
             if (userDetails["status"] == "success")
             {
                 MessageBox.Show("twofa successfully updated");
-                this.Close();
+                DialogResult = DialogResult.OK;
             }
         }
 

@@ -8,9 +8,6 @@ using Ray;
 using Newtonsoft.Json;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI;
-using Nevron.Chart;
-using Nevron.Chart.WinForm;
-using Nevron.Gfx;
 using Nevron.UI.WinForm.Docking;
 
 namespace GALNOTIA.Forms

@@ -1,12 +1,4 @@
-using M4.BussinessLogic;
-using M4.Charts;
-using M4.Classes;
 using GALNOTIA.DataFeed;
-using M4.Tws;
-using Modulus.JIFFY.StrategyManagement;
-using Modulus.JIFFY.StrategyManagement.Client;
-using Modulus.JIFFY.StrategyManagement.Common;
-using Ninject;
 using Nevron.UI.WinForm.Controls;
 using System;
 using System.Drawing;
@@ -42,7 +34,7 @@ namespace GALNOTIA.Forms
             {
                 Ray.RayApi.Instance(Global.data_server, Global.feed_server).ScripinfoAsync(c.Exchange, c.Token);
             }
-            this.ContractObj = new Contract(c);
+            ContractObj = new Contract(c);
             cboExng.SelectedItem = Global.ExchangeMap[c.Exchange];                       
             rboNormalOrder.Enabled = false;
             rboBracketOrder.Enabled = false;

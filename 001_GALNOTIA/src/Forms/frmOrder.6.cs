@@ -8,7 +8,6 @@ using GALNOTIA.User_Controls;
 using GALNOTIA.Forms;
 using Nevron.UI.WinForm.Controls;
 using Ray;
-using M4.Mod;
 
 namespace GALNOTIA.Forms
 {
@@ -227,14 +226,14 @@ namespace GALNOTIA.Forms
 
         private void btnSubmit_Click(object sender, EventArgs e)
         {
-            if (this.ContractObj == null)
+            if (ContractObj == null)
             {
                 MessageBox.Show("Choose a contract first", "Order");
                 return;
             }
             if (!ValidateCombination()) return;
 
-            string transactionPassword = this.main.AppSettings.OrderSettings.TransactionPassword;
+            bool transactionPassword = main.AppSettings.OrderSettings.TransactionPassword;
 
             int qty = 1;
             double price = 0.0;
@@ -446,7 +445,7 @@ namespace GALNOTIA.Forms
                         m_ctlData.OutputWindow1.DisplayOrdersAndAlerts("AMO Order placed", OutputWindow.OutputIcon.Info);
                         main.ShowStatus("AMO Order placed", Color.Black);
                         Thread.Sleep(1000);
-                        OrderBook orderBook = OrderBook.GetInstance(this.main, m_ctlData);
+                        OrderBook orderBook = OrderBook.GetInstance(main, m_ctlData);
                         orderBook.btnRefresh.PerformClick();
                         orderBook.buttonrefresh();
                         break;
@@ -645,7 +644,7 @@ namespace GALNOTIA.Forms
                 displayQty = Convert.ToInt32(txtDiscQty.Text);
             }
 
-            double divisor = Math.Pow(10, this.ContractObj.LPrecision);
+            double divisor = Math.Pow(10, ContractObj.LPrecision);
 
             switch (cboOrderType.Text.Trim())
             {
@@ -710,7 +709,7 @@ namespace GALNOTIA.Forms
                 main.ShowStatus("AMO Order modification request recieved", Color.Black);
                 m_ctlData.OutputWindow1.DisplayOrdersAndAlerts("AMO Order modification request recieved", OutputWindow.OutputIcon.Info);
                 Thread.Sleep(1000);
-                OrderBook orderBook = OrderBook.GetInstance(this.main, m_ctlData);
+                OrderBook orderBook = OrderBook.GetInstance(main, m_ctlData);
                 orderBook.btnRefresh.PerformClick();
             }
 

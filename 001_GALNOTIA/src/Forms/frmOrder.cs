@@ -2,17 +2,15 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GALNOTIA.DataFeed;
-using DDFDataManager;
+using PriceUpdate = GALNOTIA.ctlData.PriceUpdate;
 using System.Threading;
 using System.Collections.Generic;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json.Linq;
-using M4.Core;
 using System.IO;
 using System.Linq;
 using System.ServiceModel.Channels;
 using System.Web.UI.WebControls.WebParts;
-using GALNOTIA.Forms.Middleware;
 using Ray;
 
 namespace GALNOTIA.Forms

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GALNOTIA.DataFeed;
-using GALNOTIA.Messages;
-using GALNOTIA.FormEventArg;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Design;

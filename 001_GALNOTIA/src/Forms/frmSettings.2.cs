@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PiCHARTLib;
 using Nevron.UI.WinForm.Controls;
-using GALNOTIA.DBConnect;
 using System.Linq;
 namespace GALNOTIA.Forms
 {
@@ -504,7 +503,7 @@ namespace GALNOTIA.Forms
 
             }
             WriteToXmlFile(_main.AppSettings);
-            _main.ApplyUserApplSettings(_main.AppSettings);
+            _main.ApplyUserApplSettings(_main.AppSettings, false);
             return true;
         }
     }

@@ -7,9 +7,8 @@ using System.ServiceModel;
 using Nevron.UI.WinForm.Controls;
 using System.Security.AccessControl;
 using System.Text.RegularExpressions;
-using GALNOTIA.Controls;
 using Newtonsoft.Json;
-using GALNOTIA.Global;
+using static GALNOTIA.Global;
 
 namespace GALNOTIA.Forms
 {

@@ -1,23 +1,9 @@
-using M4.ChartLibrary;
-using M4.Classes;
-using M4.Classes.Pi_Bridge;
-using M4.Trading;
-using M4.Controls;
-using M4.Grid;
-using M4.Preferences;
-using M4.TradeActionForm;
-using Modulus.CommonUI.Widgets.Src.Controls;
-using Modulus.CommonUI.Widgets.Src.Styles;
-using Modulus.Evo2.DevTrader.Charts.NET45.Chart;
-using Modulus.Evo2.DevTrader.Charts.NET45.Widget;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using M4.Classes.Pi_Bridge.Services;
-using Modulus.BusinessLogic.ApplicationTools;
 
 namespace GALNOTIA.Forms
 {

@@ -1,4 +1,3 @@
-using Modulus.TradeScript;
 using Nevron.UI.WinForm.Controls;
 using System;
 using System.Collections.Generic;
@@ -6,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using TransactionPasswordforms;
 namespace GALNOTIA.Forms
 {
     public partial class frmSettings : NForm

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using GALNOTIA.DataFeed;
-using GALNOTIA.M4Enums;
 using Nevron.UI.WinForm.Controls;
 using System.Resources;
 using System.Reflection;

@@ -8,7 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using GALNOTIA.DataFeed;
 using Nevron.UI.WinForm.Controls;
-using PriceUpdate = DDFDataManager.PriceUpdate;
+using PriceUpdate = GALNOTIA.ctlData.PriceUpdate;
 
 namespace GALNOTIA.Forms
 {
@@ -841,7 +841,7 @@ namespace GALNOTIA.Forms
         {
             if (!(sender is ComboBox)) return;
 
-            AutoSearch(sender as ComboBox, e);
+            AutoSearch(sender as ComboBox, e, false);
         }
 
     }

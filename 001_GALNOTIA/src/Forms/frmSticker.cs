@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using GALNOTIA.DataFeed;
-using DDFDataManager;
+using PriceUpdate = GALNOTIA.ctlData.PriceUpdate;
 
 namespace GALNOTIA.Forms
 {

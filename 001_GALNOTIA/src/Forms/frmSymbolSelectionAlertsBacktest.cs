@@ -14,7 +14,6 @@ namespace GALNOTIA.Forms
     using System.Linq;
     using System.Windows.Forms;
     using global::GALNOTIA.DataFeed;
-    using global::GALNOTIA.Forms.Backtest;
     using global::GALNOTIA;
 
     public partial class frmSymbolSelectionAlertsBacktest : System.Windows.Forms.Form

@@ -7,7 +7,6 @@ using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
 using Newtonsoft.Json;
 using Ray;
-using Ray.KeyValue;
 
 namespace GALNOTIA.User_Controls
 {

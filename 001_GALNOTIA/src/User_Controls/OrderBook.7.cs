@@ -1,18 +1,9 @@
 using System.Windows.Forms;
-using Modulus.Ant.Models;
-using Modulus.Ant.Utilities;
-using Modulus.Ant.Constants;
-using Modulus.Ant.Services;
-using Modulus.Ant.Utilities;
 using System.Drawing;
-using GALNOTIA.User_Controls.FormHelper;
 using System.Threading;
 using System;
 using System.Collections.Generic;
-using Modulus.Ant.Properties;
-using M4.Objects;
 using System.Drawing.Drawing2D;
-using GALNOTIA.User_Controls.Main_Controls;
 namespace GALNOTIA.User_Controls
 {
     public partial class OrderBook : UserControl

@@ -15,7 +15,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ModulusFE;
 
 namespace GALNOTIA.User_Controls
 {

@@ -5,16 +5,11 @@ using System;
 
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Modulus.Common.Interfaces;
-using Modulus.ModulusFE;
-using System.Linq.Dynamic;
 using GALNOTIA.DataFeed;
-using Modulus.Common.DataSources;
-using Modulus.Common.Logging;
 using static System.Windows.Forms.LinkLabel;
 using Newtonsoft.Json;
 using static GALNOTIA.User_Controls.ctlDataGridView;
-using static GALNOTIA.User_Controls.ctlData;
+using static GALNOTIA.ctlData;
 using static GALNOTIA.FormFEMain;
 using static GALNOTIA.Globals;
 using System.Runtime.CompilerServices;

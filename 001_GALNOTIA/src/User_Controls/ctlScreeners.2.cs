@@ -1,9 +1,5 @@
 using GALNOTIA.DataFeed;
 using Newtonsoft.Json;
-using Nevron.Data.Validation;
-using Nevron.Diagram.WinForm;
-using Nevron.UI.Forms;
-using Nevron.UI.HtmlControls;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
 using Ray;

@@ -16,7 +16,6 @@ namespace GALNOTIA.User_Controls {
     using GALNOTIA.DataFeed;
     using GALNOTIA.Forms;
     using M4.Properties;
-    using M4.SupportFiles;
     using Nevron.UI.WinForm.Controls;
 
     #endregion Using...

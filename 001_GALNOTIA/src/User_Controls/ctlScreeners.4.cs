@@ -4,14 +4,12 @@
  */
 using System;
 using System.Windows.Forms;
-using M4.Styling;
 using Nevron.UI.WinForm.Controls;
 using Nevron.UI.WinForm.Docking;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
-using ModulusFE;
 
 namespace GALNOTIA.User_Controls
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
-using Alpha_Trader;
-using Alpha_Trader.Forms;
 using M4.Properties;
 using Ray;
 using Timer = System.Windows.Forms.Timer;
@@ -110,6 +108,8 @@ namespace GALNOTIA.Zenberix {
                         reset_two_fa = (bool)responseData["data"]["reset_two_fa"];
                         reset_password = (bool)responseData["data"]["reset_password"];
                         twofa_enabled = (bool)responseData["data"]["twofa_enabled"];
+                        Newtonsoft.Json.Linq.JToken exchanges = responseData["data"]["exchanges"];
+                        if (exchanges != null) UserProfile.Exchanges = exchanges.ToObject<List<string>>();
 
                         twofa = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(Convert.ToString(responseData["data"]["twofa"]));
 
@@ -217,8 +217,7 @@ namespace GALNOTIA.Zenberix {
                                 Global.AuthToken = _qResponse.auth_token;
                                 UserProfile.Reset_password = _qResponse.reset_password;
                                 twofaDone = true;
-                                rayCall.OnLoginSuccessUpdate();
-                                DialogResult = DialogResult.OK;
+                                LoginSucceeded();
 
                             } else {
                                 MessageBox.Show((string)Newtonsoft.Json.JsonConvert.SerializeObject(twoFaReply["message"]), Global.AppName);
@@ -277,13 +276,7 @@ namespace GALNOTIA.Zenberix {
                                 Global.AuthToken = _qResponse.auth_token;
                                 UserProfile.Reset_password = _qResponse.reset_password;
                                 twofaDone = true;
-                                Global.ExchangeCodeMap.Add("NSE", 1);
-                                Global.ExchangeCodeMap.Add("NFO", 2);
-                                Global.ExchangeCodeMap.Add("CDS", 3);
-                                Global.ExchangeCodeMap.Add("MCX", 4);
-                                Global.ExchangeCodeMap.Add("BSE", 6);
-                                rayCall.OnLoginSuccessUpdate();
-                                DialogResult = DialogResult.OK;
+                                LoginSucceeded();
                             } else {
                                 string responseMessage = Newtonsoft.Json.JsonConvert.SerializeObject(twoFaReply["message"]);
                                 MessageBox.Show(responseMessage, Global.AppName);
@@ -293,9 +286,20 @@ namespace GALNOTIA.Zenberix {
                             MessageBox.Show(responseMessage, Global.AppName);
                         }
                     }
+                } else {
+                    UserProfile.Reset_password = reset_password;
+                    LoginSucceeded();
                 }
             } catch (Exception) {
             }
+        }
+
+        private void LoginSucceeded() {
+            foreach (DataFeed.Exchange exchange in Enum.GetValues(typeof(DataFeed.Exchange))) {
+                Global.ExchangeCodeMap[exchange.ToString()] = (int)exchange;
+            }
+            rayCall.OnLoginSuccessUpdate();
+            DialogResult = DialogResult.OK;
         }
         #endregion
 
