@@ -66,7 +66,9 @@ sealed class Book
 static class Trading
 {
     public const string Amo = "after market order req received";
-    const decimal TriggerPercent = 3;
+    /// <summary>A cover order's stop lies within TriggerPercent of the price; its order may take Grace more, as the price
+    /// moves between the range asked and the order.</summary>
+    const decimal TriggerPercent = 3, Grace = 0.5m;
     static readonly Dictionary<string, Book> Books = new();
     static readonly string[] Conditions = { "ABOVE", "BELOW", "EQUALS", "CROSSES_ABOVE", "CROSSES_BELOW", "COMES_INTO_EFFECT", "GOES_OUT_OF_EFFECT" };
     static long _orders, _trades, _alerts;
@@ -98,7 +100,7 @@ static class Trading
             string side = Rest.Query(c, "transaction_type").ToUpperInvariant();
             if (k == null || !k.Tradable) return Rest.Error($"Invalid instrument {Rest.Query(c, "exchange")} {Rest.Query(c, "token")}");
             if (side is not ("BUY" or "SELL")) return Rest.Error("transaction_type must be BUY or SELL");
-            var (low, high) = TriggerRange(k, side == "BUY");
+            var (low, high) = TriggerRange(k, side == "BUY", TriggerPercent);
             return Rest.Ok("", new { trigger_range = FormattableString.Invariant($"{low} - {high}"), trigger_percent = TriggerPercent.ToString(CultureInfo.InvariantCulture) });
         }));
         Rest.Api(app, "PUT", "v2/order", true, (c, b, s) => Locked(() => Modify(b, s.User)));
@@ -175,10 +177,10 @@ static class Trading
         return null;
     }
 
-    /// <summary>Where a cover order's stop may lie: up to TriggerPercent below the price for a buy, above it for a sell.</summary>
-    static (decimal Low, decimal High) TriggerRange(Contract c, bool buy)
+    /// <summary>Where a cover order's stop may lie: up to percent below the price for a buy, above it for a sell.</summary>
+    static (decimal Low, decimal High) TriggerRange(Contract c, bool buy, decimal percent)
     {
-        double p = c.Price, d = p * (double)TriggerPercent / 100;
+        double p = c.Price, d = p * (double)percent / 100;
         return buy ? (Money(c.Round(p - d)), Money(c.Round(p - c.Tick))) : (Money(c.Round(p + c.Tick)), Money(c.Round(p + d)));
     }
 
@@ -195,7 +197,7 @@ static class Trading
         if (o.product is not ("CNC" or "MIS" or "NRML" or "SPL" or "CO")) return $"Unknown product {o.product}";
         if (o.product != "CO") return null;
         if (o.order_type is not ("MARKET" or "LIMIT")) return "A cover order must be MARKET or LIMIT";
-        var (low, high) = TriggerRange(o.C, o.transaction_type == "BUY");
+        var (low, high) = TriggerRange(o.C, o.transaction_type == "BUY", TriggerPercent + Grace);
         return o.trigger_price >= low && o.trigger_price <= high ? null : $"Trigger price {o.trigger_price} is outside the range {low} - {high}";
     }
 

@@ -8,7 +8,6 @@ using Nevron.UI.WinForm.Controls;
 using System.Security.AccessControl;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
-using static GALNOTIA.Global;
 
 namespace GALNOTIA.Forms
 {

@@ -17,6 +17,14 @@ namespace GALNOTIA.Properties
         T Get<T>([CallerMemberName] string name = null) => (T)this[name];
         void Set(object value, [CallerMemberName] string name = null) => this[name] = value;
 
+        // Mono's provider writes values still at their default as empty text, read back wrong (a DateTime as 0001-01-01),
+        // so every value is marked set before saving.
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues) value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("")] public string Username { get => Get<string>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("")] public string Password { get => Get<string>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("")] public string LSTR { get => Get<string>(); set => Set(value); }
