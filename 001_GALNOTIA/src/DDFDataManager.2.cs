@@ -428,14 +428,14 @@ namespace GALNOTIA
                     {
                         case "NSE": //NSE-EQ
                             ctrContract.StrSeries = ray.symbol.Contains(" FUT") ? "FUT" : ray.symbol.EndsWith(" CE") || ray.symbol.EndsWith(" PE") ? "OPT" : "EQ";
-                            if (ctrContract.StrExpiryDate == "FUT")
+                            if (ctrContract.StrSeries == "FUT")
                             {
                                 ctrContract.StrSeries = "FUT";
                                 ctrContract.StrExpiryDate = symbolItems[1];
                                 ctrContract.StrTrdSymbol = ray.symbol.Trim().Replace(" ", "");
                                 ctrContract.StrTrdSymbol = ray.trading_symbol;
                             }
-                            else if (ctrContract.StrExpiryDate == "OPT") //NSE-OPT
+                            else if (ctrContract.StrSeries == "OPT") //NSE-OPT
                             {
                                 if (symbolItems.Length == 4)
                                 {
@@ -745,6 +745,7 @@ namespace GALNOTIA
                                 break;
                             }
                     }
+                    ctrContract.MarketType = "NORMAL";
                     ctrContract.LMultiplier = 1;
                     ctrContract.Divisor = 1;
                     ctrContract.LPrecision = 2;

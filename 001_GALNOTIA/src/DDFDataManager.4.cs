@@ -29,7 +29,7 @@ namespace GALNOTIA
         private int _exchangesDownloadedComplete;
         public readonly List<string> m_symbols = new List<string>();
         public int chartCount;
-        public int chartInitiated;
+        public int chartInitiated = 1;
         public string displaystatus;
         public bool PoppedOut;
         public frmPopoutChart PopoutForm;
@@ -48,11 +48,15 @@ namespace GALNOTIA
             }
         }
 
+        /// <summary>Contracts are in: if the main window has already loaded, the rest of its start runs now, otherwise frmMain_Load runs it.</summary>
         private void PerformTasksOnLoadComplete()
         {
             if (cboExng.SelectedIndex < 0 && cboExng.Items.Count > 0)
                 cboExng.SelectedIndex = 0;
-            m_frmMain.LoadComplete = true;
+            if (m_frmMain.LoadComplete)
+                m_frmMain.LoadCompleteTasks();
+            else
+                m_frmMain.LoadComplete = true;
         }
 
         public Contract ReturnContractGivenExcgAndTrdSymbol(string exchange, string trdSymbol)
@@ -95,9 +99,11 @@ namespace GALNOTIA
             }
         }
 
+        /// <summary>Adds an index list's scrips (Res\Data\Stocks lists hold tokens of one exchange, as the scanner reads them too).</summary>
         public void LoadPreDefMwSymbols(List<string> symbols, string exchange)
         {
-            LoadSymbols(symbols, exchange);
+            foreach (string token in symbols)
+                AddContract(ReturnContractGivenExchangeAndToken(exchange, token));
         }
 
         private void AddContract(Contract contract)

@@ -423,7 +423,7 @@ namespace GALNOTIA
                 cboTrdSymbol.SelectedItem = tradingSymbol;
             }
 
-            cmdAdd.PerformClick();
+            cmdAdd_Click(cmdAdd, EventArgs.Empty);
         }
 
 
@@ -467,7 +467,7 @@ namespace GALNOTIA
                 {
                     if (MessageBox.Show(new Form { TopMost = true }, fileToOpen + " already exists, do you want to replace it ?", Global.AppName, MessageBoxButtons.YesNo) == DialogResult.No)
                     {
-                        Microsoft.Office.Interop.Excel.Application objApp2 = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                        Microsoft.Office.Interop.Excel.Application objApp2 = new Microsoft.Office.Interop.Excel.Application();
                         objApp2.Visible = true;
                         Microsoft.Office.Interop.Excel.Application xlApp2 = objApp2;
 
@@ -489,7 +489,7 @@ namespace GALNOTIA
                         System.IO.File.Delete(fileToOpen);
                     }
                 }
-                Microsoft.Office.Interop.Excel.Application objApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                Microsoft.Office.Interop.Excel.Application objApp = new Microsoft.Office.Interop.Excel.Application();
                 objApp.Visible = true;
                 System.Threading.Thread.Sleep(500);
                 Microsoft.Office.Interop.Excel.Workbook wb = objApp.Workbooks.Add(1);
@@ -539,7 +539,7 @@ namespace GALNOTIA
                     wb.SaveCopyAs(fileToOpen);
                     System.Threading.Thread.Sleep(100);
                     closeExcel();
-                    Microsoft.Office.Interop.Excel.Application objApp1 = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    Microsoft.Office.Interop.Excel.Application objApp1 = new Microsoft.Office.Interop.Excel.Application();
                     objApp1.Visible = true;
                     objApp1.Workbooks.Open(fileToOpen, 0, false, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
                 }
@@ -556,7 +556,7 @@ namespace GALNOTIA
 
         private string excelVersion()
         {
-            string subKeyName = @"\Excel.Application\CurVer";
+            string subKeyName = @"Excel.Application\CurVer";
             Microsoft.Win32.RegistryKey subKEy = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subKeyName, false);
             if (subKEy != null)
             {

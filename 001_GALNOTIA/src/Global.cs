@@ -237,7 +237,7 @@ namespace GALNOTIA
                         WebRequest request = WebRequest.Create(url12);
                         request.Timeout = 5000;
                         Stream dataStream = request.GetResponse().GetResponseStream();
-                        StreamReader fileReader = new StreamReader(dataStream ?? throw new InvalidOperationException());
+                        using StreamReader fileReader = new StreamReader(dataStream ?? throw new InvalidOperationException());
                         string linedata = fileReader.ReadToEnd();
                         string[] lines = linedata.Split();
                         foreach (string tem in lines)
@@ -266,7 +266,7 @@ namespace GALNOTIA
                         WebRequest request = WebRequest.Create(url12);
                         request.Timeout = 5000;
                         Stream dataStream = request.GetResponse().GetResponseStream();
-                        StreamReader fileReader = new StreamReader(dataStream ?? throw new InvalidOperationException());
+                        using StreamReader fileReader = new StreamReader(dataStream ?? throw new InvalidOperationException());
                         string linedata = fileReader.ReadToEnd();
                         string[] lines = linedata.Split();
                         foreach (string tem in lines)
@@ -348,7 +348,7 @@ namespace GALNOTIA
             WebRequest request1 = WebRequest.Create(@"http://" + winser + @"/updater/updatenew.txt");
             request1.Timeout = 5000;
             var dataStream1 = request1.GetResponse().GetResponseStream();
-            var fileReader1 = new StreamReader(dataStream1 ?? throw new InvalidOperationException());
+            using var fileReader1 = new StreamReader(dataStream1 ?? throw new InvalidOperationException());
             var linedata1 = fileReader1.ReadToEnd();
             var lines1 = linedata1.Split();
             var versionInfo1 = lines1[0].Split(Convert.ToChar("-"));

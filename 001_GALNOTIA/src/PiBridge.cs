@@ -449,7 +449,7 @@ namespace GALNOTIA
                                         case "MARKET":
                                         case "MKT":
                                             Norder.OrdTypeEnum = Order.OrderType.Market;
-                                            Norder.OrdTypeStr = "MKT";
+                                            Norder.OrdTypeStr = "MARKET";
                                             Norder.LimitPrice = 0;
                                             break;
 
@@ -560,7 +560,7 @@ namespace GALNOTIA
                     case MsgType.ModifyOrderRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO || _oMain.AccessType == PiBridgeAccessType.TWOWAYSEMI)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         try
@@ -682,7 +682,7 @@ namespace GALNOTIA
                     case MsgType.CancelOrderRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO || _oMain.AccessType == PiBridgeAccessType.TWOWAYSEMI)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         try
@@ -711,7 +711,7 @@ namespace GALNOTIA
                     case MsgType.PendingOrdersRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         try
@@ -750,7 +750,7 @@ namespace GALNOTIA
                                 string strategyname = "";
                                 string orderid = "";
 
-                                string[] temporderid = pendingorder.OrderId.Split('_');
+                                string[] temporderid = (pendingorder.OrderId ?? "").Split('_');
                                 for (int i = 0; i < temporderid.Length; i++)
                                 {
                                     if (i == 0 && temporderid.Length > 1)
@@ -847,7 +847,7 @@ namespace GALNOTIA
                     case MsgType.TradeConfirmationRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         try
@@ -886,7 +886,7 @@ namespace GALNOTIA
                                 string strategyname = "";
                                 string orderid = "";
 
-                                string[] temporderid = completeorder.OrderId.Split('_');
+                                string[] temporderid = (completeorder.OrderId ?? "").Split('_');
                                 for (int i = 0; i < temporderid.Length; i++)
                                 {
                                     if (i == 0 && temporderid.Length > 1)
@@ -990,7 +990,7 @@ namespace GALNOTIA
                     case MsgType.FoPositionsRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         try
@@ -1134,7 +1134,7 @@ namespace GALNOTIA
                     case MsgType.CashPositionRequest:
                         if (_oMain.AccessType == PiBridgeAccessType.GENERATEONLY || _oMain.AccessType == PiBridgeAccessType.MOCK || _oMain.AccessType == PiBridgeAccessType.SEMIAUTO)
                         {
-                            _client.Close();
+                            _client?.Close();
                             continue;
                         }
                         continue;

@@ -22,7 +22,7 @@ namespace GALNOTIA
         public NCommand mnuPriceStyleChart, mnuMTFC, mnuDay, mnuTechAnalysis, mnuViewScrip, mnuVertLine, mnuDaySeperator, menuCrossHair,
             mnuOHLChover, mnuVolume, mnuBasicPivot, mnuCamarillaPivot, mnuFibonacciPivot, mnuWoodiePivot, mnuZoomSelectedRegion, mnuViewToolBar;
         Dictionary<NCommand, string> _pivotMenus;
-        bool _keepDaySep;
+        bool _keepDaySep, _darkTheme;
         NCommand _keepPivot;
 
         static NCommand Command(string text, CommandEventHandler click)
@@ -239,12 +239,19 @@ namespace GALNOTIA
             StockChartX1.Update();
         }
 
+        /// <summary>Follows the application theme. The chart's own colours change only when the theme switches
+        /// between dark and light, so colours from a template or the colour menus stay.</summary>
         public void UpdateChartColors(string style)
         {
             bool dark = style == "DarkTheme";
-            StockChartX1.ChartBackColor = StockChartX1.BackGradientTop = StockChartX1.BackGradientBottom = dark ? Color.FromArgb(34, 34, 34) : Color.White;
-            StockChartX1.ChartForeColor = ohlcText.ForeColor = lblLoading.ForeColor = dark ? Color.White : Color.Black;
-            StockChartX1.Gridcolor = dark ? Color.FromArgb(70, 70, 70) : Color.Gainsboro;
+            ohlcText.ForeColor = lblLoading.ForeColor = dark ? Color.White : Color.Black;
+            if (dark != _darkTheme)
+            {
+                _darkTheme = dark;
+                StockChartX1.ChartBackColor = StockChartX1.BackGradientTop = StockChartX1.BackGradientBottom = dark ? Color.FromArgb(34, 34, 34) : Color.White;
+                StockChartX1.ChartForeColor = dark ? Color.White : Color.Black;
+                StockChartX1.Gridcolor = dark ? Color.FromArgb(70, 70, 70) : Color.Gainsboro;
+            }
             BackColor = StockChartX1.ChartBackColor;
             StockChartX1.Update();
         }

@@ -80,6 +80,7 @@ namespace GALNOTIA
             else if (Properties.Settings.Default.Days > 0) Localvarmonths = Properties.Settings.Default.Days;
             ChartDays = Intraday ? localvardays : Localvarmonths;
             InitializeComponent();
+            UpdateChartColors(Properties.Settings.Default.Style);
             EnableDefTemp = main.AppSettings?.ChartColorSettings?.DefaultTemplate == true;
             InitChartForm();
             InitRTChart();

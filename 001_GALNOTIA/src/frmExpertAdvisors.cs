@@ -1,8 +1,8 @@
 /*
  * Expert advisors. Apply mode lists the advisors with a tick for those running on the chart; OK adds the
- * newly ticked ones to the chart and removes the unticked ones. Create mode (SetEditMode(true)) edits a
- * new advisor (name, description, buy and sell scripts, message, public) and saves it through
- * ExpertAdvisorIO to the web service's user data; Iscancelled then tells the caller to reload the list.
+ * newly ticked ones to the chart and removes the unticked ones. Edit mode (SetEditMode(true)) edits the
+ * selected advisor in frmEditExpertAdvisor or deletes it through ExpertAdvisorIO (the web service's user
+ * data); Iscancelled then tells the caller to reload the list.
  */
 using System;
 using System.Collections.Generic;
@@ -20,47 +20,45 @@ namespace GALNOTIA
         readonly Dictionary<string, ExpertAdvisor> _advisors;
         readonly ctlChart _chart;
         readonly CheckedListBox _list;
-        readonly Panel _editor;
-        readonly TextBox _name, _description, _buy, _sell, _message;
-        readonly CheckBox _public;
+        readonly FlowLayoutPanel _edit;
         public bool Iscancelled;
 
         public frmExpertAdvisors(Dictionary<string, ExpertAdvisor> advisors, bool create, ctlChart chart)
         {
             _advisors = advisors ?? new Dictionary<string, ExpertAdvisor>();
             _chart = chart;
-            Text = "Expert Advisors";
             StartPosition = FormStartPosition.CenterParent;
-            Size = new Size(520, 480);
-            _list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+            Size = new Size(420, 400);
+            _list = new CheckedListBox { Dock = DockStyle.Fill };
             foreach (var name in _advisors.Keys.OrderBy(k => k))
                 _list.Items.Add(name, chart != null && chart._expertAdvisors.Any(x => x.Name == name));
-            _name = Field("Name", false);
-            _description = Field("Description", false);
-            _buy = Field("Buy script", true);
-            _sell = Field("Sell script", true);
-            _message = Field("Message, e.g. [Buy|Sell] signal", false);
-            _public = new CheckBox { Text = "Public", Dock = DockStyle.Top };
-            _editor = new Panel { Dock = DockStyle.Fill, Visible = false, AutoScroll = true };
-            foreach (Control c in new Control[] { _public, _message, _sell, _buy, _description, _name }) _editor.Controls.AddRange(new[] { c, (Control)c.Tag });
+            var edit = new Button { Text = "Edit...", AutoSize = true };
+            edit.Click += (s, e) => Change(ea =>
+            {
+                using (var f = new frmEditExpertAdvisor(_advisors, LoadScripts(ea))) { f.ShowDialog(this); return f.FormSaveFlag; }
+            });
+            var delete = new Button { Text = "Delete", AutoSize = true };
+            delete.Click += (s, e) => Change(ea =>
+            {
+                if (MessageBox.Show("Delete " + ea.Name + "?", Global.AppName, MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
+                new ExpertAdvisorIO().DeleteExpertAdvisor(ea);
+                _advisors.Remove(ea.Name);
+                _list.Items.Remove(ea.Name);
+                return true;
+            });
+            _edit = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34 };
+            _edit.Controls.AddRange(new Control[] { edit, delete });
             var ok = new Button { Text = "OK", Dock = DockStyle.Bottom };
-            ok.Click += (s, e) => { if (_editor.Visible) Save(); else Apply(); };
-            Controls.AddRange(new Control[] { _editor, _list, ok });
+            ok.Click += (s, e) => { if (_edit.Visible) Close(); else Apply(); };
+            Controls.AddRange(new Control[] { _list, _edit, ok });
             SetEditMode(create);
         }
 
-        /// <summary>A text box with its caption label (kept in Tag) for the editor.</summary>
-        static TextBox Field(string caption, bool multiline) => new TextBox
-        {
-            Dock = DockStyle.Top, Multiline = multiline, Height = multiline ? 70 : 22, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None,
-            Tag = new Label { Text = caption, Dock = DockStyle.Top, Height = 18 }
-        };
-
         public void SetEditMode(bool edit)
         {
-            _editor.Visible = edit;
-            _list.Visible = !edit;
-            Text = edit ? "Create Expert Advisor" : "Apply Expert Advisors";
+            _edit.Visible = edit;
+            _list.CheckOnClick = !edit;
+            Text = edit ? "Edit Expert Advisors" : "Apply Expert Advisors";
         }
 
         void Apply()
@@ -76,21 +74,13 @@ namespace GALNOTIA
             Close();
         }
 
-        void Save()
+        /// <summary>Runs an edit or delete on the selected advisor; Iscancelled records that one changed.</summary>
+        void Change(Func<ExpertAdvisor, bool> action)
         {
+            if (_list.SelectedItem == null) return;
             try
             {
-                var ea = new ExpertAdvisor(_name.Text.Trim(), _description.Text, _buy.Text, _sell.Text, _message.Text, frmMain.LicenseKey, _public.Checked);
-                if (ea.Name.Length == 0 || (ea.BuyScript.Trim().Length == 0 && ea.SellScript.Trim().Length == 0))
-                {
-                    MessageBox.Show("An expert advisor needs a name and a buy or sell script.", Global.AppName);
-                    return;
-                }
-                new ExpertAdvisorIO().SaveExpertAdvisor(ea);
-                ea.Loaded = true;
-                _advisors[ea.Name] = ea;
-                Iscancelled = true;
-                Close();
+                Iscancelled |= action(_advisors[(string)_list.SelectedItem]);
             }
             catch (Exception ex) when (ex is ExpertAdvisorFormatException || ex is ExpertAdvisorIOException)
             {

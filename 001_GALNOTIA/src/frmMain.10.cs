@@ -229,7 +229,7 @@ namespace GALNOTIA
                 }
 
             }
-            string[] temp = _templateName.Split('\\');
+            string[] temp = _templateName.Split('\\', '/');
             int templateLen=temp.Length-1;
             string filepath = System.Windows.Forms.Application.StartupPath + "\\Res\\Data\\Draw\\"+(temp[templateLen]);
             if (lines.Count > 0)

@@ -477,7 +477,7 @@ namespace GALNOTIA
         // Exchange dropdown selection change
         private void nExchangeCb_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var TimerStatus = ExchangeStatus[nExchangeCb.Text];
+            var TimerStatus = ExchangeStatus.TryGetValue(nExchangeCb.Text, out var statuses) ? statuses : new List<string>();
             nMarketStatusCb.Items.Clear();
             if (TimerStatus.Count > 0)
             {

@@ -33,7 +33,7 @@ namespace GALNOTIA
             {
                 var request = (HttpWebRequest)WebRequest.Create(url);
                 request.Timeout = 5000;
-                var response = (HttpWebResponse)request.GetResponse();
+                using var response = (HttpWebResponse)request.GetResponse();
 
                 string data = new StreamReader(response.GetResponseStream()).ReadToEnd();
                 lines = data.Split((char[])null);
@@ -212,6 +212,7 @@ namespace GALNOTIA
                 if (!exityesOrNo)
                 {
                     frmMainUpdateTimetimer.Stop();
+                    reLogin = reloginInstance = new Forms.frmUserInactiveReLogin(this, GetIdleTime());
                     reloginInstance.ShowDialog();
                     UserLogOutWrongPassword(reloginInstance);
                     ExitParent(reloginInstance);

@@ -97,6 +97,8 @@ namespace GALNOTIA
             return true;
         }
 
+        internal Action LoadCompleteTasks;
+
         private void frmMain_Load(object sender, EventArgs e)
         {
             var frm = frmMain.GInstance;
@@ -224,7 +226,8 @@ namespace GALNOTIA
                 this.m_ctlData.dgvPrices.Enabled = false;
                 this.m_ctlData.m_MenuToolbar.Enabled = false;
                 UserApplicationSettings = UserSetting();
-                if (this.LoadComplete)
+                // Whichever comes second, this window or the contracts (ctlData.PerformTasksOnLoadComplete), runs the rest of the start.
+                LoadCompleteTasks = () =>
                 {
                     var frmMarketIndices = Forms.frmMarketIndices.Instance(this, this.m_ctlData);
                     int IndicesSubscriptionCount = default(int);
@@ -283,7 +286,9 @@ namespace GALNOTIA
                     var defaultTab = m_DocMan.GetDocumentByText("Default MW");
                     m_DockManager.DocumentManager.ActiveDocument = defaultTab;
 
-                }
+                };
+                if (this.LoadComplete)
+                    LoadCompleteTasks();
                 else
                 {
                     LoadComplete = true;

@@ -80,7 +80,7 @@ namespace GALNOTIA
         #endregion
         private void InitMulticastSocket()
         {
-            WinSocket = new UdpClient();
+            WinSocket = new UdpClient { EnableBroadcast = true };
             IPAddress multicastaddress = IPAddress.Parse("239." + 0 + "." + 0 + "." + 222);
             WinSocket.JoinMulticastGroup(multicastaddress);
             RemoteEp = new IPEndPoint(IPAddress.Parse("127." + 255 + "." + 255 + "." + 255), 1809);
@@ -124,7 +124,6 @@ namespace GALNOTIA
             if (AppSettings.FontSettings.SaveCharts)
             {
                 this.Logoutsavedchart = true;
-                new Thread(new ThreadStart(Loadworkspacechart)) { IsBackground = true }.Start();
                 Loadworkspacechart();
             }
             else

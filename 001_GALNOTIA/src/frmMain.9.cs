@@ -531,7 +531,7 @@ namespace GALNOTIA
 					if(m_ActiveChart.StockChartX1.GetObjectEndRecord(ObjectType.objTemplate,"key") > 0)
 					{
 						string[] filename;
-						filename = _fileName.Split('\\');
+						filename = _fileName.Split('\\', '/');
 						int count = filename.Length - 1;
 						string Newfilename = Application.StartupPath + "\\Res\\Data\\Draw\\" + filename[count];
 						if (Directory.Exists(Application.StartupPath + "\\Res\\Data\\Draw\\") == false)

@@ -180,9 +180,15 @@ namespace Nevron.UI.WinForm.Controls
             Items = new NListItemCollection(box.Items);
             box.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, e);
             box.TextChanged += (s, e) => OnTextChanged(e);
+            box.DropDown += (s, e) => AfterDrop?.Invoke(this, e);
+            box.DropDownClosed += (s, e) => CloseDrop?.Invoke(this, e);
         }
 
         public event EventHandler SelectedIndexChanged;
+        /// <summary>The list has dropped down.</summary>
+        public event EventHandler AfterDrop;
+        /// <summary>The list has closed.</summary>
+        public event EventHandler CloseDrop;
         public NListItemCollection Items { get; }
         public NListProperties ListProperties { get; } = new NListProperties();
         public int SelectedIndex { get => box.SelectedIndex; set => box.SelectedIndex = value; }

@@ -1,6 +1,6 @@
 // Stand-in for the broker's market feed: a websocket at /feed taking {"a":"subscribe"|"unsubscribe","v":[[exchange,
 // token],...],"m":"marketdata"|"snapquote"} and sending binary frames, the mode byte then the Pack=1 bytes of
-// Ray.FullMarketTick or Ray.SnapQuote: at once on subscribe, then on every price step.
+// Ray.FullMarketTick (market data, circuit limits, open interest) or Ray.SnapQuote: at once on subscribe, then on every price step.
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -34,7 +34,21 @@ static class Feed
         });
     }
 
-    static byte[] Frame(Contract c, Mode mode) => mode == Mode.snapquote ? Market.Frame(mode, Market.Quote(c)) : Market.Frame(mode, Market.Tick(c));
+    /// <summary>A snap quote; or a tick, then the circuit limits of a tradable scrip and the open interest of a derivative, each a tick of its own type.</summary>
+    static void Send(Subscriber s, Contract c, Mode mode)
+    {
+        if (mode == Mode.snapquote)
+        {
+            s.Ws.Send(Market.Frame(mode, Market.Quote(c)), false);
+            return;
+        }
+        var tick = Market.Tick(c);
+        s.Ws.Send(Market.Frame(mode, tick), false);
+        tick.Type = MarketDataType.CircuitLimtMarketData;
+        if (c.Tradable) s.Ws.Send(Market.Frame(mode, tick), false);
+        tick.Type = MarketDataType.OpenInterestMarketData;
+        if (c.Kind != null) s.Ws.Send(Market.Frame(mode, tick), false);
+    }
 
     static void Receive(Subscriber s, string text)
     {
@@ -50,7 +64,7 @@ static class Feed
                 if (action == "subscribe")
                 {
                     s.Keys.Add((c, mode.Value));
-                    s.Ws.Send(Frame(c, mode.Value), false);
+                    Send(s, c, mode.Value);
                 }
                 else if (action == "unsubscribe") s.Keys.Remove((c, mode.Value));
             }
@@ -59,6 +73,6 @@ static class Feed
     static void Step()
     {
         foreach (var s in Subscribers)
-            foreach (var (c, mode) in s.Keys) s.Ws.Send(Frame(c, mode), false);
+            foreach (var (c, mode) in s.Keys) Send(s, c, mode);
     }
 }

@@ -62,7 +62,8 @@ static class History
             catch (Exception e) when (e is IOException or OperationCanceledException or EndOfStreamException or InvalidDataException) { }
     }
 
-    static string Text(byte[] b) => Encoding.ASCII.GetString(b).TrimEnd('\0').Trim().ToLowerInvariant();
+    /// <summary>A char field as C reads it: up to the first NUL.</summary>
+    static string Text(byte[] b) => Encoding.ASCII.GetString(b).Split('\0')[0].Trim().ToLowerInvariant();
 
     static async Task<(short Code, byte[] Payload)> Read(Stream s, CancellationToken ct)
     {

@@ -88,9 +88,12 @@ static class Market
         if (LastThursday(month) < today) month = month.AddMonths(1);
         var exp = LastThursday(month.AddMonths(months));
         c.Expiry = exp;
-        string strike = c.Kind == "FUT" ? "" : c.Strike.ToString(CultureInfo.InvariantCulture);
-        c.Symbol = $"{name} {exp.ToString("ddMMMyy", CultureInfo.InvariantCulture).ToUpperInvariant()}{(strike == "" ? "" : " " + strike)} {c.Kind}";
-        c.TradingSymbol = name + exp.ToString("yyMMM", CultureInfo.InvariantCulture).ToUpperInvariant() + strike + c.Kind;
+        string strike = c.Kind == "FUT" ? "" : c.Strike.ToString(CultureInfo.InvariantCulture) + " ";
+        string Date(string format) => exp.ToString(format, CultureInfo.InvariantCulture).ToUpperInvariant();
+        // The contract file's names: "NIFTY 26 DEC 25 FUT", "NIFTY 26 DEC25 24500 CE", "USDINR 26 DEC25 FUT", "CRUDEOIL DEC 6500 CE".
+        c.Symbol = c.Exchange == "MCX" ? $"{name} {Date("MMM")} {strike}{c.Kind}"
+            : c.Exchange == "NFO" && c.Kind == "FUT" ? $"{name} {Date("dd MMM yy")} FUT" : $"{name} {Date("dd MMMyy")} {strike}{c.Kind}";
+        c.TradingSymbol = name + Date("yyMMM") + strike.Trim() + c.Kind;
         c.Series = c.Kind == "FUT" ? "FUT" : "OPT";
     }
 

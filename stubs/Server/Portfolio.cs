@@ -2,7 +2,7 @@
 // with those carried forward in data/users.json) and their conversion between products, demat holdings (the users
 // file's plus the day's delivery trades), funds and limits (starting balance, pay-ins and pay-outs, the margins of open
 // positions and orders), the pay-in and pay-out pages, and the charges of an order. Row keys are the fields of the
-// program's models (DataFeed/Position.cs, DematHoldings.cs, FundViewData.cs) in snake_case.
+// program's models (DataFeed/Position.cs, DematHoldings.cs, FundViewData.cs) in snake_case, and payout_amt.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,8 +60,8 @@ static class Portfolio
         Rest.Api(app, "GET", "v2/positions", true, (c, b, s) => Trading.Locked(() =>
         {
             string type = Rest.Query(c, "type").ToLowerInvariant();
-            if (type is not ("net" or "day")) return Rest.Error("type must be net or day");
-            var rows = Positions(s.User, type == "day").Select(p => Row(p, s.User)).ToList();
+            if (type is not ("netwise" or "daywise")) return Rest.Error("type must be netwise or daywise");
+            var rows = Positions(s.User, type == "daywise").Select(p => Row(p, s.User)).ToList();
             return Rest.Ok(rows.Count == 0 ? "No Positions" : "", new JArray(rows));
         }));
         Rest.Api(app, "PUT", "v2/positions", true, (c, b, s) => Trading.Locked(() => ConvertPosition(b, s.User)));
@@ -129,7 +129,8 @@ static class Portfolio
         };
     }
 
-    /// <summary>Moves quantity of the day's or carried-forward position on one side from product to product_to_change.</summary>
+    /// <summary>Moves quantity of the day's position (DAY) or of the net one (CF, as the program sends from its net-wise view)
+    /// on one side from product to product_to_change.</summary>
     static IResult ConvertPosition(JObject b, User u)
     {
         var c = Market.Find((string)b["exchange"], (string)b["instrument_token"]);
@@ -144,7 +145,7 @@ static class Portfolio
         if (qty <= 0 || qty % c.Lot != 0) return Rest.Error($"Quantity must be a positive multiple of the lot size {c.Lot}");
         int sign = side == "BUY" ? 1 : -1;
         var fills = Trading.BookOf(u).Fills;
-        var mine = fills.Where(f => f.C == c && f.Product == from && f.Cf == (when == "CF")).ToList();
+        var mine = fills.Where(f => f.C == c && f.Product == from && (when == "CF" || !f.Cf)).ToList();
         int open = sign * mine.Sum(f => f.Qty);
         if (qty > open) return Rest.Error($"Only {Math.Max(0, open)} of the {from} {when} {side} position can be converted");
         foreach (var f in mine.Where(f => Math.Sign(f.Qty) == sign).Reverse())
@@ -226,7 +227,7 @@ static class Portfolio
             .Sum(h => (int)h["holding_update_qty"] * (decimal)h["price"]);
         var row = new JObject
         {
-            ["opening_bal"] = F(u.cash), ["payin_amt"] = F(u.PaidIn), ["notional_cash"] = F(available), ["utilized_amt"] = F(utilised),
+            ["opening_bal"] = F(u.cash), ["payin_amt"] = F(u.PaidIn), ["payout_amt"] = F(u.PaidOut), ["notional_cash"] = F(available), ["utilized_amt"] = F(utilised),
             ["span_mrgn"] = F(used.GetValueOrDefault("span")), ["exposure_mrgn"] = F(used.GetValueOrDefault("exposure")),
             ["premium_prsnt"] = F(used.GetValueOrDefault("premium")), ["co_mrgn_req"] = F(used.GetValueOrDefault("CO")),
             ["bo_mrgn_req"] = F(used.GetValueOrDefault("BO")), ["cnc_mrgn_used"] = F(used.GetValueOrDefault("cnc")), ["cnc_sell_credit_prsnt"] = F(credit),

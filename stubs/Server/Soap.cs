@@ -1,6 +1,7 @@
 // Stand-in for the platform web service /Service.asmx (SOAP 1.1, document/literal, namespace http://tempuri.org/).
 // The licence is never granted: ValidateLicenseKey answers "" and ActivateLicenseKey false, always. The user data
-// store starts from data/userdata.json and keeps changes in memory.
+// store starts from data/userdata.json and keeps changes in memory; an entry belongs to the licence key it was set
+// under (the program passes the user's), and the key "Public" makes it public data.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,10 +21,10 @@ static class Soap
 
     static readonly XNamespace Env = "http://schemas.xmlsoap.org/soap/envelope/", Tns = "http://tempuri.org/",
         Xsi = "http://www.w3.org/2001/XMLSchema-instance", Xsd = "http://www.w3.org/2001/XMLSchema";
-    static Dictionary<string, Entry> _data;
+    static Dictionary<(string Owner, string Key), Entry> _data;
     static readonly HashSet<string> LoggedIn = new(StringComparer.OrdinalIgnoreCase);
 
-    public static void Load(string path) => _data = JArray.Parse(File.ReadAllText(path)).ToObject<List<Entry>>().ToDictionary(e => e.key);
+    public static void Load(string path) => _data = JArray.Parse(File.ReadAllText(path)).ToObject<List<Entry>>().ToDictionary(e => (e.owner, e.key));
 
     public static void Map(WebApplication app) => app.MapPost("/Service.asmx", async (HttpContext c) =>
     {
@@ -51,15 +52,15 @@ static class Soap
                     result = false;
                     break;
                 case "GetUserData":
-                    result = _data.TryGetValue(P("key"), out var e) ? e.value : "";
+                    result = _data.TryGetValue((P("licenseKey"), P("key")), out var e) ? e.value : "";
                     break;
                 case "SetUserData":
-                    if (P("value") == "") _data.Remove(P("key"));
-                    else _data[P("key")] = new Entry { key = P("key"), value = P("value"), owner = P("clientId"), @public = P("licenseKey") == "Public" };
+                    if (P("value") == "") _data.Remove((P("licenseKey"), P("key")));
+                    else _data[(P("licenseKey"), P("key"))] = new Entry { key = P("key"), value = P("value"), owner = P("licenseKey"), @public = P("licenseKey") == "Public" };
                     result = null;
                     break;
                 case "ListUserData":
-                    result = _data.Values.Where(k => !k.@public && k.owner == P("clientId")).Select(k => k.key).ToArray();
+                    result = _data.Values.Where(k => !k.@public && k.owner == P("licenseKey")).Select(k => k.key).ToArray();
                     break;
                 case "ListPublicData":
                     result = _data.Values.Where(k => k.@public && k.key.StartsWith(P("prefix"))).Select(k => k.key).ToArray();

@@ -450,9 +450,11 @@ static class Trading
                 }
                 if (now < a.Quiet || !Holds(a, last, a.C.Price)) continue;
                 PhoenixChannel.Push(login, "n:alert", JObject.FromObject(a));
-                // Fired: DELETE ends the alert; otherwise it keeps running, quiet for wait_time seconds.
-                if (a.state_after_expiry == "DELETE") book.Alerts.Remove(a);
-                else a.Quiet = now + (long.TryParse(a.wait_time, out var w) ? w : 60);
+                // Fired: a ONCE alert takes its state after expiry (DELETE ends it, else paused); others keep
+                // running, quiet for wait_time seconds.
+                if (a.frequency != "ONCE") a.Quiet = now + (long.TryParse(a.wait_time, out var w) ? w : 60);
+                else if (a.state_after_expiry == "DELETE") book.Alerts.Remove(a);
+                else a.status = "paused";
             }
         }
     }

@@ -16,10 +16,7 @@ using Newtonsoft.Json.Linq;
 using Ray;
 using Xunit;
 
-[CollectionDefinition("stand-in server")]
-public class ServerCollection : ICollectionFixture<StandInServer> { }
-
-[Collection("stand-in server")]
+[Collection("Main")]
 public class RayTests
 {
     private static readonly Dictionary<int, string> QuserAnswers = new Dictionary<int, string> { { 1, "blue" }, { 2, "pune" }, { 3, "tommy" }, { 4, "sharma" }, { 5, "cricket" } };
@@ -29,10 +26,10 @@ public class RayTests
     private readonly StandInServer _server;
     private readonly RayApi _api;
 
-    public RayTests(StandInServer server)
+    public RayTests(MainSession session)
     {
-        _server = server;
-        _api = RayApi.Instance(server.BaseUri, $"ws://127.0.0.1:{server.HttpPort}/feed");
+        _server = session.Server;
+        _api = RayApi.Instance(_server.BaseUri, $"ws://127.0.0.1:{_server.HttpPort}/feed");
     }
 
     private async Task<JToken> Login(string id, string password) => JObject.Parse(await _api.LoginAsync(id, password, "exe"));
@@ -184,7 +181,7 @@ public class RayTests
             Thread.Sleep(1000);
             while (ticks.TryTake(out _) || quotes.TryTake(out _)) { }
             Thread.Sleep(2500);
-            Assert.Equal(0, ticks.Count + quotes.Count);
+            Assert.Equal(0, ticks.Count(t => t.InstrumentToken == 11536) + quotes.Count(q => q.InstrumentToken == 11536));
         }
         finally
         {

@@ -22,9 +22,9 @@ public sealed class StandInServer : IDisposable
     {
         var root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "GALNOTIA.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/', '\\'));
-        var dll = Directory.GetDirectories(Path.Combine(root, "stubs", "Server"), "bin*")
-            .Select(d => Path.Combine(d, "Debug", "net10.0", "StandInServer.dll"))
-            .Where(File.Exists).OrderByDescending(File.GetLastWriteTimeUtc).First();
+        // The server built with these tests: same bin folder (BUILD_SLOT) and configuration as bin*/<config>/net48.
+        var config = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent;
+        var dll = Path.Combine(root, "stubs", "Server", config.Parent.Name, config.Name, "net10.0", "StandInServer.dll");
         var listeners = new[] { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
         foreach (var l in listeners) l.Start();
         HttpPort = ((IPEndPoint)listeners[0].LocalEndpoint).Port;

@@ -12,7 +12,7 @@ namespace GALNOTIA.DataFeed
         public string StrTrdSymbol;
         public string AlternateTrdSymbol;
         public string StrSymbolName;
-        public string StrOptionType;
+        public string StrOptionType = "";
         public string StrInstType;
         public double DStrikePrice;
         public string StrikePrice;

@@ -253,9 +253,9 @@ namespace GALNOTIA.DataFeed
                 Passwd = new char[20]
             };
             clientRequest.InstrumentName = contract.StrSymbolName.ToLower().ToCharArray();
-            Array.Resize(ref clientRequest.InstrumentName, 20);
+            Array.Resize(ref clientRequest.InstrumentName, 30);
             clientRequest.Exchange = exchange.ToCharArray();
-            Array.Resize(ref clientRequest.Exchange, 10);
+            Array.Resize(ref clientRequest.Exchange, 20);
             switch (messageCodes)
             {
                 case MessageCodes.DownloadOneMin:
@@ -283,6 +283,8 @@ namespace GALNOTIA.DataFeed
                     }
                     break;
             }
+            clientRequest.EndTime = (int)(Global.LatestCurrentTime.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds;
+            clientRequest.StartTime = clientRequest.EndTime - _completedDataNumber * (messageCodes == MessageCodes.DownloadOneHourly ? 3600 : messageCodes == MessageCodes.DownloadOneMin ? 60 : 86400);
             clientRequest.BarSize = _barSize;
             clientRequest.UserId = "<USER_ID>".PadRight(20, '\0').ToCharArray();
             clientRequest.Passwd = "<PASSWORD>".PadRight(20, '\0').ToCharArray();
@@ -467,6 +469,7 @@ namespace GALNOTIA.DataFeed
             byte[] _outputPacket = Enumerable.Repeat((byte)0, bytesize).ToArray();
             byte[] _outputStruct = new byte[bytesize];
             IntPtr ptr = Marshal.AllocHGlobal(bytesize + 1);
+            Marshal.Copy(new byte[bytesize + 1], 0, ptr, bytesize + 1);
             Marshal.StructureToPtr(clientRequest, ptr, true);
             Marshal.Copy(ptr, _outputStruct, 0, bytesize);
             System.Buffer.BlockCopy(_outputStruct, 0, _outputPacket, 0, bytesize);
@@ -522,7 +525,7 @@ namespace GALNOTIA.DataFeed
                 {
                     break;
                 }
-                if (buffer[0] != 0xff && buffer[1] != 0x00)
+                if (buffer[0] != 0xff || buffer[1] != 0x00)
                 {
                     this._cyStream.Flush();
                     this._cySocket.Close();
@@ -731,7 +734,6 @@ namespace GALNOTIA.DataFeed
             {
                 ReceiveDataMcxExchange();
             }
-            Thread.CurrentThread.Join();
         }
         #endregion
     }

@@ -137,9 +137,12 @@ namespace GALNOTIA.DataFeed
 
             }
 
-            _snapQuoteDictionary[key] = item;
-
-            var qitem = _snapQuoteDictionary[key];
+            SnapQuote qitem;
+            lock (_snapQuoteDictionary)
+            {
+                _snapQuoteDictionary[key] = item;
+                qitem = _snapQuoteDictionary[key];
+            }
 
             // now we need to map trading symbol for this script and subscription.
 
@@ -181,9 +184,13 @@ namespace GALNOTIA.DataFeed
             priceUpdate.StrSymbol = tick.InstrumentToken.ToString();
             string key = priceUpdate.Exchange + "_" + priceUpdate.StrSymbol;
 
-            if (_marketDataDictionary.ContainsKey(key))
+            // The feed's thread writes these dictionaries while the window's thread reads them.
+            lock (_marketDataDictionary)
             {
-                priceUpdate = _marketDataDictionary[key];
+                if (_marketDataDictionary.ContainsKey(key))
+                    priceUpdate = _marketDataDictionary[key];
+                else
+                    _marketDataDictionary[key] = priceUpdate;
             }
             switch (tick.Type)
             {
@@ -235,13 +242,10 @@ namespace GALNOTIA.DataFeed
                     priceUpdate.InitialOpenInterest = tick.InitialOpenInterest;
                     break;
             }
-            if (!_marketDataDictionary.ContainsKey(key))
-                _marketDataDictionary[key] = priceUpdate;
-
             //now we need to update the db values for the contracts 
             // first get the contract instance 
             string TradingSymbol = _main.ContractDictionary[priceUpdate.Exchange][priceUpdate.StrSymbol].StrTrdSymbol;
-            var curitem = _marketDataDictionary[key];
+            var curitem = priceUpdate;
             curitem.TradingSymbol = TradingSymbol;
             var cont = _main.ContractDictionary[priceUpdate.Exchange][priceUpdate.StrSymbol];
             if (cont == null)
@@ -490,15 +494,16 @@ namespace GALNOTIA.DataFeed
         public SnapQuote GetLatestSnapQuote(string exchange, string token)
         {
             string key = exchange + "_" + token;
-
-            return _snapQuoteDictionary.ContainsKey(key) ? _snapQuoteDictionary[key] : null;
+            lock (_snapQuoteDictionary)
+                return _snapQuoteDictionary.ContainsKey(key) ? _snapQuoteDictionary[key] : null;
 
         }
 
         public DDFDataManager.PriceUpdate GetLatestMarketData(string exchange, string token)
         {
             string key = exchange + "_" + token;
-            return _marketDataDictionary.ContainsKey(key) ? _marketDataDictionary[key] : null;
+            lock (_marketDataDictionary)
+                return _marketDataDictionary.ContainsKey(key) ? _marketDataDictionary[key] : null;
         }
         public string _nsebseStartTime = "09:15:00";
         public string _cdsStartTime = "09:00:00";

@@ -133,6 +133,9 @@ namespace GALNOTIA.Forms
             if (userDetails["status"] == "success")
             {
                 MessageBox.Show("twofa successfully updated");
+                // The login goes on with the questions just set; the server asks the first two.
+                foreach (int id in Global.IdAndQuestionDic.Keys.Except(QueAns.Select(qa => (int)qa["index"])).ToList())
+                    Global.IdAndQuestionDic.Remove(id);
                 DialogResult = DialogResult.OK;
             }
         }

@@ -530,7 +530,12 @@ namespace GALNOTIA.Forms
         {
             settingOk = false;
             MScanner.TokenSymbols.Clear();
-            MScanner.TokenSymbols.AddRange(instrumentList);
+            foreach (string value in instrumentList)
+            {
+                string[] symbols = Regex.Split(value, "_");
+                GALNOTIA.DataFeed.Contract contract = ctlData.ReturnContractGivenExcgAndTrdSymbol(symbols[0], symbols[1]);
+                MScanner.TokenSymbols.Add(contract.Exchange + "_" + contract.Token);
+            }
             _addremoveclick = false;
             Close();
         }

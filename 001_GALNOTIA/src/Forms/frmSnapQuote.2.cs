@@ -147,7 +147,7 @@ namespace GALNOTIA.Forms
                 List<Tuple<int, int>> technicalProviderInput = new List<Tuple<int, int>>();
                 technicalProviderInput.Add(new Tuple<int, int>(Global.ExchangeCodeMap[_prevExchange], Convert.ToInt32(oldToken)));
                 api.Broadcaster.MarketDataSource.UnSubSnapQuoteFeed(technicalProviderInput);
-                api.Broadcaster.MarketDataSource.UnSubMktPriceFeed(technicalProviderInput);
+                _mCtlData.UnsubscribeScrip(_mCtlData.ReturnContractGivenExchangeAndToken(_prevExchange, _prevSymbol));
             }
             int newToken;
             // subscribe for new token
@@ -156,7 +156,7 @@ namespace GALNOTIA.Forms
                 List<Tuple<int, int>> technicalProviderInput = new List<Tuple<int, int>>();
                 technicalProviderInput.Add(new Tuple<int, int>(Global.ExchangeCodeMap[contractData.Exchange], Convert.ToInt32(contractData.Token)));
                 api.Broadcaster.MarketDataSource.SubscribeSnapQuoteFeed(technicalProviderInput);
-                api.Broadcaster.MarketDataSource.SubscribeMktPriceFeed(technicalProviderInput, false);
+                _mCtlData.SubscribeScrip(contractData);
             }
             _prevSymbol = contractData.Token;
             _prevExchange = contractData.Exchange;

@@ -168,7 +168,7 @@ namespace GALNOTIA.Forms
             markets.Add(Tuple.Create(Global.ExchangeCodeMap[contract.Exchange], Convert.ToInt32(contract.Token)));
 
             api.Broadcaster.MarketDataSource.SubscribeSnapQuoteFeed(markets);
-            api.Broadcaster.MarketDataSource.SubscribeMktPriceFeed(markets);
+            _mCtlData.SubscribeScrip(contract);
 
             foreach (var obj in _mCtlData.cboExng.Items)
             {

@@ -57,7 +57,8 @@ namespace GALNOTIA.Properties
         [UserScopedSetting, DefaultSettingValue("False")] public bool SoundAlertEnabled { get => Get<bool>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("False")] public bool SoundExpertAdvisorEnabled { get => Get<bool>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("False")] public bool SoundOrderEventEnabled { get => Get<bool>(); set => Set(value); }
-        [UserScopedSetting, DefaultSettingValue("")] public string ActiveFeeds { get => Get<string>(); set => Set(value); }
+        // No feeds set: the news feed of the server client.ini names.
+        [UserScopedSetting, DefaultSettingValue("")] public string ActiveFeeds { get => Get<string>() is var f && f != "" ? f : "http://" + Global.winser + "/news/rss.xml"; set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("7")] public int History { get => Get<int>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("15")] public int Refresh { get => Get<int>(); set => Set(value); }
         [UserScopedSetting, DefaultSettingValue("0")] public double Splitter { get => Get<double>(); set => Set(value); }

@@ -14,13 +14,13 @@ namespace GALNOTIA.User_Controls
         private readonly Button btnRefresh = new Button { Text = "Refresh", AutoSize = true };
         public readonly ctlDataGridView dataGridView1 = new ctlDataGridView(new[]
         {
-            "fv_LedgerBal:Ledger Balance:ledger_balance", "fv_CollVal:Collateral Value:collateral_value", "fv_Payin:Pay In:payin_amount",
-            "fv_Payout:Pay Out:payout_amount", "fv_DirectColl:Direct Collateral:direct_collateral", "fv_Adhoc:Adhoc:adhoc",
-            "fv_SpanMrgn:SPAN Margin:span_margin", "fv_ExposureMrgn:Exposure Margin:exposure_margin", "fv_FnoSpreadbenefit:F&O Spread Benefit:nfo_spread_benefit",
-            "fv_CurrSpreadBenefit:Currency Spread Benefit:cds_spread_benefit", "fv_NetOptPremium:Net Option Premium:net_option_premium",
-            "fv_CncMrgn:CNC Margin:cnc_margin", "fv_NrmlMisSplMrgn:NRML/MIS Margin:nrml_mis_margin", "fv_COMrgn:CO Margin:co_margin",
-            "fv_BOMrgn:BO Margin:bo_margin", "fv_RealisedMtm:Realised MTM:realised_mtm", "fv_UnrealisedLoss:Unrealised MTM:unrealised_mtm",
-            "fv_OtherMrgn:Other Margin:other_margin", "fv_MtfMrgn:MTF Margin:mtf_margin"
+            "fv_LedgerBal:Opening Balance:opening_bal", "fv_CollVal:Stock Valuation:stk_valuation", "fv_Payin:Pay In:payin_amt",
+            "fv_Payout:Pay Out:payout_amt", "fv_DirectColl:Direct Collateral:direct_coll_val", "fv_Adhoc:Adhoc:adhoc",
+            "fv_SpanMrgn:SPAN Margin:span_mrgn", "fv_ExposureMrgn:Exposure Margin:exposure_mrgn", "fv_FnoSpreadbenefit:F&O Spread Benefit:nfo_spread_benefit",
+            "fv_CurrSpreadBenefit:Currency Spread Benefit:cds_spread_benefit", "fv_NetOptPremium:Option Premium:premium_prsnt",
+            "fv_CncMrgn:CNC Margin:cnc_mrgn_used", "fv_NrmlMisSplMrgn:Margin Utilised:utilized_amt", "fv_COMrgn:CO Margin:co_mrgn_req",
+            "fv_BOMrgn:BO Margin:bo_mrgn_req", "fv_RealisedMtm:Realised MTM:booked_pnl", "fv_UnrealisedLoss:Unrealised MTM:unrealised_mtm",
+            "fv_OtherMrgn:Available:notional_cash", "fv_MtfMrgn:CNC Sell Credit:cnc_sell_credit_prsnt"
         });
 
         public static CashPosition GetInstance(frmMain main, ctlData ctlData)

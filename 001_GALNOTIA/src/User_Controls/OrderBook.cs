@@ -214,13 +214,15 @@ namespace GALNOTIA.User_Controls
 
         #region _ProcessKeyPreview_
 
+        private const int WM_KEYDOWN = 0x0100;
+        private const int WM_SYSKEYDOWN = 0x0104;
         private const int WM_CHAR = 0x0102;
         private const int WM_SYSCHAR = 0x0106;
         private const int WM_IME_CHAR = 0x0286;
 
         protected override bool ProcessKeyPreview(ref Message m)
         {
-            if (m.Msg != WM_CHAR && m.Msg != WM_SYSCHAR && m.Msg != WM_IME_CHAR)
+            if (m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN)
             {
                 var keyevent = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
                 TrappedKeyDown(keyevent);

@@ -356,6 +356,9 @@ namespace GALNOTIA.User_Controls
         /// </param>
         private void nAlertsLogDgv_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.Button != MouseButtons.Right || e.RowIndex == -1) return;
+            nAlertsLogDgv.Rows[e.RowIndex].Selected = true;
+            nContextMenu1.Show(nAlertsLogDgv, Cursor.Position);
         }
 
         /// <summary>

@@ -1,7 +1,8 @@
 /*
- * The holdings view: the demat holdings of v2/holdings (data.holdings), fetched when the view
- * loads and on Refresh.
+ * The holdings view: the demat holdings of v2/holdings (data, rows of DematHoldings in snake_case)
+ * with their valuations at the NSE and BSE prices, fetched when the view loads and on Refresh.
  */
+using System;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using Ray;
@@ -14,13 +15,13 @@ namespace GALNOTIA.User_Controls
         private readonly Button btnRefresh = new Button { Text = "Refresh", AutoSize = true };
         public readonly ctlDataGridView DematHoldingDataGridView = new ctlDataGridView(new[]
         {
-            "ob_Exchange:Exchange:exchange", "ob_symbol:Symbol:trading_symbol", "ob_clientid:Client Id:client_id", "ob_productcode:Product:product",
-            "ob_collateraltype:Collateral Type:collateral_type", "ob_Qty:Qty:quantity", "ob_usedqty:Used Qty:used_quantity", "ob_t1qty:T1 Qty:t1_quantity",
+            "ob_Exchange:Exchange:exchange", "ob_symbol:Symbol:trd_symbol", "ob_clientid:Client Id:client_id", "ob_productcode:Product:product",
+            "ob_collateraltype:Collateral Type:collateral_type", "ob_Qty:Qty:qty", "ob_usedqty:Used Qty:used_qty", "ob_t1qty:T1 Qty:t1_qty",
             "ob_price:Buy Avg:buy_avg", "ob_haircut:Haircut:haircut", "ob_targetproduct:Target Product:target_product", "ob_LastTradedPrice:LTP:nse_ltp",
-            "ob_nsevaluation:NSE Valuation:nse_valuation", "ob_TotalPnlNse:Total P&L (NSE):nse_pnl", "ob_collateralQty:Collateral Qty:collateral_quantity",
-            "ob_collateralupdateqty:Collateral Update Qty:collateral_update_quantity", "ob_holdingupdateqty:Holding Update Qty:holding_update_quantity",
-            "ob_withheldholdingqty:Withheld Holding Qty:withheld_holding_quantity", "ob_withheldcollateralqty:Withheld Collateral Qty:withheld_collateral_quantity",
-            "ob_bseltp:BSE LTP:bse_ltp", "ob_bseltpvaluation:BSE Valuation:bse_valuation", "ob_scriptcode:Scrip Code:instrument_token",
+            "ob_nsevaluation:NSE Valuation:nse_valuation", "ob_TotalPnlNse:Total P&L (NSE):nse_pnl", "ob_collateralQty:Collateral Qty:collateral_qty",
+            "ob_collateralupdateqty:Collateral Update Qty:collateral_update_qty", "ob_holdingupdateqty:Holding Update Qty:holding_update_qty",
+            "ob_withheldholdingqty:Withheld Holding Qty:withheld_qty", "ob_withheldcollateralqty:Withheld Collateral Qty:withheld_collateral_qty",
+            "ob_bseltp:BSE LTP:bse_ltp", "ob_bseltpvaluation:BSE Valuation:bse_valuation", "ob_scriptcode:Scrip Code:instru_token",
             "ob_nsedaymtm:NSE Day MTM:nse_day_mtm", "ob_bsedaymtm:BSE Day MTM:bse_day_mtm", "ob_nsepercentchange:NSE % Change:nse_percent_change",
             "ob_bsepercentchange:BSE % Change:bse_percent_change", "ob_nsenetchange:NSE Net Change:nse_net_change", "ob_bsenetchange:BSE Net Change:bse_net_change"
         });
@@ -49,8 +50,16 @@ namespace GALNOTIA.User_Controls
         private async void GetHoldings()
         {
             JToken data = await ctlDataGridView.GetData(RayApi.Instance(Global.data_server, Global.feed_server).HoldingsAsync());
-            if (data?["holdings"] is JArray rows)
-                DematHoldingDataGridView.Fill(rows);
+            if (!(data is JArray rows))
+                return;
+            foreach (JToken r in rows)
+            {
+                double qty = (double)r["holding_update_qty"];
+                r["nse_valuation"] = Math.Round(qty * (double)r["nse_ltp"], 2);
+                r["bse_valuation"] = Math.Round(qty * (double)r["bse_ltp"], 2);
+                r["nse_pnl"] = Math.Round(qty * ((double)r["nse_ltp"] - (double)r["buy_avg"]), 2);
+            }
+            DematHoldingDataGridView.Fill(rows);
         }
     }
 }

@@ -9,7 +9,9 @@ using System.Linq;
 using System.Windows.Forms;
 using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 using Ray;
 
 namespace GALNOTIA.User_Controls
@@ -25,14 +27,19 @@ namespace GALNOTIA.User_Controls
         private readonly Button btnConvert = new Button { Text = "Convert", AutoSize = true };
         public readonly ctlDataGridView AdminPositionDataGridView = new ctlDataGridView(new[]
         {
-            "ExchangeSeg:Exchange:exchange", "accountId:Account:client_id", "EntityName:Symbol:symbol", "productType:Product:product",
-            "tradingSymbol:Trading Symbol:trading_symbol", "NetBuyQty:Net Buy Qty:total_buy_quantity", "overallBuyAvgPrice:Buy Avg:average_buy_price",
-            "NetSellQty:Net Sell Qty:total_sell_quantity", "overallSellAvgPrice:Sell Avg:average_sell_price", "NetQty:Net Qty:net_quantity",
-            "LastTradedPrice:LTP:ltp", "PreviousClose:Prev Close:close_price", "MarkToMarket:MTM:mtm", "NetBuyValue:Net Buy Value:buy_amount",
-            "NetSellValue:Net Sell Value:sell_amount", "NetValue:Net Value:net_amount", "UnRealizedM2M:Unrealised M2M:unrealised_pnl",
-            "BuyQty:Buy Qty:buy_quantity", "BuyValue:Buy Value:buy_value", "SellQty:Sell Qty:sell_quantity", "SellValue:Sell Value:sell_value",
-            "CfBuyQty:CF Buy Qty:cf_buy_quantity", "CfSellQty:CF Sell Qty:cf_sell_quantity", "CfBuyAmount:CF Buy Amount:cf_buy_amount",
-            "CfSellAmount:CF Sell Amount:cf_sell_amount", "RealizedM2M:Realised M2M:realised_pnl", "PosHoldType:Type:day_or_cf"
+            "ExchangeSeg:Exchange:exchange", "accountId:Account:client_id", "EntityName:Symbol:trd_symbol", "productType:Product:product",
+            "tradingSymbol:Trading Symbol:trd_symbol", "NetBuyQty:Net Buy Qty:tot_buy_qty", "overallBuyAvgPrice:Buy Avg:avg_buy_price",
+            "NetSellQty:Net Sell Qty:tot_sell_qty", "overallSellAvgPrice:Sell Avg:avg_sell_price", "NetQty:Net Qty:net_qty",
+            "LastTradedPrice:LTP:ltp", "PreviousClose:Prev Close:close_price", "MarkToMarket:MTM:mtm", "NetBuyValue:Net Buy Value:buy_amt",
+            "NetSellValue:Net Sell Value:sell_amt", "NetValue:Net Value:net_amt", "UnRealizedM2M:Unrealised M2M:unrealised_pnl",
+            "BuyQty:Buy Qty:buy_qty", "BuyValue:Buy Value (MTM):buy_amt_mtm", "SellQty:Sell Qty:sell_qty", "SellValue:Sell Value (MTM):sell_amt_mtm",
+            "CfBuyQty:CF Buy Qty:cf_buy_qty", "CfSellQty:CF Sell Qty:cf_sell_qty", "CfBuyAmount:CF Buy Avg:cf_avg_buy_price_mtm",
+            "CfSellAmount:CF Sell Avg:cf_avg_sell_price_mtm", "RealizedM2M:Realised M2M:realised_pnl", "PosHoldType:Type:day_or_cf"
+        });
+        /// <summary>The positions reply's rows are the Position fields in snake_case.</summary>
+        private static readonly JsonSerializer SnakeCase = JsonSerializer.Create(new JsonSerializerSettings
+        {
+            ContractResolver = new DefaultContractResolver { NamingStrategy = new SnakeCaseNamingStrategy() }
         });
         internal readonly Dictionary<string, QOpenpositions> _openPositionsList = new Dictionary<string, QOpenpositions>();
 
@@ -68,19 +75,7 @@ namespace GALNOTIA.User_Controls
             _openPositionsList.Clear();
             for (int i = 0; i < rows.Count; i++)
             {
-                JToken r = rows[i];
-                var position = new Position
-                {
-                    Exchange = (string)r["exchange"], Token = (string)r["instrument_token"], TrdSymbol = (string)r["trading_symbol"],
-                    Product = (string)r["product"], ClientId = (string)r["client_id"],
-                    BuyQty = (int?)r["buy_quantity"] ?? 0, SellQty = (int?)r["sell_quantity"] ?? 0,
-                    TotBuyQty = (int?)r["total_buy_quantity"] ?? 0, TotSellQty = (int?)r["total_sell_quantity"] ?? 0, NetQty = (int?)r["net_quantity"] ?? 0,
-                    BuyAmt = (double?)r["buy_amount"] ?? 0, SellAmt = (double?)r["sell_amount"] ?? 0, NetAmt = (double?)r["net_amount"] ?? 0,
-                    AvgBuyPrice = (double?)r["average_buy_price"] ?? 0, AvgSellPrice = (double?)r["average_sell_price"] ?? 0,
-                    CfBuyQty = (int?)r["cf_buy_quantity"] ?? 0, CfSellQty = (int?)r["cf_sell_quantity"] ?? 0,
-                    Ltp = (double?)r["ltp"] ?? 0, ClosePrice = (double?)r["close_price"] ?? 0, Mtm = (double?)r["mtm"] ?? 0,
-                    RealisedPnl = (double?)r["realised_pnl"] ?? 0, UnrealisedPnl = (double?)r["unrealised_pnl"] ?? 0
-                };
+                var position = rows[i].ToObject<Position>(SnakeCase);
                 AdminPositionDataGridView.Rows[i].Tag = position;
                 PositionsMap[position.Exchange + "_" + position.Token + "_" + position.Product] = position;
                 bool carriedBuy = position.CfBuyQty >= position.CfSellQty;
@@ -88,14 +83,9 @@ namespace GALNOTIA.User_Controls
                 {
                     Symbol = position.TrdSymbol, Exchange = position.Exchange, TradeType = carriedBuy ? "B" : "S", ClosingPrice = position.ClosePrice,
                     Quantity = position.CfBuyQty - position.CfSellQty,
-                    AvgPrice = carriedBuy ? Average((double?)r["cf_buy_amount"], position.CfBuyQty) : Average((double?)r["cf_sell_amount"], position.CfSellQty)
+                    AvgPrice = carriedBuy ? position.CfAvgBuyPriceMtm : position.CfAvgSellPriceMtm
                 };
             }
-        }
-
-        private static double Average(double? amount, int quantity)
-        {
-            return quantity == 0 ? 0 : (amount ?? 0) / quantity;
         }
 
         private void btnConvert_Click(object sender, EventArgs e)
@@ -107,8 +97,9 @@ namespace GALNOTIA.User_Controls
                 MessageBox.Show("Select an open position to convert.", Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            ConvertPosition.GetInstance(this, contract, rboDayWise.Checked ? "daywise" : "netwise", position.Product,
-                position.NetQty > 0 ? "BUY" : "SELL", Math.Abs(position.NetQty)).ShowDialog(this);
+            using (var form = ConvertPosition.GetInstance(this, contract, rboDayWise.Checked ? "daywise" : "netwise", position.Product,
+                position.NetQty > 0 ? "BUY" : "SELL", Math.Abs(position.NetQty)))
+                form.ShowDialog(this);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace GALNOTIA.User_Controls {
 
         protected override bool ProcessKeyPreview(ref Message m) {
             KeyEventArgs e = null;
-            if (m.Msg != 0x0102 && m.Msg != 0x0106 && m.Msg != 0x0286) {
+            if (m.Msg == 0x0100 || m.Msg == 0x0104) { // WM_KEYDOWN, WM_SYSKEYDOWN
                 // The raw key code is ORed with the modifiers held now. F2 with Shift gives
                 // F2|Shift, but KeyCode stays F2, so the F1, F2 and F6 checks match whatever
                 // modifiers are held.

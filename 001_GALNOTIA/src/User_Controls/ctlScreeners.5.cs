@@ -1,7 +1,7 @@
 /*
  * The screeners view's controls (filter combos and update time on top, the result grid, a refresh
  * timer) and LoadData, which shows a screener reply's rows: trading_symbol, exchange, token, ltp,
- * change, change_percent, volume, turnover, close_price.
+ * days_change, days_per_change, volume, turnover_value, prev_close.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -52,6 +52,12 @@ namespace GALNOTIA.User_Controls
             cboGainerLoser.SelectedIndexChanged += cboGainerLoser_SelectedIndexChanged;
             cboPredefinedIndex.SelectedIndexChanged += cboPredefinedIndex_SelectedIndexChanged;
             cboDays.SelectedIndexChanged += cboDays_SelectedIndexChanged;
+            cboGainerLoser.AfterDrop += cboGainerLoser_AfterDrop;
+            cboPredefinedIndex.AfterDrop += cboPredefinedIndex_AfterDrop;
+            cboDays.AfterDrop += cboDays_AfterDrop;
+            cboGainerLoser.CloseDrop += cboGainerLoser_CloseDrop;
+            cboPredefinedIndex.CloseDrop += cboPredefinedIndex_CloseDrop;
+            cboDays.CloseDrop += cboDays_CloseDrop;
 
             Controls.Add(ScreenersDataGridView);
             Controls.Add(footerPanel);
@@ -72,9 +78,9 @@ namespace GALNOTIA.User_Controls
             dgvDaysPerChange.HeaderText = period + " % Change";
             ScreenersDataGridView.Rows.Clear();
             foreach (JToken row in rows)
-                ScreenersDataGridView.Rows.Add((string)row["trading_symbol"], (string)row["ltp"], (string)row["change"] ?? "0",
-                    (string)row["change_percent"] ?? "0", (string)row["volume"] ?? "0", (string)row["turnover"] ?? "0",
-                    (string)row["close_price"], (string)row["exchange"], (string)row["token"]);
+                ScreenersDataGridView.Rows.Add((string)row["trading_symbol"], (string)row["ltp"], (string)row["days_change"] ?? "0",
+                    (string)row["days_per_change"] ?? "0", (string)row["volume"] ?? "0", (string)row["turnover_value"] ?? "0",
+                    (string)row["prev_close"], (string)row["exchange"], (string)row["token"]);
         }
     }
 }

@@ -3,9 +3,12 @@
  * that does not run here, so Visible only records the flag; the workbooks are real .xlsx files read
  * and written through ClosedXML. Cells[row, column] reads and writes cell values (1-based); a string
  * starting with "=" is stored as a formula and a numeric string as a number, as Excel does on entry.
+ * Like Excel's AutoSave, a workbook that has a file (saved as, or opened for editing) writes its
+ * changes to that file shortly after the last one.
  */
 using System;
 using System.Globalization;
+using System.Threading;
 using ClosedXML.Excel;
 
 namespace Microsoft.Office.Interop.Excel
@@ -28,19 +31,21 @@ namespace Microsoft.Office.Interop.Excel
         {
             var book = new XLWorkbook();
             book.AddWorksheet("Sheet1");
-            return new Workbook(book);
+            return new Workbook(book, null);
         }
 
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null, object Editable = null,
             object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
-            => new Workbook(new XLWorkbook(Filename));
+            => new Workbook(new XLWorkbook(Filename), ReadOnly is bool r && r ? null : Filename);
     }
 
     public class Workbook
     {
         readonly XLWorkbook _book;
-        internal Workbook(XLWorkbook book) { _book = book; Worksheets = new Sheets(book); }
+        string _path;
+        Timer _autoSave;
+        internal Workbook(XLWorkbook book, string path) { _book = book; _path = path; Worksheets = new Sheets(this, book); }
 
         public Sheets Worksheets { get; }
         public bool Saved { get; set; }
@@ -49,43 +54,59 @@ namespace Microsoft.Office.Interop.Excel
             object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange, object ConflictResolution = null,
             object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
         {
-            _book.SaveAs((string)Filename);
+            SaveTo((string)Filename);
             Saved = true;
         }
 
-        public void SaveCopyAs(object Filename) => _book.SaveAs((string)Filename);
+        public void SaveCopyAs(object Filename) { lock (_book) _book.SaveAs((string)Filename); }
+
+        internal void SaveTo(string path)
+        {
+            _path = path;
+            lock (_book) _book.SaveAs(path);
+        }
+
+        internal void Changed()
+        {
+            if (_path == null) return;
+            if (_autoSave == null) _autoSave = new Timer(_ => { try { lock (_book) _book.SaveAs(_path); } catch (System.IO.IOException) { Changed(); } });
+            _autoSave.Change(200, Timeout.Infinite);
+        }
     }
 
     public class Sheets
     {
+        readonly Workbook _owner;
         readonly XLWorkbook _book;
-        internal Sheets(XLWorkbook book) { _book = book; }
+        internal Sheets(Workbook owner, XLWorkbook book) { _owner = owner; _book = book; }
 
         /// <summary>The worksheet at a 1-based position.</summary>
-        public Worksheet this[int Index] => new Worksheet(_book.Worksheet(Index));
+        public Worksheet this[int Index] => new Worksheet(_owner, _book.Worksheet(Index));
     }
 
     public class Worksheet
     {
+        readonly Workbook _owner;
         readonly IXLWorksheet _sheet;
-        internal Worksheet(IXLWorksheet sheet) { _sheet = sheet; }
+        internal Worksheet(Workbook owner, IXLWorksheet sheet) { _owner = owner; _sheet = sheet; }
 
-        public string Name { get => _sheet.Name; set => _sheet.Name = value; }
+        public string Name { get => _sheet.Name; set { _sheet.Name = value; _owner.Changed(); } }
         /// <summary>All cells of the sheet.</summary>
-        public Range Cells => new Range(_sheet);
+        public Range Cells => new Range(_owner, _sheet);
         /// <summary>All rows of the sheet.</summary>
-        public Range Rows => new Range(_sheet);
+        public Range Rows => new Range(_owner, _sheet);
 
         public void SaveAs(string Filename, object FileFormat = null, object Password = null, object WriteResPassword = null, object ReadOnlyRecommended = null,
             object CreateBackup = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
-            => _sheet.Workbook.SaveAs(Filename);
+            => _owner.SaveTo(Filename);
     }
 
     /// <summary>The whole of a worksheet (the only range the callers take).</summary>
     public class Range
     {
+        readonly Workbook _owner;
         readonly IXLWorksheet _sheet;
-        internal Range(IXLWorksheet sheet) { _sheet = sheet; }
+        internal Range(Workbook owner, IXLWorksheet sheet) { _owner = owner; _sheet = sheet; }
 
         public object this[int RowIndex, int ColumnIndex]
         {
@@ -104,10 +125,14 @@ namespace Microsoft.Office.Interop.Excel
             }
             set
             {
-                var cell = _sheet.Cell(RowIndex, ColumnIndex);
-                if (value is string s && s.StartsWith("=")) cell.FormulaA1 = s.Substring(1);
-                else if (value is string n && double.TryParse(n, NumberStyles.Float, CultureInfo.CurrentCulture, out double d)) cell.Value = d;
-                else cell.Value = XLCellValue.FromObject(value);
+                lock (_sheet.Workbook)
+                {
+                    var cell = _sheet.Cell(RowIndex, ColumnIndex);
+                    if (value is string s && s.StartsWith("=")) cell.FormulaA1 = s.Substring(1);
+                    else if (value is string n && double.TryParse(n, NumberStyles.Float, CultureInfo.CurrentCulture, out double d)) cell.Value = d;
+                    else cell.Value = XLCellValue.FromObject(value);
+                }
+                _owner.Changed();
             }
         }
 
@@ -117,10 +142,18 @@ namespace Microsoft.Office.Interop.Excel
         public object HorizontalAlignment
         {
             get => _sheet.Style.Alignment.Horizontal;
-            set => _sheet.Style.Alignment.Horizontal = (XLAlignmentHorizontalValues)Enum.Parse(typeof(XLAlignmentHorizontalValues), value.ToString(), true);
+            set
+            {
+                lock (_sheet.Workbook) _sheet.Style.Alignment.Horizontal = (XLAlignmentHorizontalValues)Enum.Parse(typeof(XLAlignmentHorizontalValues), value.ToString(), true);
+                _owner.Changed();
+            }
         }
 
         /// <summary>Fits every column (all of them, so ClosedXML writes the column list in order).</summary>
-        public void AutoFit() => _sheet.Columns(1, 16384).AdjustToContents();
+        public void AutoFit()
+        {
+            lock (_sheet.Workbook) _sheet.Columns(1, 16384).AdjustToContents();
+            _owner.Changed();
+        }
     }
 }

@@ -1,0 +1,454 @@
+/*
+ * Issue 7, charts: a new chart from the history server and the feed, chart tools, templates and chart files,
+ * popout, colours, Excel, quick order. The program expects its machine to keep Indian time (bar times are IST):
+ * the tests that follow live bars switch the process to it while they run.
+ */
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using GALNOTIA;
+using PiCHARTLib;
+using Xunit;
+
+[Collection("Main")]
+public class ChartTests
+{
+    private readonly MainSession _s;
+
+    public ChartTests(MainSession session)
+    {
+        _s = session;
+    }
+
+    private static void Ist(bool on)
+    {
+        Environment.SetEnvironmentVariable("TZ", on ? "Asia/Kolkata" : null);
+        TimeZoneInfo.ClearCachedData();
+    }
+
+    /// <summary>Adds a scrip to the default market watch, selects its row and shows that document.</summary>
+    private void Select(string exchange, string symbol) => _s.OnUi(() =>
+    {
+        var data = _s.Main._ddfUserMktWtchDictionary["Default"];
+        data.cboExng.Text = exchange;
+        ((ComboBox)MainSession.Get(data, "cboTrdSymbol")).Text = symbol;
+        MainSession.Call(data, "cmdAdd_Click", null, EventArgs.Empty);
+        var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
+        data.dgvPrices.ClearSelection();
+        row.Selected = true;
+        _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text == "Default MW");
+    });
+
+    private ctlChart[] Charts() => _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().ToArray());
+
+    /// <summary>New Chart on the selected scrip, picking period, interval and days in the chart dialog.</summary>
+    private ctlChart NewChart(string symbol, string period = "minNRB", string interval = "nInterval1", string days = "nday2")
+    {
+        Select("NSE", symbol);
+        var before = Charts();
+        _s.Post(() => MainSession.Call(_s.Main, "cmdNewChart_Click", null, null));
+        var dlg = _s.WaitForForm<frmSelectChart>();
+        _s.OnUi(() =>
+        {
+            foreach (var n in new[] { period, interval, days }) ((RadioButton)MainSession.Get(dlg, n)).Checked = true;
+            dlg.cmdOK.PerformClick();
+        });
+        ctlChart chart = null;
+        MainSession.WaitFor(() => (chart = Charts().Except(before).FirstOrDefault()) != null, 40);
+        return chart;
+    }
+
+    /// <summary>Answers the next file dialog with a path.</summary>
+    private void AnswerFileDialog(string path)
+    {
+        var form = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
+        _s.OnUi(() =>
+        {
+            var dialog = MainSession.Get(form, "owner");
+            ((ComboBox)MainSession.Get(dialog, "fileNameComboBox")).Text = path;
+            ((Button)MainSession.Get(dialog, "openSaveButton")).PerformClick();
+        });
+    }
+
+    private static void Drag(ctlChart chart, float x1, float y1, float x2, float y2)
+    {
+        var c = chart.StockChartX1;
+        Point p1 = new Point((int)(c.Width * x1), (int)(c.Height * y1)), p2 = new Point((int)(c.Width * x2), (int)(c.Height * y2));
+        MainSession.Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, p1.X, p1.Y, 0));
+        MainSession.Call(c, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, p2.X, p2.Y, 0));
+        MainSession.Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, p2.X, p2.Y, 0));
+    }
+
+    private string Temp(string name)
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "galnotia-charts");
+        Directory.CreateDirectory(dir);
+        var path = Path.Combine(dir, name);
+        File.Delete(path);
+        return path;
+    }
+
+    private void Close(ctlChart chart) => _s.OnUi(() =>
+    {
+        chart.m_UserEditing = false;
+        _s.Main.m_DocMan.Documents.Where(d => d.Client == chart).ToList().ForEach(d => _s.Main.m_DocMan.RemoveDocument(d));
+    });
+
+    [Fact]
+    public void NewChartHoldsTheHistoryAndGainsBarsFromTheFeed()
+    {
+        Ist(true);
+        try
+        {
+            var chart = NewChart("INFY-EQ");
+            var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.High, r.Low, r.Close }).ToArray());
+            Assert.True(recs.Length > 300, "bars: " + recs.Length);
+            Assert.All(recs, r => Assert.InRange(r.Date.TimeOfDay, new TimeSpan(9, 15, 0), new TimeSpan(15, 29, 0)));
+            Assert.All(recs, r => Assert.True(r.Low <= Math.Min(r.Open, r.Close) && r.High >= Math.Max(r.Open, r.Close)));
+            Assert.True(recs.Zip(recs.Skip(1), (a, b) => a.Date < b.Date).All(x => x));
+            Assert.Equal(new TimeSpan(9, 15, 0), recs[0].Date.TimeOfDay);
+            Assert.InRange(recs[0].Date.Date, DateTime.Today.AddDays(-4), DateTime.Today.AddDays(-2));
+            Assert.Equal("INFY-EQ 1 Min", _s.OnUi(() => chart.document.Text));
+            MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.RecordCount) > recs.Length, 70);
+            var last = _s.OnUi(() => chart.StockChartX1.Records.Last());
+            Assert.True(last.Date > recs.Last().Date && last.Date <= DateTime.Now);
+            Assert.InRange(last.Close, recs.Last().Close * 0.95, recs.Last().Close * 1.05);
+            Close(chart);
+        }
+        finally
+        {
+            Ist(false);
+        }
+    }
+
+    [Fact]
+    public void ChartToolsDrawDeleteZoomScrollStyleStudiesAndReload()
+    {
+        var chart = NewChart("TCS-EQ");
+        int n = _s.OnUi(() => chart.StockChartX1.RecordCount);
+        _s.OnUi(() =>
+        {
+            chart.menuCrossHair.PerformClick();
+            Assert.True(chart.StockChartX1.CrossHairs);
+            MainSession.Call(_s.Main, "mnuTrendLine_Click", null, null);
+            Assert.False(chart.StockChartX1.CrossHairs);
+            Drag(chart, 0.2f, 0.3f, 0.5f, 0.5f);
+            Assert.True(chart.StockChartX1.CrossHairs);
+            var line = chart.StockChartX1.Objects.Single();
+            Assert.True(line.Key.StartsWith("Trendline") && line.Record2 > line.Record1 && line.Value1 > line.Value2);
+            MainSession.Call(_s.Main, "frmMain_KeyDown", _s.Main, new KeyEventArgs(Keys.Delete));
+            Assert.Empty(chart.StockChartX1.Objects);
+
+            MainSession.Call(_s.Main, "cmdZoomIn_Click", null, null);
+            Assert.Equal(n / 4, chart.StockChartX1.FirstVisibleRecord);
+            MainSession.Call(_s.Main, "cmdScrollLeft_Click", null, null);
+            Assert.True(chart.StockChartX1.FirstVisibleRecord < n / 4 && chart.StockChartX1.LastVisibleRecord < n - 1);
+            MainSession.Call(_s.Main, "cmdScrollRight_Click", null, null);
+            Assert.Equal(n / 4, chart.StockChartX1.FirstVisibleRecord);
+            Assert.Equal(-1, chart.StockChartX1.LastVisibleRecord);
+            MainSession.Call(_s.Main, "cmdZoomOut_Click", null, null);
+            MainSession.Call(_s.Main, "cmdZoomOut_Click", null, null);
+            Assert.Equal(0, chart.StockChartX1.FirstVisibleRecord);
+
+            _s.Main.cboPriceStyleChartFixed.SelectedItem = "Line Chart";
+            MainSession.Call(_s.Main, "cboPriceStyleChartFixed_DropDownClosed", null, EventArgs.Empty);
+            Assert.Equal(PriceStyle.Line, chart.StockChartX1.PriceStyle);
+            Assert.Equal("Line", chart.mnuPriceStyleChart.Properties.Text);
+
+            chart.mnuTechAnalysis.PerformClick();
+            _s.Main.cboTechnicalAnalysisFixed.SelectedItem = "Simple Moving Average";
+            MainSession.Call(_s.Main, "cboTechnicalAnalysisFixed_DropDownClosed", null, EventArgs.Empty);
+            var sma = chart.StockChartX1.Series["Simple Moving Average 1"];
+            var close = chart.StockChartX1.Records.Select(r => r.Close).ToArray();
+            Assert.Equal(close.Skip(n - 14).Take(14).Average(), sma[n - 1], 6);
+            Assert.True(double.IsNaN(sma[12]));
+
+            _s.Main.cboIntervalFrameFixed.SelectedItem = "5M";
+            MainSession.Call(_s.Main, "cboIntervalFrameFixed_DropDownClosed", null, EventArgs.Empty);
+            var r = chart.StockChartX1.Records;
+            Assert.Equal(TimeSpan.FromMinutes(5), r[1].Date - r[0].Date);
+            Assert.InRange(r.Count, n / 5 - 2, n / 5 + 2);
+            Assert.Contains("Simple Moving Average 1", chart.StockChartX1.Series.Keys);
+            Assert.Equal("TCS-EQ 5 Min", chart.document.Text);
+
+            _s.Main.cboDaysChartFixed.SelectedItem = "5D";
+            MainSession.Call(_s.Main, "cboDaysChartFixed_DropDownClosed", null, EventArgs.Empty);
+            Assert.True(chart.StockChartX1.Records.First().Date.Date < r.First().Date.Date);
+        });
+        Close(chart);
+    }
+
+    [Fact]
+    public void AThirteenthChartIsRefused()
+    {
+        var extra = _s.OnUi(() => Enumerable.Range(0, 12 - Charts().Length).Select(i =>
+        {
+            var c = new ctlChart(_s.Main, _s.Main._ddfUserMktWtchDictionary["Default"], "Excel Chart", false);
+            _s.Main.m_DocMan.AddDocument(new Nevron.UI.WinForm.Controls.NUIDocument("Excel Chart", -1, c));
+            return c;
+        }).ToArray());
+        int from = _s.MessageCount;
+        Select("NSE", "SBIN-EQ");
+        _s.Post(() => MainSession.Call(_s.Main, "cmdNewChart_Click", null, null));
+        var dlg = _s.WaitForForm<frmSelectChart>();
+        _s.OnUi(() => dlg.cmdOK.PerformClick());
+        Assert.Contains("Maximum limit of opening charts has reached", _s.MessagesFrom(from)[0]);
+        Assert.Equal(12, Charts().Length);
+        foreach (var c in extra) Close(c);
+    }
+
+    private ctlChart Active() => _s.OnUi(() => _s.Main.m_ActiveChart);
+
+    [Fact]
+    public void TemplatesChartFilesAndImagesSaveAndLoadBack()
+    {
+        var chart = NewChart("HDFCBANK-EQ");
+        Assert.Same(chart, Active());
+        _s.OnUi(() =>
+        {
+            MainSession.Call(_s.Main, "mnuTrendLine_Click", null, null);
+            Drag(chart, 0.2f, 0.3f, 0.5f, 0.5f);
+            chart.AddIndicator("Exponential Moving Average");
+            chart.StockChartX1.ChartBackColor = Color.Khaki;
+        });
+        var tpl = Temp("khaki.sct");
+        _s.Post(() => MainSession.Call(_s.Main, "mnuFileSaveTemplate_Click", null, null));
+        AnswerFileDialog(tpl);
+        MainSession.WaitFor(() => File.Exists(tpl) && File.ReadAllText(tpl).Contains("Exponential Moving Average 1"));
+        _s.OnUi(() =>
+        {
+            chart.StockChartX1.ChartBackColor = Color.White;
+            chart.DeleteDrawings(false);
+            chart.ResetTechAnalysis();
+        });
+        _s.Post(() => MainSession.Call(_s.Main, "mnuApplyTemplate_Click", null, null));
+        AnswerFileDialog(tpl);
+        MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.Objects.Count) == 1);
+        _s.OnUi(() =>
+        {
+            Assert.Equal(Color.Khaki.ToArgb(), chart.StockChartX1.ChartBackColor.ToArgb());
+            Assert.Contains("Exponential Moving Average 1", chart.StockChartX1.Series.Keys);
+        });
+
+        var png = Temp("chart.png");
+        _s.Post(() => MainSession.Call(_s.Main, "mnuFileSaveImage_Click", null, null));
+        AnswerFileDialog(png);
+        MainSession.WaitFor(() => File.Exists(png));
+        using (var img = Image.FromFile(png)) Assert.Equal(_s.OnUi(() => chart.StockChartX1.Size), img.Size);
+
+        var key = _s.OnUi(() => chart.StockChartX1.Objects.Single().Key);
+        var charts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Charts");
+        var saved = Directory.Exists(charts) ? Directory.GetFiles(charts) : new string[0];
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuFileSaveChart_Click", null, null));
+        var file = Directory.GetFiles(charts).Except(saved).Single();
+        Assert.EndsWith("_Minutely_1_2_HDFCBANK-EQ_NSE.icx", file);
+        Close(chart);
+        _s.Post(() => MainSession.Call(_s.Main, "mnuFileLoadChart_Click", null, null));
+        AnswerFileDialog(file);
+        MainSession.WaitFor(() => Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);
+        var loaded = Charts().Single(c => c.m_Symbol == "HDFCBANK-EQ");
+        _s.OnUi(() =>
+        {
+            Assert.True(loaded.StockChartX1.RecordCount > 300);
+            Assert.Equal(key, loaded.StockChartX1.Objects.Single().Key);
+            Assert.Contains("Exponential Moving Average 1", loaded.StockChartX1.Series.Keys);
+            Assert.Equal(Color.Khaki.ToArgb(), loaded.StockChartX1.ChartBackColor.ToArgb());
+        });
+        Close(loaded);
+
+        var s = _s.OnUi(() => _s.Main.AppSettings.ChartColorSettings);
+        s.DefaultTemplate = s.RboTemplate1 = true;
+        s.TemplateAddress1 = tpl;
+        try
+        {
+            var withDefault = NewChart("HDFCBANK-EQ");
+            Assert.Equal(Color.Khaki.ToArgb(), _s.OnUi(() => withDefault.StockChartX1.ChartBackColor.ToArgb()));
+            Close(withDefault);
+        }
+        finally
+        {
+            s.DefaultTemplate = s.RboTemplate1 = false;
+            s.TemplateAddress1 = "Template1";
+        }
+    }
+
+    [Fact]
+    public void ChartAndDefaultMarketWatchPopOutAndDockBack()
+    {
+        var chart = NewChart("ITC-EQ");
+        var page = _s.OnUi(() => chart.Parent);
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuPopoutChart_Click", null, null));
+        var pop = _s.WaitForForm<frmPopoutChart>();
+        _s.OnUi(() =>
+        {
+            Assert.Same(pop, chart.Parent);
+            Assert.Equal("ITC-EQ 1 Min", pop.Text);
+            pop.Close();
+            Assert.Same(page, chart.Parent);
+        });
+        Close(chart);
+
+        Select("NSE", "ITC-EQ");
+        var data = _s.Main._ddfUserMktWtchDictionary["Default"];
+        page = _s.OnUi(() => data.Parent);
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuPopoutActiveDoc_Click", null, null));
+        pop = _s.WaitForForm<frmPopoutChart>();
+        MainSession.WaitFor(() => _s.OnUi(() => data.PoppedOut));
+        _s.OnUi(() =>
+        {
+            Assert.Same(pop, data.Parent);
+            Assert.True(Global.DefaultMwPopout);
+            pop.Close();
+            Assert.Same(page, data.Parent);
+            Assert.False(Global.DefaultMwPopout);
+        });
+    }
+
+    private void AnswerColorDialog(Color? color)
+    {
+        var form = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
+        _s.OnUi(() =>
+        {
+            var dialog = (ColorDialog)MainSession.Get(form, "owner");
+            if (color == null) { ((Button)MainSession.Get(dialog, "cancelButton")).PerformClick(); return; }
+            dialog.Color = color.Value;
+            ((Button)MainSession.Get(dialog, "okButton")).PerformClick();
+        });
+    }
+
+    [Fact]
+    public void ChartColoursComeFromTheColourDialog()
+    {
+        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
+        foreach (var (menu, color) in new[] { ("mnuBackColor_Click", Color.Navy), ("mnuForeColor_Click", Color.Yellow), ("mnuGridColor_Click", Color.DimGray) })
+        {
+            _s.Post(() => MainSession.Call(_s.Main, menu, null, null));
+            AnswerColorDialog(color);
+        }
+        MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.Gridcolor.ToArgb()) == Color.DimGray.ToArgb());
+        _s.Post(() => MainSession.Call(_s.Main, "mnuBackColor_Click", null, null));
+        AnswerColorDialog(null);
+        _s.OnUi(() =>
+        {
+            Assert.Equal(Color.Navy.ToArgb(), chart.StockChartX1.ChartBackColor.ToArgb());
+            Assert.Equal(Color.Yellow.ToArgb(), chart.StockChartX1.ChartForeColor.ToArgb());
+            _s.Main.UpdateStyle(true);
+            Assert.Equal(Color.Navy.ToArgb(), chart.StockChartX1.ChartBackColor.ToArgb());
+            using (var img = chart.StockChartX1.GetImage()) Assert.Equal(Color.Navy.ToArgb(), img.GetPixel(img.Width - 2, img.Height - 2).ToArgb());
+        });
+    }
+
+    [Fact]
+    public void ExcelExportImportLinkAndUdpFeed()
+    {
+        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
+        var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.Close, r.Volume }).ToArray());
+        var xlsx = Temp("sbin.xlsx");
+        _s.Post(() => MainSession.Call(_s.Main, "mnuFileExport_Click", null, null));
+        AnswerFileDialog(xlsx);
+        MainSession.WaitFor(() => File.Exists(xlsx));
+        using (var book = new XLWorkbook(xlsx))
+        {
+            var sheet = book.Worksheet(1);
+            Assert.Equal("Date|Open|High|Low|Close|Volume", string.Join("|", Enumerable.Range(1, 6).Select(c => sheet.Cell(1, c).GetString())));
+            Assert.True(sheet.LastRowUsed().RowNumber() >= recs.Length + 1);
+            Assert.Equal(recs[0].Open, sheet.Cell(2, 2).GetDouble());
+            Assert.Equal(recs[0].Date.ToString("yyyy-MM-dd HH:mm:ss"), sheet.Cell(2, 1).GetString());
+        }
+
+        _s.Post(() => MainSession.Call(_s.Main, "mnuFileImportExcel_Click", null, null));
+        AnswerFileDialog(xlsx);
+        MainSession.WaitFor(() => Charts().Any(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0));
+        var imported = Charts().First(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0);
+        _s.OnUi(() =>
+        {
+            Assert.Equal("sbin", imported.StockChartX1.Symbol);
+            Assert.Equal(recs[0].Date, imported.StockChartX1.Records[0].Date);
+            Assert.Equal(recs[1].Close, imported.StockChartX1.Records[1].Close);
+            Assert.Equal(recs[1].Volume, imported.StockChartX1.Records[1].Volume);
+        });
+        Close(imported);
+
+        Select("NSE", "SBIN-EQ");
+        var data = _s.Main._ddfUserMktWtchDictionary["Default"];
+        var link = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LinkExcel", "Default MW.xlsx");
+        File.Delete(link);
+        using (var k = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Excel.Application\CurVer")) k.SetValue("", "Excel.Application.16");
+        try
+        {
+            _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NCommand)MainSession.Get(data, "ctmLinktoexcel")).PerformClick());
+        }
+        finally
+        {
+            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Excel.Application");
+        }
+        MainSession.WaitFor(() =>
+        {
+            try { using (var book = new XLWorkbook(link)) return book.Worksheet(1).Cell(2, 1).HasFormula; }
+            catch (IOException) { return false; }
+        });
+        using (var book = new XLWorkbook(link))
+        {
+            var sheet = book.Worksheet("Default MW");
+            Assert.Equal("Exchange", sheet.Cell(1, 1).GetString());
+            var row = sheet.RowsUsed().Skip(1).First(r => r.Cell(1).FormulaA1.Contains("SBIN-EQ"));
+            Assert.Equal("RTD(\"Pi.RtdServer\", ,\"NSE_SBIN-EQ\", \"Exchange\")", row.Cell(1).FormulaA1);
+        }
+
+        using (var rx = new UdpClient(new IPEndPoint(IPAddress.Any, 1809)))
+        {
+            rx.Client.ReceiveTimeout = 10000;
+            for (var end = DateTime.UtcNow.AddSeconds(20); ; )
+            {
+                IPEndPoint from = null;
+                var b = rx.Receive(ref from);
+                if (Encoding.ASCII.GetString(b, 43, 30).TrimEnd('\0') != "SBIN-EQ") { Assert.True(DateTime.UtcNow < end); continue; }
+                Assert.Equal(100, BitConverter.ToInt32(b, 0));
+                Assert.Equal("NSE", Encoding.ASCII.GetString(b, 40, 3));
+                var ltp = BitConverter.ToDouble(b, 73) / 100;
+                var last = _s.OnUi(() => Convert.ToDouble(data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == "SBIN-EQ").Cells["Last"].Value));
+                Assert.InRange(ltp, last * 0.98, last * 1.02);
+                break;
+            }
+        }
+    }
+
+    [Fact]
+    public void CtrlQTogglesTheQuickOrderPanelWhichPlacesOrders()
+    {
+        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
+        bool shown = _s.OnUi(() => chart.QuickOrderNPanel.Visible);
+        foreach (var expected in new[] { !shown, shown })
+        {
+            _s.OnUi(() => MainSession.Call(_s.Main, "ProcessCmdKey", new Message(), Keys.Control | Keys.Q));
+            Assert.Equal(expected, _s.OnUi(() => chart.QuickOrderNPanel.Visible));
+        }
+        if (!shown) _s.OnUi(() => MainSession.Call(_s.Main, "ProcessCmdKey", new Message(), Keys.Control | Keys.Q));
+        var orders = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
+        int before = System.Text.RegularExpressions.Regex.Matches(orders.OrdersAsync().Result, "SBIN-EQ").Count;
+        _s.Answer = DialogResult.Yes;
+        try
+        {
+            _s.OnUi(() =>
+            {
+                ((TextBox)MainSession.Get(chart, "txtQuickQty")).Text = "3";
+                ((TextBox)MainSession.Get(chart, "txtQuickPrice")).Text = "";
+                chart.QuickOrderNPanel.Controls.OfType<Button>().First(b => b.Text == "Buy").PerformClick();
+            });
+            MainSession.WaitFor(() => System.Text.RegularExpressions.Regex.Matches(orders.OrdersAsync().Result, "SBIN-EQ").Count > before);
+        }
+        finally
+        {
+            _s.Answer = DialogResult.OK;
+        }
+    }
+}

@@ -1,0 +1,164 @@
+/*
+ * Issue 10, PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
+ * PiBrdgOrder) against the stand-in server; the tests play that program.
+ */
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using GALNOTIA;
+using GALNOTIA.User_Controls;
+using Xunit;
+
+[Collection("Main")]
+public class PiBridgeTests
+{
+    private readonly MainSession _s;
+
+    public PiBridgeTests(MainSession session)
+    {
+        _s = session;
+        MainSession.Set(MainSession.Get(_s.Main.AppSettings, "PiBridgeSetting"), "Mode", PiBridgeAccessType.FULLYAUTO); // Settings, Bridge: live automated
+    }
+
+    /// <summary>A PiBrdgOrder frame (243 bytes), or only its 14-byte header when exchange is null.</summary>
+    private static byte[] Frame(short type, string exchange = null, string symbol = "RELIANCE-EQ", int qty = 1, double price = 2900,
+        string orderType = "LIMIT", string product = "MIS", string validity = "DAY")
+    {
+        var f = new byte[exchange == null ? 14 : 243];
+        f[0] = 0xFF;
+        BitConverter.GetBytes((short)f.Length).CopyTo(f, 2);
+        BitConverter.GetBytes(type).CopyTo(f, 4);
+        if (exchange == null) return f;
+        void Text(string s, int at) => Encoding.ASCII.GetBytes(s).CopyTo(f, at);
+        Text(exchange, 14);
+        Text(symbol, 24);
+        Text("T1", 108);
+        Text("S1", 118);
+        BitConverter.GetBytes((short)1).CopyTo(f, 128);
+        BitConverter.GetBytes(qty).CopyTo(f, 130);
+        BitConverter.GetBytes(qty).CopyTo(f, 138);
+        BitConverter.GetBytes(price).CopyTo(f, 142);
+        Text(orderType, 190);
+        Text(product, 202);
+        Text(validity, 226);
+        return f;
+    }
+
+    private static byte[] Read(NetworkStream n)
+    {
+        var f = new byte[4];
+        for (int got = 0, r; got < f.Length; got += r)
+        {
+            try
+            {
+                if ((r = n.Read(f, got, f.Length - got)) == 0) return null;
+            }
+            catch (IOException e) when ((e.InnerException as SocketException)?.SocketErrorCode == SocketError.ConnectionReset)
+            {
+                return null; // closed with our frame unread
+            }
+            if (got + r == 4) Array.Resize(ref f, BitConverter.ToInt16(f, 2));
+        }
+        return f;
+    }
+
+    private static short Type(byte[] frame) => BitConverter.ToInt16(frame, 4);
+
+    private static string Log(string category)
+    {
+        var path = Path.Combine("Logs", category + "_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+        return File.Exists(path) ? File.ReadAllText(path) : "";
+    }
+
+    /// <summary>Sends frames on a new connection and reads the frames that come back until one of type last or the close.</summary>
+    private static byte[][] Exchange(short last, params byte[][] frames)
+    {
+        using (var c = new TcpClient("127.0.0.1", Global.PiBridgePort))
+        {
+            var n = c.GetStream();
+            n.ReadTimeout = 15000;
+            foreach (var f in frames) n.Write(f, 0, f.Length);
+            var got = new System.Collections.Generic.List<byte[]>();
+            byte[] frame;
+            while (last != 0 && (frame = Read(n)) != null)
+            {
+                got.Add(frame);
+                if (Type(frame) == last) break;
+            }
+            return got.ToArray();
+        }
+    }
+
+    [Fact]
+    public void FullyAutoOrderReachesBrokerAndIsListedAsPending()
+    {
+        Assert.Equal(PiBridgeAccessType.FULLYAUTO, _s.Main.AccessType);
+        Assert.Same(_s.Main.nStatusBarPanel2, _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NStatusBar)MainSession.Get(_s.Main, "nStatusBar1")).Panels[1]));
+        var book = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
+        Exchange(0, Frame(101, "NSE", price: 2800.5, qty: 3));
+        MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Any(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 3)), 20);
+
+        var replies = Exchange(704, Frame(701));
+        Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
+        Assert.All(replies.Skip(1).Take(replies.Length - 2), r => Assert.Equal(703, Type(r)));
+        var listed = replies.Single(r => Encoding.ASCII.GetString(r, 24, 64).TrimEnd('\0') == "RELIANCE-EQ" && BitConverter.ToInt32(r, 130) == 3);
+        Assert.Equal(2800.5, BitConverter.ToDouble(listed, 142));
+        Assert.Equal("NSE", Encoding.ASCII.GetString(listed, 14, 10).TrimEnd('\0'));
+    }
+
+    /// <summary>Gives NUSER another bridge access on the web service and restarts the bridge as the load does.</summary>
+    private void Access(PiBridgeAccessType access)
+    {
+        new GALNOTIA.modulusfe.platform.Service().SetUserData(frmMain.ClientID, frmMain.ClientPassword, "", "PiBridge Access: NUSER", access.ToString());
+        _s.OnUi(() => MainSession.Call(_s.Main, "GetPiBridgeStatus"));
+        Assert.Equal(access, _s.Main.AccessType);
+    }
+
+    [Fact]
+    public void SemiAutoOrderBecomesAnAlertAndQueriesCloseTheClient()
+    {
+        var log = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuGeneratedAlerts_Click", null, null); return ctlAlertsLog.GetInstance(_s.Main, null); });
+        var grid = (System.Windows.Forms.DataGridView)MainSession.Get(log, "nAlertsLogDgv");
+        Access(PiBridgeAccessType.SEMIAUTO);
+        try
+        {
+            MainSession.Set(MainSession.Get(_s.Main.AppSettings, "PiBridgeSetting"), "Mode", PiBridgeAccessType.SEMIAUTO);
+            Assert.Empty(Exchange(704, Frame(101, "NSE", symbol: "TCS-EQ", price: 3700), Frame(701))); // the query closes the client
+            Assert.Equal(new object[] { "Bridge", "TCS-EQ", "BUY" }, _s.OnUi(() =>
+                new[] { "sourceComponent", "Symbol", "Trade" }.Select(c => grid.Rows[0].Cells[c].Value).ToArray()));
+            Assert.DoesNotContain(OrderBook.GetInstance(_s.Main, null).PendingOrders.Values, o => o.TrdSymbol == "TCS-EQ");
+        }
+        finally
+        {
+            Access(PiBridgeAccessType.FULLYAUTO);
+        }
+    }
+
+    [Fact]
+    public void BadFramesAndOrdersAreRefused()
+    {
+        var bad = Frame(701);
+        bad[0] = 0xFE;
+        Assert.Empty(Exchange(704, bad)); // wrong start bytes: the bridge drops the client
+        foreach (short length in new short[] { 3, 1025 })
+        {
+            bad = Frame(701);
+            BitConverter.GetBytes(length).CopyTo(bad, 2);
+            Assert.Empty(Exchange(704, bad));
+        }
+        Assert.Equal(new short[] { 999 }, Exchange(704, Frame(123), Frame(701)).Take(1).Select(Type));
+
+        int log = Log("Bridge").Length, orders = Log("OrderLogFile").Length;
+        var replies = Exchange(704, Frame(101, "NSE", qty: 0), Frame(101, "NSE", validity: "GTC"), Frame(101, "NSE", product: "BO"),
+            Frame(101, "NYSE"), Frame(701));
+        Assert.Equal(702, Type(replies[0]));
+        var text = Log("Bridge").Substring(log);
+        Assert.Contains("invalid/remaining quantity", text);
+        Assert.Contains("invalid validity", text);
+        Assert.Contains("invalid product type", text);
+        Assert.Contains("Please enter a valid exchange", text);
+        Assert.Equal(orders, Log("OrderLogFile").Length); // none was placed
+    }
+}
