@@ -38,6 +38,55 @@ public class AlertsTests
 
     private string Dump(DataGridView g) => _s.OnUi(() => string.Join("\n", g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))));
 
+    /// <summary>Picks exchange and trading symbol in a symbol selection dialog (the combo cascade) and adds it.</summary>
+    private void Pick(frmSymbolSelectionAlertsBacktest f, string exchange, string symbol, string trd) => _s.OnUi(() =>
+    {
+        f.cboExng.SelectedItem = exchange;
+        f.cboSymbol.SelectedItem = symbol;
+        _o.WriteLine("pick " + f.cboNormOrSpread.Text + " " + f.cboInstName.Text + " " + f.cboSymbol.Text + " " + f.cboTrdSymbol.Text + " items " + f.cboTrdSymbol.Items.Count);
+        f.cboTrdSymbol.SelectedItem = trd;
+        f.AddBtn.PerformClick();
+    });
+
+    [Fact]
+    public void Explore4()
+    {
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuAlert_Click", null, null));
+        var alert = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<GALNOTIA.DataFeed.ctlAlert>().First());
+        _s.Post(() => alert.btnAlertSelectSymbol.PerformClick());
+        Pick(_s.WaitForForm<frmSymbolSelectionAlertsBacktest>(), "NSE", "INFY", "INFY-EQ");
+        _o.WriteLine(_s.OnUi(() => alert.ExchangeTextBox.Text + " " + alert.txtSymbol.Text + " " + string.Join(",", alert.ProdTypeCb.Items.Cast<object>())));
+        _s.OnUi(() => { ((TextBox)MainSession.Get(alert, "_script")).Text = "CLOSE > REF(CLOSE, 1)"; ((Button)MainSession.Get(alert, "_start")).PerformClick(); });
+        _o.WriteLine(_s.OnUi(() => ((Button)MainSession.Get(alert, "_start")).Text + " " + _s.Main.nStatusBarPanel1.Text));
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuBackTest_Click", null, null));
+        var bt = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<GALNOTIA.DataFeed.ctlBacktest>().First());
+        _s.Post(() => bt.btnSymbolBackTestAdd.PerformClick());
+        Pick(_s.WaitForForm<frmSymbolSelectionAlertsBacktest>(), "NSE", "TCS", "TCS-EQ");
+        _s.OnUi(() => { ((TextBox)MainSession.Get(bt, "_buyScript")).Text = "CLOSE > 0"; MainSession.Call(bt, "RunBacktest"); });
+        _o.WriteLine(_s.OnUi(() => bt.txtExchange.Text + " " + bt.txtSymbol.Text + " " + ((Label)MainSession.Get(bt, "_summary")).Text));
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuScanner_Click", null, null));
+        var sc = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlScanner>().First());
+        var btn = _s.OnUi(() => sc.Controls.OfType<FlowLayoutPanel>().First().Controls.OfType<Button>().First());
+        _s.Post(() => btn.PerformClick());
+        var fs = _s.WaitForForm<frmScannerFindSymbol>();
+        _s.OnUi(() =>
+        {
+            var exng = (ComboBox)MainSession.Get(fs, "cboExng");
+            exng.SelectedItem = "NSE";
+            var sym = (ComboBox)MainSession.Get(fs, "cboSymbol");
+            foreach (var n in new[] { "INFY", "TCS" }) { sym.SelectedItem = n; MainSession.Call(fs, "AddBtn_Click", null, EventArgs.Empty); }
+            MainSession.Call(fs, "nBtnOk_Click", null, EventArgs.Empty);
+        });
+        System.Threading.Thread.Sleep(500);
+        _o.WriteLine(_s.OnUi(() => string.Join(",", sc.TokenSymbols)));
+        _s.OnUi(() => { ((TextBox)MainSession.Get(sc, "_script")).Text = "CLOSE > 0"; MainSession.Call(sc, "Scan"); });
+        _o.WriteLine(_s.OnUi(() => ((Label)MainSession.Get(sc, "_status")).Text) + "\n" + Dump(sc.grdResults));
+        foreach (var m in _s.Messages) _o.WriteLine("msg " + m);
+        foreach (var m in _s.Errors) _o.WriteLine("err " + m);
+    }
+
     [Fact]
     public void Explore3()
     {

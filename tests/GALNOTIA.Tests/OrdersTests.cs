@@ -1,63 +1,372 @@
 /*
  * Issue 6, orders and portfolio: order entry and its validation, charges, order book, trade book, positions and
- * their conversion, holdings, cash position, pay in and pay out.
+ * their conversion, holdings, cash position, pay in and pay out. Each test trades its own scrips.
  */
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Windows.Forms;
+using ClosedXML.Excel;
 using GALNOTIA;
+using GALNOTIA.DataFeed;
 using GALNOTIA.Forms;
 using GALNOTIA.User_Controls;
 using Nevron.UI.WinForm.Controls;
+using Newtonsoft.Json.Linq;
+using Ray;
 using Xunit;
-using Xunit.Abstractions;
 
 [Collection("Main")]
 public class OrdersTests
 {
     private readonly MainSession _s;
-    private readonly ITestOutputHelper _o;
 
-    public OrdersTests(MainSession session, ITestOutputHelper o)
+    public OrdersTests(MainSession session)
     {
         _s = session;
-        _o = o;
     }
 
-    private ctlData Select(string exchange, string symbol) => _s.OnUi(() =>
+    private static T F<T>(object o, string name) => (T)MainSession.Get(o, name);
+    private static string Tick(double price) => (Math.Round(price / 0.05) * 0.05).ToString("F2", CultureInfo.InvariantCulture);
+    private static RayApi Api => RayApi.Instance(Global.data_server, Global.feed_server);
+    private ctlData Data => _s.Main._ddfUserMktWtchDictionary["Default"];
+    /// <summary>The order book the main window opened at load (F3), so GetInstance only returns it.</summary>
+    private OrderBook Book => OrderBook.GetInstance(_s.Main, Data);
+
+    /// <summary>Adds a scrip to the default market watch, selects its row, makes the watch the active document and
+    /// waits for its first price; returns the last price.</summary>
+    private double Select(string exchange, string symbol)
     {
-        var data = _s.Main._ddfUserMktWtchDictionary["Default"];
-        data.cboExng.Text = exchange;
-        ((ComboBox)MainSession.Get(data, "cboTrdSymbol")).Text = symbol;
-        MainSession.Call(data, "cmdAdd_Click", null, EventArgs.Empty);
-        var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
-        data.dgvPrices.ClearSelection();
-        row.Selected = true;
-        _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text == "Default MW");
-        return data;
+        var contract = _s.OnUi(() =>
+        {
+            var data = Data;
+            data.cboExng.Text = exchange;
+            F<ComboBox>(data, "cboTrdSymbol").Text = symbol;
+            MainSession.Call(data, "cmdAdd_Click", null, EventArgs.Empty);
+            var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
+            data.dgvPrices.ClearSelection();
+            row.Selected = true;
+            var docs = _s.Main.m_DocMan;
+            docs.ActiveDocument = docs.Documents.First(d => d.Text != "Default MW");
+            docs.ActiveDocument = docs.Documents.First(d => d.Text == "Default MW");
+            return data.ReturnContractGivenExcgAndTrdSymbol(exchange, symbol);
+        });
+        MainSession.WaitFor(() => _s.OnUi(() => Data.GetLastPriceAndVolume(contract).Price > 0));
+        return _s.OnUi(() => Data.GetLastPriceAndVolume(contract).Price / 100.0);
+    }
+
+    /// <summary>Runs a main window command that opens the order window and returns the window once the scrip's
+    /// tick size (v2/scripinfo, asked as the window opens) has come.</summary>
+    private frmOrder Open(string command)
+    {
+        _s.OnUi(() => MainSession.Call(_s.Main, command, null, null));
+        var form = _s.WaitForForm<frmOrder>();
+        MainSession.WaitFor(() => _s.OnUi(() => _s.Main.ContractDictionary[frmOrder.ContractObj.Exchange][frmOrder.ContractObj.Token].LTickSize > 0));
+        return form;
+    }
+
+    /// <summary>Sets the named text boxes (name=text) and combo selections (name:item) of a form.</summary>
+    private void Set(Form form, params string[] fields) => _s.OnUi(() =>
+    {
+        foreach (var f in fields)
+        {
+            var i = f.IndexOfAny(new[] { '=', ':' });
+            var control = F<Control>(form, f.Substring(0, i));
+            if (f[i] == ':')
+                ((ComboBox)control).SelectedItem = f.Substring(i + 1);
+            else
+                control.Text = f.Substring(i + 1);
+        }
     });
 
-    private string Dump(DataGridView g) => _s.OnUi(() => string.Join("\n", g.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)))));
+    /// <summary>Clicks a button of a form and returns the message boxes it showed.</summary>
+    private string[] Click(object owner, string button)
+    {
+        var from = _s.MessageCount;
+        _s.Post(() => F<Button>(owner, button).PerformClick());
+        System.Threading.Thread.Sleep(1500);
+        return _s.MessagesFrom(from, false);
+    }
+
+    private Order WaitForOrder(Func<Order, bool> match, bool pending, int seconds = 20)
+    {
+        Order order = null;
+        MainSession.WaitFor(() => (order = _s.OnUi(() => (pending ? Book.PendingOrders : Book._completeOrders).Values.FirstOrDefault(match))) != null, seconds);
+        return order;
+    }
+
+    private void SelectRow(DataGridView grid, string column, string value) => _s.OnUi(() =>
+    {
+        grid.ClearSelection();
+        grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == value).Selected = true;
+    });
+
+    private static JObject[] ServerOrders() =>
+        ((JObject)JObject.Parse(Api.OrdersAsync().Result)["data"]).Properties().SelectMany(p => p.Value.Cast<JObject>()).ToArray();
+
+    private string[] Cells(DataGridView grid, string key, string value, params string[] columns) => _s.OnUi(() =>
+    {
+        var row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells[key].Value) == value);
+        return row == null ? null : columns.Select(c => Convert.ToString(row.Cells[c].Value, CultureInfo.InvariantCulture)).ToArray();
+    });
 
     [Fact]
-    public void Explore()
+    public void LimitBuyRestsPendingThenFillsWhenModifiedAcrossThePriceAndReachesTheTradeBook()
     {
-        var d = Select("NSE", "RELIANCE-EQ");
-        System.Threading.Thread.Sleep(4000);
-        _o.WriteLine(_s.OnUi(() => _s.Main.SplashscreenLoad + " keys=" + string.Join(",", _s.Main.m_priceUpdates.Keys) ));
-        _o.WriteLine(Dump(d.dgvPrices));
-        foreach (var m in _s.Errors.Take(5)) _o.WriteLine("err " + m);
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuBuyorder_Click", null, null));
-        var form = _s.WaitForForm<frmOrder>();
-        System.Threading.Thread.Sleep(2000);
-        _o.WriteLine(_s.OnUi(() => string.Join(" ", new[] { "cboExng", "cboInstName", "cboSymbol", "cboProduct", "cboOrderType", "txtQty", "txtPrice", "txtTriggerPrice", "txtDiscQty", "cboValidity" }
-            .Select(n => n + "=" + ((Control)MainSession.Get(form, n)).Text))));
-        _s.OnUi(() => ((Button)MainSession.Get(form, "btnSubmit")).PerformClick());
-        System.Threading.Thread.Sleep(3000);
-        var book = _s.OnUi(() => OrderBook.GetInstance(_s.Main, _s.Main._ddfUserMktWtchDictionary["Default"]));
-        _o.WriteLine("pending\n" + Dump(book.dgvPending));
-        _o.WriteLine("completed\n" + Dump(book.dgvCompleted));
-        foreach (var m in _s.Messages) _o.WriteLine("msg " + m);
-        foreach (var m in _s.Errors) _o.WriteLine("err " + m);
+        var ltp = Select("NSE", "LT-EQ");
+        var form = Open("mnuBuyorder_Click");
+        Assert.Equal(new[] { "NSE", "EQ", "LT", "LIMIT", "1" }, _s.OnUi(() => new[] { "cboExng", "cboInstName", "cboSymbol", "cboOrderType", "txtQty" }.Select(n => F<Control>(form, n).Text).ToArray()));
+        var low = Tick(ltp * 0.97);
+        Set(form, "txtQty=3", "txtPrice=" + low);
+        Assert.Empty(Click(form, "btnSubmit"));
+        var order = WaitForOrder(o => o.TrdSymbol == "LT-EQ" && o.LimitPrice.ToString("F2", CultureInfo.InvariantCulture) == low, true);
+        Assert.Equal(new[] { "BUY", "3", "3", "open" }, Cells(Book.dgvPending, "POmsOrderId", order.OmsOrderId, "PBuySell", "PTotalQuantity", "PPendingQuantity", "PStatus"));
+
+        SelectRow(Book.dgvPending, "POmsOrderId", order.OmsOrderId);
+        Click(Book, "btnModify");
+        form = _s.WaitForForm<frmOrder>(f => F<Button>(f, "btnModify").Visible);
+        Assert.Equal(low, _s.OnUi(() => form.txtPrice.Text));
+        Set(form, "txtPrice=" + Tick(ltp * 1.03));
+        Assert.Empty(Click(form, "btnModify"));
+        WaitForOrder(o => o.OmsOrderId == order.OmsOrderId && o.OrdStatusStr == "complete", false);
+        Assert.Null(Cells(Book.dgvPending, "POmsOrderId", order.OmsOrderId, "PStatus"));
+        var filled = Cells(Book.dgvCompleted, "OmsOrderId", order.OmsOrderId, "Status", "AveragePrice");
+        Assert.Equal("complete", filled[0]);
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuTradebook_Click", null, null));
+        var trades = _s.OnUi(() => TradeBook.GetInstance(_s.Main, Data));
+        MainSession.WaitFor(() => Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdPrice") != null);
+        Assert.Equal(new[] { "LT-EQ", "BUY", "3", filled[1] }, Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdSymbol", "tb_txnType", "tb_tradedQty", "tb_trdPrice"));
+        var buys = _s.OnUi(() => trades.tradeBookDataGrid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["tb_txnType"].Value == "BUY").Sum(r => Convert.ToInt32(r.Cells["tb_tradedQty"].Value)));
+        Assert.Equal("BQ : " + buys, _s.OnUi(() => F<NStatusBarPanel>(trades, "txtBuyQty").Text));
+    }
+
+    [Fact]
+    public void OrderBookCancelsCancelsAllShowsHistoryChoosesColumnsAndExports()
+    {
+        var ltp = Select("NSE", "ICICIBANK-EQ");
+        var prices = new[] { 0.95, 0.96, 0.97 }.Select(k => Tick(ltp * k)).ToArray();
+        foreach (var price in prices)
+        {
+            var form = Open("mnuBuyorder_Click");
+            Set(form, "txtPrice=" + price);
+            Assert.Empty(Click(form, "btnSubmit"));
+        }
+        var orders = prices.Select(p => WaitForOrder(o => o.TrdSymbol == "ICICIBANK-EQ" && o.LimitPrice.ToString("F2", CultureInfo.InvariantCulture) == p, true)).ToArray();
+
+        SelectRow(Book.dgvPending, "POmsOrderId", orders[0].OmsOrderId);
+        Click(Book, "btnCancel");
+        WaitForOrder(o => o.OmsOrderId == orders[0].OmsOrderId && o.OrdStatusStr == "cancelled", false);
+        Assert.Equal(2, _s.OnUi(() => Book.PendingOrders.Values.Count(o => o.TrdSymbol == "ICICIBANK-EQ")));
+        Click(Book, "CancelAllButton");
+        foreach (var o in orders.Skip(1))
+            WaitForOrder(k => k.OmsOrderId == o.OmsOrderId && k.OrdStatusStr == "cancelled", false);
+        Assert.All(ServerOrders().Where(o => (string)o["trading_symbol"] == "ICICIBANK-EQ"), o => Assert.Equal("cancelled", (string)o["order_status"]));
+
+        SelectRow(Book.dgvCompleted, "OmsOrderId", orders[0].OmsOrderId);
+        _s.Post(() => MainSession.Call(Book, "compOrderCtmHistoryDetail_Click", null, EventArgs.Empty));
+        var history = _s.WaitForForm<frmOrderHistoryForm>();
+        Assert.Equal(new[] { "open", "cancelled" }, _s.OnUi(() => F<DataGridView>(history, "orderHistoryGridView").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Status"].Value).ToArray()));
+        _s.CloseForms(f => f is frmOrderHistoryForm);
+
+        _s.OnUi(() => MainSession.Call(Book, "dgvCompleted_ColumnHeaderMouseClick", Book.dgvCompleted, new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))));
+        _s.Post(() => MainSession.Call(Book, "chooseColumns_ItemClicked", null, EventArgs.Empty));
+        var chooser = _s.WaitForForm<frmColumnProfile>();
+        _s.OnUi(() =>
+        {
+            var list = chooser.Controls.OfType<CheckedListBox>().Single();
+            list.SetItemChecked(list.Items.IndexOf("Validity"), false);
+            ((Button)chooser.AcceptButton).PerformClick();
+        });
+        Assert.False(_s.OnUi(() => Book.dgvCompleted.Columns["Validity"].Visible));
+
+        var xlsx = Path.Combine(Path.GetTempPath(), "galnotia-orders.xlsx");
+        File.Delete(xlsx);
+        _s.Post(() => MainSession.Call(Book, "compOrderCtmWriteToExcel_Click", null, EventArgs.Empty));
+        var dialog = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
+        _s.OnUi(() =>
+        {
+            var owner = MainSession.Get(dialog, "owner");
+            F<ComboBox>(owner, "fileNameComboBox").Text = xlsx;
+            F<Button>(owner, "openSaveButton").PerformClick();
+        });
+        MainSession.WaitFor(() => File.Exists(xlsx));
+        using (var sheet = new XLWorkbook(xlsx))
+        {
+            var cells = sheet.Worksheet(1).RowsUsed().Select(r => r.Cells().Select(c => c.GetString()).ToList()).ToList();
+            Assert.Contains("Status", cells[0]);
+            Assert.Contains(cells, r => r.Contains(orders[0].OmsOrderId) && r.Contains("cancelled"));
+        }
+    }
+
+    [Fact]
+    public void AfterMarketCoverAndBracketOrdersReachTheServerWithTheirFieldsAndExit()
+    {
+        var ltp = Select("NSE", "KOTAKBANK-EQ");
+        var form = Open("mnuAfterMarketOrderBuy_Click");
+        Assert.True(_s.OnUi(() => F<RadioButton>(form, "rboAfterMarketOrder").Checked));
+        var amoPrice = Tick(ltp * 0.9);
+        Set(form, "txtQty=2", "txtPrice=" + amoPrice);
+        Assert.Empty(Click(form, "btnSubmit"));
+        var amo = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.OrdStatusStr == "after market order req received", true);
+        Assert.Equal((2, amoPrice), (amo.InitQuantity, amo.LimitPrice.ToString("F2", CultureInfo.InvariantCulture)));
+
+        form = Open("mnuCoverOrderBuy_Click");
+        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
+        var range = _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text.Split('-').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray());
+        Assert.Equal(("CO", Tick(range[0])), _s.OnUi(() => (form.cboProduct.Text, form.txtCoTriggerPrice.Text)));
+        var coPrice = Tick(range[0] + 1);
+        Set(form, "cboOrderType:LIMIT", "txtQty=4", "txtPrice=" + coPrice);
+        Assert.Empty(Click(form, "btnSubmit"));
+        var co = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.ProdTypeStr == "CO", true);
+        var sent = ServerOrders().Single(o => (string)o["oms_order_id"] == co.OmsOrderId);
+        Assert.Equal(("BUY", "LIMIT", 4, coPrice, Tick(range[0])), ((string)sent["transaction_type"], (string)sent["order_type"], (int)sent["quantity"],
+            ((decimal)sent["price"]).ToString("F2", CultureInfo.InvariantCulture), ((decimal)sent["trigger_price"]).ToString("F2", CultureInfo.InvariantCulture)));
+        SelectRow(Book.dgvPending, "POmsOrderId", co.OmsOrderId);
+        Click(Book, "ExitButton");
+        WaitForOrder(o => o.OmsOrderId == co.OmsOrderId && o.OrdStatusStr == "cancelled", false);
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuBracketOrderBuy_Click", null, null));
+        form = _s.WaitForForm<frmOrder>(f => F<RadioButton>(f, "rboBracketOrder").Checked);
+        Set(form, "txtQty=5", "txtPrice=" + Tick(ltp * 1.02), "SquareOffTextBox=20", "StopLossTextBox=10");
+        Assert.Empty(Click(form, "btnSubmit"));
+        var bo = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.ProdTypeStr == "BO" && o.OrdStatusStr == "complete", false);
+        var legs = ServerOrders().Where(o => (string)o["leg_order_indicator"] == bo.OmsOrderId).ToDictionary(o => (string)o["order_type"]);
+        var avg = (decimal)ServerOrders().Single(o => (string)o["oms_order_id"] == bo.OmsOrderId)["average_price"];
+        Assert.Equal((avg + 20, avg - 10), ((decimal)legs["LIMIT"]["price"], (decimal)legs["SL-M"]["trigger_price"]));
+        var stop = WaitForOrder(o => o.OmsOrderId == (string)legs["SL-M"]["oms_order_id"], true);
+        SelectRow(Book.dgvPending, "POmsOrderId", stop.OmsOrderId);
+        Click(Book, "ExitButton");
+        WaitForOrder(o => o.OmsOrderId == stop.OmsOrderId && o.OrdStatusStr == "complete", false);
+        WaitForOrder(o => o.OmsOrderId == (string)legs["LIMIT"]["oms_order_id"] && o.OrdStatusStr == "cancelled", false);
+    }
+
+    [Fact]
+    public void OrderFormRefusesWrongInputWithItsMessages()
+    {
+        var ltp = Select("NSE", "TATAMOTORS-EQ");
+        var form = Open("mnuBuyorder_Click");
+        var price = Tick(ltp * 0.9);
+        string[] Refusal(params string[] fields)
+        {
+            Set(form, new[] { "cboOrderType:LIMIT", "txtQty=100", "txtPrice=" + price, "txtTriggerPrice=0", "txtDiscQty=0" }.Concat(fields).ToArray());
+            return Click(form, "btnSubmit");
+        }
+        Assert.Equal(new[] { "Quantity cannot be zero." }, Refusal("txtQty=0"));
+        Assert.Equal(new[] { "Enter Price as multiple of tick size of 0.05" }, Refusal("txtPrice=" + price + "3"));
+        Assert.Equal(new[] { "Price cannot be zero." }, Refusal("txtPrice=0"));
+        Assert.Equal(new[] { "Trigger Price cannot be zero." }, Refusal("cboOrderType:SL", "txtPrice=" + price));
+        Assert.Equal(new[] { "Trigger Price cannot be greater than Limit Price." }, Refusal("cboOrderType:SL", "txtPrice=" + price, "txtTriggerPrice=" + Tick(ltp)));
+        Assert.Equal(new[] { "Disclosed quantity cannot be greater than quantity" }, Refusal("txtDiscQty=101"));
+        Assert.Equal(new[] { "Disclosed quantity should be atleast 10 % of quantity" }, Refusal("txtDiscQty=9"));
+        _s.OnUi(() => F<RadioButton>(form, "rboSell").Checked = true);
+        Assert.Equal(new[] { "Trigger Price cannot be less than Limit Price." }, Refusal("cboOrderType:SL", "txtPrice=" + Tick(ltp), "txtTriggerPrice=" + price));
+        Assert.DoesNotContain(ServerOrders(), o => (string)o["trading_symbol"] == "TATAMOTORS-EQ");
+
+        // The server's own refusal (funds) comes back on the status bar and the output window.
+        _s.OnUi(() => F<RadioButton>(form, "rboBuy").Checked = true);
+        Assert.Empty(Refusal("txtQty=100000"));
+        MainSession.WaitFor(() => _s.OnUi(() => F<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).StartsWith("Insufficient funds"));
+        _s.CloseForms(f => f is frmOrder);
+
+        var lot = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["35001"]);
+        Select("NFO", lot.StrTrdSymbol);
+        form = Open("mnuBuyorder_Click");
+        Set(form, "txtQty=" + (lot.LLotSize + 1), "txtPrice=" + Tick(ltp));
+        Assert.Equal(new[] { "Quantity must be a multiple of Lot size, Lot size = " + lot.LLotSize }, Click(form, "btnSubmit"));
+        _s.CloseForms(f => f is frmOrder);
+
+        Select("NSE", "TATAMOTORS-EQ");
+        form = Open("mnuCoverOrderBuy_Click");
+        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
+        Set(form, "cboOrderType:MARKET", "txtCoTriggerPrice=" + Tick(ltp * 1.1));
+        Assert.Equal(new[] { "Trigger Price must be between range." }, Click(form, "btnSubmit"));
+        _s.CloseForms(f => f is frmOrder);
+    }
+
+    [Fact]
+    public void ChargesLinkShowsTheServersCharges()
+    {
+        var ltp = Select("NSE", "BHARTIARTL-EQ");
+        var form = Open("mnuBuyorder_Click");
+        var price = Tick(ltp);
+        Set(form, "cboProduct:MIS", "txtQty=10", "txtPrice=" + price);
+        _s.OnUi(() => MainSession.Call(form, "Charges_link_LinkClicked", null, null));
+        var charges = _s.WaitForForm<frmChargesorder>();
+        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(charges, "val_totalcharges").Text) != "");
+        var turnover = 10 * decimal.Parse(price, CultureInfo.InvariantCulture);
+        Assert.Equal(Math.Min(20, turnover * 0.0003m).ToString("F2", CultureInfo.InvariantCulture), _s.OnUi(() => F<Label>(charges, "val_brokerage").Text));
+        Assert.Equal("0.00", _s.OnUi(() => F<Label>(charges, "val_cttstt").Text));
+        Assert.Equal("Charges : " + _s.OnUi(() => F<Label>(charges, "val_totalcharges").Text), _s.OnUi(() => F<LinkLabel>(form, "Charges_link").Text));
+        _s.CloseForms(f => f is frmChargesorder || f is frmOrder);
+    }
+
+    [Fact]
+    public void PositionsShowTheDaysBuyAndConvertIt()
+    {
+        var ltp = Select("NSE", "MARUTI-EQ");
+        var form = Open("mnuBuyorder_Click");
+        Set(form, "cboProduct:MIS", "cboOrderType:MARKET", "txtQty=5");
+        Assert.Empty(Click(form, "btnSubmit"));
+        WaitForOrder(o => o.TrdSymbol == "MARUTI-EQ" && o.OrdStatusStr == "complete", false);
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuRmsHoldings_Click", null, null));
+        var positions = _s.OnUi(() => ctlHoldings.GetInstance(_s.Main, Data));
+        var grid = positions.AdminPositionDataGridView;
+        Position Held(string product) => _s.OnUi(() => ctlHoldings.PositionsMap.TryGetValue("NSE_10999_" + product, out var p) ? p : null);
+        MainSession.WaitFor(() => Held("MIS")?.NetQty == 5);
+        var mis = Held("MIS");
+        Assert.Equal(new[] { "MARUTI-EQ", "MIS", "5", "5" }, _s.OnUi(() =>
+        {
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Tag == mis);
+            grid.ClearSelection();
+            row.Selected = true;
+            return new[] { "tradingSymbol", "productType", "NetBuyQty", "NetQty" }.Select(c => Convert.ToString(row.Cells[c].Value)).ToArray();
+        }));
+        Assert.Equal("B", _s.OnUi(() => positions._openPositionsList["MARUTI-EQ"].TradeType));
+
+        _s.Post(() => MainSession.Call(positions, "btnConvert_Click", null, EventArgs.Empty));
+        var convert = _s.WaitForForm<ConvertPosition>();
+        _s.OnUi(() =>
+        {
+            F<NComboBox>(convert, "cboNewProductType").SelectedItem = "CNC";
+            F<NTextBox>(convert, "txtQuantity").Text = "5";
+        });
+        Click(convert, "btnConvertPosition");
+        MainSession.WaitFor(() => Held("CNC")?.NetQty == 5 && Held("MIS") == null);
+        Assert.Equal(5, _s.OnUi(() => Held("CNC").TotBuyQty));
+    }
+
+    [Fact]
+    public void HoldingsAndCashPositionShowWhatTheServerHoldsAndPayInOpensItsPage()
+    {
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuT1Holdings_Click", null, null));
+        var holdings = _s.OnUi(() => ctlDematHoldings.GetInstance(_s.Main, Data, false)).DematHoldingDataGridView;
+        MainSession.WaitFor(() => Cells(holdings, "ob_symbol", "ITC-EQ", "ob_Qty") != null);
+        var itc = Cells(holdings, "ob_symbol", "ITC-EQ", "ob_Qty", "ob_price", "ob_LastTradedPrice", "ob_nsevaluation");
+        Assert.Equal(new[] { "200", "380" }, itc.Take(2));
+        Assert.Equal(Math.Round(200 * double.Parse(itc[2], CultureInfo.InvariantCulture), 2), double.Parse(itc[3], CultureInfo.InvariantCulture));
+        Assert.Equal("100", Cells(holdings, "ob_symbol", "SBIN-EQ", "ob_Qty")[0]);
+
+        var page = (string)JObject.Parse(Api.PayinAsync().Result)["data"]["payin_url"];
+        var from = _s.MessageCount;
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuPayIn_Click", null, null));
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuStartPage_Click", null, null));
+        using (var http = new HttpClient())
+        {
+            Assert.Contains("Pay in: NUSER", http.GetStringAsync(page).Result);
+            http.PostAsync(page, new FormUrlEncodedContent(new Dictionary<string, string> { ["amount"] = "2500" })).Result.EnsureSuccessStatusCode();
+        }
+        Assert.Empty(_s.MessagesFrom(from, false));
+
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuAccounts_Click", null, null));
+        var cash = _s.OnUi(() => CashPosition.GetInstance(_s.Main, Data)).dataGridView1;
+        MainSession.WaitFor(() => _s.OnUi(() => cash.Rows.Count) == 1);
+        var funds = (JObject)JObject.Parse(Api.CashAsync().Result)["data"];
+        Assert.Equal(new[] { "1000000.00", (string)funds["payin_amt"], (string)funds["stk_valuation"] }, Cells(cash, "fv_LedgerBal", "1000000.00", "fv_LedgerBal", "fv_Payin", "fv_CollVal"));
+        Assert.True(decimal.Parse((string)funds["payin_amt"], CultureInfo.InvariantCulture) >= 2500);
     }
 }

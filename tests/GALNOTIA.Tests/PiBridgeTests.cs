@@ -103,7 +103,7 @@ public class PiBridgeTests
         var replies = Exchange(704, Frame(701));
         Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
         Assert.All(replies.Skip(1).Take(replies.Length - 2), r => Assert.Equal(703, Type(r)));
-        var listed = replies.Single(r => Encoding.ASCII.GetString(r, 24, 64).TrimEnd('\0') == "RELIANCE-EQ" && BitConverter.ToInt32(r, 130) == 3);
+        var listed = replies.Where(r => Type(r) == 703).Single(r => Encoding.ASCII.GetString(r, 24, 64).TrimEnd('\0') == "RELIANCE-EQ" && BitConverter.ToInt32(r, 130) == 3);
         Assert.Equal(2800.5, BitConverter.ToDouble(listed, 142));
         Assert.Equal("NSE", Encoding.ASCII.GetString(listed, 14, 10).TrimEnd('\0'));
     }
@@ -160,5 +160,20 @@ public class PiBridgeTests
         Assert.Contains("invalid product type", text);
         Assert.Contains("Please enter a valid exchange", text);
         Assert.Equal(orders, Log("OrderLogFile").Length); // none was placed
+    }
+
+    [Fact]
+    public void ExploreI10()
+    {
+        var book = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
+        Exchange(0, Frame(101, "NSE", symbol: "INFY-EQ", orderType: "MARKET", qty: 2));
+        _s.OnUi(() => MainSession.Call(_s.Main, "mnuRmsHoldings_Click", null, null));
+        System.Threading.Thread.Sleep(5000);
+        foreach (var t in new short[] { 601, 501 })
+        {
+            var r = Exchange((short)(t + 3), Frame(t));
+            Console.WriteLine(t + ": " + string.Join(",", r.Select(f => Type(f) + "/" + f.Length + (f.Length > 100 ? ":" + Encoding.ASCII.GetString(f, 14, 100).Replace('\0', '.') : ""))));
+        }
+        Console.WriteLine(string.Join("|", _s.Errors));
     }
 }

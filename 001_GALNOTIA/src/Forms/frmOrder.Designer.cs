@@ -40,7 +40,7 @@ namespace GALNOTIA.Forms
             symPanel.Controls.AddRange(new Control[] { label10, cboExng, label1, cboInstName, label14, cboSymbol, label11, cboExpiry, label13, cboType, label12, cboStrike, lbExchange });
 
             label2 = Caption("Product", 4, 56); cboProduct = Combo(4, 72, 70, "CNC", "MIS", "NRML");
-            label3 = Caption("Order Type", 80, 56); cboOrderType = Combo(80, 72, 80, "LIMIT", "MARKET", "SL", "SL-M");
+            label3 = Caption("Order Type", 80, 56); cboOrderType = Combo(80, 72, 80);
             label5 = Caption("Quantity", 166, 56); txtQty = Entry(166, 72, 64, "1");
             label6 = Caption("Price", 236, 56); txtPrice = Entry(236, 72, 72, "0");
             label9 = Caption("Trigger Price", 314, 56); txtTriggerPrice = Entry(314, 72, 72, "0");
@@ -111,7 +111,6 @@ namespace GALNOTIA.Forms
             foreach (var panel in new[] { pnlCoverOrder, pnlBracket, pnl2lOrder, pnl3lOrder })
                 panel.Visible = false;
             cboProduct.SelectedIndex = 0;
-            cboOrderType.SelectedIndex = 0;
 
             rboNormalOrder.CheckedChanged += rboNormalOrder_CheckedChanged;
             rboAfterMarketOrder.CheckedChanged += rboAfterMarketOrder_CheckedChanged;
