@@ -907,7 +907,7 @@ namespace GALNOTIA
                 if (_defaultWorkSpaceNames == null)
                     return;
 
-                foreach(string file in _defaultWorkSpaceNames.Select(file => new { file, oldDefaultWorkSpaceSave = file.Split('\\') }).Where(a => !newDefaultworkspacelist.Contains(a.oldDefaultWorkSpaceSave[a.oldDefaultWorkSpaceSave.Length - 1])).Select(a => a.file))
+                foreach(string file in _defaultWorkSpaceNames.Select(file => new { file, oldDefaultWorkSpaceSave = file.Split('\\', '/') }).Where(a => !newDefaultworkspacelist.Contains(a.oldDefaultWorkSpaceSave[a.oldDefaultWorkSpaceSave.Length - 1])).Select(a => a.file))
                 {
                     File.Delete(file);
                 }
@@ -919,7 +919,7 @@ namespace GALNOTIA
                 if (_defaultWorkSpaceNames == null)
                     return;
 
-                foreach (string file in _defaultWorkSpaceNames.Select(file => new { file, oldfilepath = file.Split('\\') }).Select(a => new { a, oldfilename = a.oldfilepath[a.oldfilepath.Length - 1] }).Where(a => a.oldfilename != "default.workspace").Select(a => a.a.file))
+                foreach (string file in _defaultWorkSpaceNames.Select(file => new { file, oldfilepath = file.Split('\\', '/') }).Select(a => new { a, oldfilename = a.oldfilepath[a.oldfilepath.Length - 1] }).Where(a => a.oldfilename != "default.workspace").Select(a => a.a.file))
                 {
                     File.Delete(file);
                 }

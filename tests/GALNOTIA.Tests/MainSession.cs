@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
@@ -37,26 +39,25 @@ public sealed class MainSession : IDisposable
     public DialogResult Answer = DialogResult.OK;
     public frmMain Main { get; private set; }
     private Control _ui;
+    private volatile bool _loaded;
     private readonly System.Threading.Timer _boxes;
 
     /// <summary>Mono's embedding API: replaces the arguments Environment.GetCommandLineArgs (so Application.StartupPath) reports.</summary>
     [DllImport("__Internal")]
     private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
-    /// <summary>The bridge the session starts listens on the fixed Global.PiBridgePort: test runs on this machine take
-    /// turns by this file lock, held until the process ends (waits up to 30 minutes for another run).</summary>
-    private static readonly FileStream BridgePortLock = new FileStream(Path.Combine(Path.GetTempPath(), "galnotia-pibridge.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
-
-    [DllImport("libc")]
-    private static extern int flock(int fd, int operation);
-
     public MainSession()
     {
-        for (var end = DateTime.UtcNow.AddMinutes(30); flock((int)BridgePortLock.SafeFileHandle.DangerousGetHandle(), 6) != 0 && DateTime.UtcNow < end;)
-            Thread.Sleep(500); // LOCK_EX | LOCK_NB
+        // The bridge listens on Global.PiBridgePort: a free port, so that test runs on this machine don't collide.
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        Global.PiBridgePort = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
         // The program reads its files from Application.StartupPath and the working directory: both become the
         // test output folder, which holds GALNOTIA.exe and its app files, as if the program were started there.
         Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+        // xunit loads a shadow copy of the program; Mono looks for its Windows API stand-in (libwinapi.so) beside it.
+        File.Copy("libwinapi.so", Path.Combine(Path.GetDirectoryName(typeof(frmMain).Assembly.Location), "libwinapi.so"), true);
         mono_runtime_set_main_args(1, new[] { Path.Combine(Environment.CurrentDirectory, "GALNOTIA.exe") });
         File.WriteAllText("client.ini", Regex.Replace(File.ReadAllText("client.ini"), @"(?m)^SERVER_ADDR=.*$", "SERVER_ADDR=127.0.0.1:" + Server.HttpPort));
         Global.SetClientVariables("telritra");
@@ -102,7 +103,7 @@ public sealed class MainSession : IDisposable
         Post(() => Main.Show());
         try
         {
-            WaitFor(() => OnUi(() => Main.m_MenuBar.Enabled), 90);
+            WaitFor(() => _loaded, 90); // the load's last steps run after the menu bar is enabled
         }
         catch (TimeoutException)
         {
@@ -114,6 +115,7 @@ public sealed class MainSession : IDisposable
     private void LoadPastLicence()
     {
         var m = Main;
+        m.Password = GALNOTIA.Properties.Settings.Default.Password; // kept for the lock window, as frmMain_Load does first
         Global.LatestCurrentTime = DateTime.Now; // as CheckLicense sets it before the licence is refused
         m._lastdumpdate = Global.LatestCurrentTime.Date.ToShortDateString();
         SplashScreenHelper.BootTimeInformer.SetStatus("Clear Alerts");
@@ -146,6 +148,7 @@ public sealed class MainSession : IDisposable
             try
             {
                 run();
+                _loaded = true;
             }
             catch (Exception e)
             {
@@ -217,6 +220,20 @@ public sealed class MainSession : IDisposable
         T form = null;
         WaitFor(() => (form = OnUi(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f))))) != null, seconds);
         return form;
+    }
+
+    /// <summary>Answers the next file dialog (Mono's DialogForm) with a full path.</summary>
+    public void AnswerFileDialog(string path)
+    {
+        var form = WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
+        OnUi(() =>
+        {
+            var dialog = Get(form, "owner");
+            var view = Get(dialog, "mwfFileView"); // in its folder: Mono's dialog checks the folder it shows
+            view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
+            ((ComboBox)Get(dialog, "fileNameComboBox")).Text = path;
+            ((Button)Get(dialog, "openSaveButton")).PerformClick();
+        });
     }
 
     /// <summary>Closes the open forms that match (a dialog closed so returns Cancel).</summary>

@@ -58,11 +58,14 @@ public class OrdersTests
         return _s.OnUi(() => Data.GetLastPriceAndVolume(contract).Price / 100.0);
     }
 
+    /// <summary>Runs a main window command (a menu item's handler); the book and portfolio ones show their document.</summary>
+    private void Command(string handler) => _s.OnUi(() => MainSession.Call(_s.Main, handler, null, null));
+
     /// <summary>Runs a main window command that opens the order window and returns the window once the scrip's
     /// tick size (v2/scripinfo, asked as the window opens) has come.</summary>
     private frmOrder Open(string command)
     {
-        _s.OnUi(() => MainSession.Call(_s.Main, command, null, null));
+        Command(command);
         var form = _s.WaitForForm<frmOrder>();
         MainSession.WaitFor(() => _s.OnUi(() => _s.Main.ContractDictionary[frmOrder.ContractObj.Exchange][frmOrder.ContractObj.Token].LTickSize > 0));
         return form;
@@ -113,7 +116,7 @@ public class OrdersTests
         return row == null ? null : columns.Select(c => Convert.ToString(row.Cells[c].Value, CultureInfo.InvariantCulture)).ToArray();
     });
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void LimitBuyRestsPendingThenFillsWhenModifiedAcrossThePriceAndReachesTheTradeBook()
     {
         var ltp = Select("NSE", "LT-EQ");
@@ -126,9 +129,10 @@ public class OrdersTests
         Assert.Equal(new[] { "BUY", "3", "3", "open" }, Cells(Book.dgvPending, "POmsOrderId", order.OmsOrderId, "PBuySell", "PTotalQuantity", "PPendingQuantity", "PStatus"));
 
         SelectRow(Book.dgvPending, "POmsOrderId", order.OmsOrderId);
+        Command("mnuOrderbook_Click");
         Click(Book, "btnModify");
         form = _s.WaitForForm<frmOrder>(f => F<Button>(f, "btnModify").Visible);
-        Assert.Equal(low, _s.OnUi(() => form.txtPrice.Text));
+        Assert.Equal(double.Parse(low, CultureInfo.InvariantCulture), _s.OnUi(() => double.Parse(form.txtPrice.Text, CultureInfo.InvariantCulture)));
         Set(form, "txtPrice=" + Tick(ltp * 1.03));
         Assert.Empty(Click(form, "btnModify"));
         WaitForOrder(o => o.OmsOrderId == order.OmsOrderId && o.OrdStatusStr == "complete", false);
@@ -136,15 +140,15 @@ public class OrdersTests
         var filled = Cells(Book.dgvCompleted, "OmsOrderId", order.OmsOrderId, "Status", "AveragePrice");
         Assert.Equal("complete", filled[0]);
 
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuTradebook_Click", null, null));
+        Command("mnuTradebook_Click");
         var trades = _s.OnUi(() => TradeBook.GetInstance(_s.Main, Data));
         MainSession.WaitFor(() => Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdPrice") != null);
         Assert.Equal(new[] { "LT-EQ", "BUY", "3", filled[1] }, Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdSymbol", "tb_txnType", "tb_tradedQty", "tb_trdPrice"));
-        var buys = _s.OnUi(() => trades.tradeBookDataGrid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["tb_txnType"].Value == "BUY").Sum(r => Convert.ToInt32(r.Cells["tb_tradedQty"].Value)));
+        var buys = _s.OnUi(() => trades.tradeBookDataGrid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["tb_txnType"].Value) == "BUY").Sum(r => Convert.ToInt32(r.Cells["tb_tradedQty"].Value)));
         Assert.Equal("BQ : " + buys, _s.OnUi(() => F<NStatusBarPanel>(trades, "txtBuyQty").Text));
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void OrderBookCancelsCancelsAllShowsHistoryChoosesColumnsAndExports()
     {
         var ltp = Select("NSE", "ICICIBANK-EQ");
@@ -156,8 +160,17 @@ public class OrdersTests
             Assert.Empty(Click(form, "btnSubmit"));
         }
         var orders = prices.Select(p => WaitForOrder(o => o.TrdSymbol == "ICICIBANK-EQ" && o.LimitPrice.ToString("F2", CultureInfo.InvariantCulture) == p, true)).ToArray();
+        Command("mnuOrderbook_Click");
 
+        // F1 on a pending order opens a buy order for its scrip on key-down only (a key-up used to act as well).
         SelectRow(Book.dgvPending, "POmsOrderId", orders[0].OmsOrderId);
+        void Key(int message) => _s.OnUi(() => MainSession.Call(Book, "ProcessKeyPreview", Message.Create(Book.Handle, message, (IntPtr)Keys.F1, IntPtr.Zero)));
+        Key(0x101);
+        Assert.False(_s.OnUi(() => Application.OpenForms.OfType<frmOrder>().Any(f => f.Visible)));
+        Key(0x100);
+        var f1 = _s.WaitForForm<frmOrder>();
+        Assert.Equal("ICICIBANK", _s.OnUi(() => F<ComboBox>(f1, "cboSymbol").Text));
+        _s.CloseForms(f => f is frmOrder);
         Click(Book, "btnCancel");
         WaitForOrder(o => o.OmsOrderId == orders[0].OmsOrderId && o.OrdStatusStr == "cancelled", false);
         Assert.Equal(2, _s.OnUi(() => Book.PendingOrders.Values.Count(o => o.TrdSymbol == "ICICIBANK-EQ")));
@@ -193,16 +206,25 @@ public class OrdersTests
             F<ComboBox>(owner, "fileNameComboBox").Text = xlsx;
             F<Button>(owner, "openSaveButton").PerformClick();
         });
-        MainSession.WaitFor(() => File.Exists(xlsx));
-        using (var sheet = new XLWorkbook(xlsx))
+        List<List<string>> cells = null;
+        MainSession.WaitFor(() =>
         {
-            var cells = sheet.Worksheet(1).RowsUsed().Select(r => r.Cells().Select(c => c.GetString()).ToList()).ToList();
-            Assert.Contains("Status", cells[0]);
-            Assert.Contains(cells, r => r.Contains(orders[0].OmsOrderId) && r.Contains("cancelled"));
-        }
+            try
+            {
+                using (var book = new XLWorkbook(xlsx))
+                    cells = book.Worksheet(1).RowsUsed().Select(r => r.Cells().Select(c => c.GetString()).ToList()).ToList();
+                return true;
+            }
+            catch (IOException)
+            {
+                return false; // not written yet
+            }
+        });
+        Assert.Contains("Status", cells[0]);
+        Assert.Contains(cells, r => r.Contains(orders[0].OmsOrderId) && r.Contains("cancelled"));
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void AfterMarketCoverAndBracketOrdersReachTheServerWithTheirFieldsAndExit()
     {
         var ltp = Select("NSE", "KOTAKBANK-EQ");
@@ -217,7 +239,7 @@ public class OrdersTests
         form = Open("mnuCoverOrderBuy_Click");
         MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
         var range = _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text.Split('-').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray());
-        Assert.Equal(("CO", Tick(range[0])), _s.OnUi(() => (form.cboProduct.Text, form.txtCoTriggerPrice.Text)));
+        Assert.Equal(("CO", range[0]), _s.OnUi(() => (form.cboProduct.Text, double.Parse(form.txtCoTriggerPrice.Text, CultureInfo.InvariantCulture))));
         var coPrice = Tick(range[0] + 1);
         Set(form, "cboOrderType:LIMIT", "txtQty=4", "txtPrice=" + coPrice);
         Assert.Empty(Click(form, "btnSubmit"));
@@ -226,10 +248,12 @@ public class OrdersTests
         Assert.Equal(("BUY", "LIMIT", 4, coPrice, Tick(range[0])), ((string)sent["transaction_type"], (string)sent["order_type"], (int)sent["quantity"],
             ((decimal)sent["price"]).ToString("F2", CultureInfo.InvariantCulture), ((decimal)sent["trigger_price"]).ToString("F2", CultureInfo.InvariantCulture)));
         SelectRow(Book.dgvPending, "POmsOrderId", co.OmsOrderId);
+        Command("mnuOrderbook_Click");
         Click(Book, "ExitButton");
         WaitForOrder(o => o.OmsOrderId == co.OmsOrderId && o.OrdStatusStr == "cancelled", false);
 
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuBracketOrderBuy_Click", null, null));
+        Select("NSE", "KOTAKBANK-EQ");
+        Command("mnuBracketOrderBuy_Click");
         form = _s.WaitForForm<frmOrder>(f => F<RadioButton>(f, "rboBracketOrder").Checked);
         Set(form, "txtQty=5", "txtPrice=" + Tick(ltp * 1.02), "SquareOffTextBox=20", "StopLossTextBox=10");
         Assert.Empty(Click(form, "btnSubmit"));
@@ -239,12 +263,13 @@ public class OrdersTests
         Assert.Equal((avg + 20, avg - 10), ((decimal)legs["LIMIT"]["price"], (decimal)legs["SL-M"]["trigger_price"]));
         var stop = WaitForOrder(o => o.OmsOrderId == (string)legs["SL-M"]["oms_order_id"], true);
         SelectRow(Book.dgvPending, "POmsOrderId", stop.OmsOrderId);
+        Command("mnuOrderbook_Click");
         Click(Book, "ExitButton");
         WaitForOrder(o => o.OmsOrderId == stop.OmsOrderId && o.OrdStatusStr == "complete", false);
         WaitForOrder(o => o.OmsOrderId == (string)legs["LIMIT"]["oms_order_id"] && o.OrdStatusStr == "cancelled", false);
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void OrderFormRefusesWrongInputWithItsMessages()
     {
         var ltp = Select("NSE", "TATAMOTORS-EQ");
@@ -269,17 +294,23 @@ public class OrdersTests
         // The server's own refusal (funds) comes back on the status bar and the output window.
         _s.OnUi(() => F<RadioButton>(form, "rboBuy").Checked = true);
         Assert.Empty(Refusal("txtQty=100000"));
-        MainSession.WaitFor(() => _s.OnUi(() => F<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).StartsWith("Insufficient funds"));
+        MainSession.WaitFor(() => _s.OnUi(() => F<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).Contains("rejection reason: Insufficient funds"));
         _s.CloseForms(f => f is frmOrder);
 
         var lot = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["35001"]);
         Select("NFO", lot.StrTrdSymbol);
-        form = Open("mnuBuyorder_Click");
+        Command("mnuBuyorder_Click"); // the lot rule goes before the price rules, so no need to wait for the tick size
+        form = _s.WaitForForm<frmOrder>();
         Set(form, "txtQty=" + (lot.LLotSize + 1), "txtPrice=" + Tick(ltp));
         Assert.Equal(new[] { "Quantity must be a multiple of Lot size, Lot size = " + lot.LLotSize }, Click(form, "btnSubmit"));
         _s.CloseForms(f => f is frmOrder);
 
         Select("NSE", "TATAMOTORS-EQ");
+        _s.OnUi(() => MainSession.Call(Data, "ctm3LegOrderBuy_Click", null, EventArgs.Empty));
+        form = _s.WaitForForm<frmOrder>(f => F<RadioButton>(f, "rbo3lOrder").Checked);
+        Assert.Equal(new[] { "Contract of 'Leg 2' is not valid." }, Click(form, "btnSubmit"));
+        _s.CloseForms(f => f is frmOrder);
+
         form = Open("mnuCoverOrderBuy_Click");
         MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
         Set(form, "cboOrderType:MARKET", "txtCoTriggerPrice=" + Tick(ltp * 1.1));
@@ -304,7 +335,7 @@ public class OrdersTests
         _s.CloseForms(f => f is frmChargesorder || f is frmOrder);
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void PositionsShowTheDaysBuyAndConvertIt()
     {
         var ltp = Select("NSE", "MARUTI-EQ");
@@ -313,7 +344,7 @@ public class OrdersTests
         Assert.Empty(Click(form, "btnSubmit"));
         WaitForOrder(o => o.TrdSymbol == "MARUTI-EQ" && o.OrdStatusStr == "complete", false);
 
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuRmsHoldings_Click", null, null));
+        Command("mnuRmsHoldings_Click");
         var positions = _s.OnUi(() => ctlHoldings.GetInstance(_s.Main, Data));
         var grid = positions.AdminPositionDataGridView;
         Position Held(string product) => _s.OnUi(() => ctlHoldings.PositionsMap.TryGetValue("NSE_10999_" + product, out var p) ? p : null);
@@ -337,13 +368,13 @@ public class OrdersTests
         });
         Click(convert, "btnConvertPosition");
         MainSession.WaitFor(() => Held("CNC")?.NetQty == 5 && Held("MIS") == null);
-        Assert.Equal(5, _s.OnUi(() => Held("CNC").TotBuyQty));
+        Assert.Equal(5, Held("CNC").TotBuyQty);
     }
 
     [Fact]
     public void HoldingsAndCashPositionShowWhatTheServerHoldsAndPayInOpensItsPage()
     {
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuT1Holdings_Click", null, null));
+        Command("mnuT1Holdings_Click");
         var holdings = _s.OnUi(() => ctlDematHoldings.GetInstance(_s.Main, Data, false)).DematHoldingDataGridView;
         MainSession.WaitFor(() => Cells(holdings, "ob_symbol", "ITC-EQ", "ob_Qty") != null);
         var itc = Cells(holdings, "ob_symbol", "ITC-EQ", "ob_Qty", "ob_price", "ob_LastTradedPrice", "ob_nsevaluation");
@@ -353,8 +384,8 @@ public class OrdersTests
 
         var page = (string)JObject.Parse(Api.PayinAsync().Result)["data"]["payin_url"];
         var from = _s.MessageCount;
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuPayIn_Click", null, null));
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuStartPage_Click", null, null));
+        Command("mnuPayIn_Click");
+        Command("mnuStartPage_Click");
         using (var http = new HttpClient())
         {
             Assert.Contains("Pay in: NUSER", http.GetStringAsync(page).Result);
@@ -362,11 +393,14 @@ public class OrdersTests
         }
         Assert.Empty(_s.MessagesFrom(from, false));
 
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuAccounts_Click", null, null));
+        Command("mnuAccounts_Click");
         var cash = _s.OnUi(() => CashPosition.GetInstance(_s.Main, Data)).dataGridView1;
         MainSession.WaitFor(() => _s.OnUi(() => cash.Rows.Count) == 1);
         var funds = (JObject)JObject.Parse(Api.CashAsync().Result)["data"];
-        Assert.Equal(new[] { "1000000.00", (string)funds["payin_amt"], (string)funds["stk_valuation"] }, Cells(cash, "fv_LedgerBal", "1000000.00", "fv_LedgerBal", "fv_Payin", "fv_CollVal"));
+        var row = Cells(cash, "fv_LedgerBal", "1000000.00", "fv_LedgerBal", "fv_Payin", "fv_CollVal");
+        Assert.Equal(new[] { "1000000.00", (string)funds["payin_amt"] }, row.Take(2));
+        var valuation = double.Parse((string)funds["stk_valuation"], CultureInfo.InvariantCulture); // prices move on
+        Assert.InRange(double.Parse(row[2], CultureInfo.InvariantCulture), valuation * 0.97, valuation * 1.03);
         Assert.True(decimal.Parse((string)funds["payin_amt"], CultureInfo.InvariantCulture) >= 2500);
     }
 }

@@ -161,19 +161,4 @@ public class PiBridgeTests
         Assert.Contains("Please enter a valid exchange", text);
         Assert.Equal(orders, Log("OrderLogFile").Length); // none was placed
     }
-
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
-    public void ExploreI10()
-    {
-        var book = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
-        Exchange(0, Frame(101, "NSE", symbol: "INFY-EQ", orderType: "MARKET", qty: 2));
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuRmsHoldings_Click", null, null));
-        System.Threading.Thread.Sleep(5000);
-        foreach (var t in new short[] { 601, 501 })
-        {
-            var r = Exchange((short)(t + 3), Frame(t));
-            Console.WriteLine(t + ": " + string.Join(",", r.Select(f => Type(f) + "/" + f.Length + (f.Length > 100 ? ":" + Encoding.ASCII.GetString(f, 14, 100).Replace('\0', '.') : ""))));
-        }
-        Console.WriteLine(string.Join("|", _s.Errors));
-    }
 }

@@ -39,6 +39,19 @@ public class SettingsTests
         return _s.MessagesFrom(from).Last();
     }
 
+    /// <summary>Unlocks any lock window with the user's password and clears the lock state.</summary>
+    private void Unlock() => _s.OnUi(() =>
+    {
+        foreach (var f in Application.OpenForms.OfType<frmUserInactiveReLogin>().ToList())
+        {
+            Boxes(f)[0].Text = Main.Password;
+            MainSession.Call(f, "OnOK");
+        }
+        Main.reLogin = null;
+        Main.Enabled = true;
+        Main.Status = null;
+    });
+
     private static string UserSettings => File.ReadAllText(Path.Combine(Application.StartupPath, "Res", "userSettings.xml"));
 
     private void RestoreSettingsFile() => _s.OnUi(() =>
@@ -196,7 +209,7 @@ public class SettingsTests
         try
         {
             Menu("mnuFileSaveWorkspace_Click");
-            ChooseFile(file);
+            _s.AnswerFileDialog(file);
             MainSession.WaitFor(() => File.Exists(file) && File.ReadAllText(file).Contains("Charts"));
             var text = File.ReadAllText(file);
             Assert.Contains("Symbols\r\nNSE_", text);
@@ -211,7 +224,7 @@ public class SettingsTests
                 data.dgvPrices.Columns["Volume"].Visible = true;
             });
             Menu("mnuFileLoadWorkspace_Click");
-            ChooseFile(file);
+            _s.AnswerFileDialog(file);
             MainSession.WaitFor(() => _s.OnUi(() => data.m_symbols.Contains("NSE_2885")));
             Assert.False(_s.OnUi(() => data.dgvPrices.Columns["Volume"].Visible));
         }
@@ -219,18 +232,6 @@ public class SettingsTests
         {
             _s.OnUi(() => data.dgvPrices.Columns["Volume"].Visible = true);
         }
-    }
-
-    /// <summary>Types a path into Mono's file dialog and presses its Open/Save button.</summary>
-    private void ChooseFile(string path)
-    {
-        var dialog = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
-        _s.OnUi(() =>
-        {
-            var owner = MainSession.Get(dialog, "owner");
-            Field<Control>(owner, "fileNameComboBox").Text = path;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(owner, new object[] { owner, EventArgs.Empty });
-        });
     }
 
     [Fact]
@@ -309,7 +310,7 @@ public class SettingsTests
         _s.CloseForms(f => f is frmHelp);
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void NewerVersionIsOffered()
     {
         Menu("mnuCheckUpdates_Click");
@@ -321,32 +322,30 @@ public class SettingsTests
             updater.piupdaterNo.PerformClick();
         });
         MainSession.WaitFor(() => _s.OnUi(() => updater.IsDisposed));
+        // "Later" disposes the dialog inside ShowDialog: Mono then leaves the windows it disabled for it disabled.
+        _s.OnUi(() => { foreach (Form f in Application.OpenForms) f.Enabled = true; });
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void PasswordIsChangedAndWrongReloginIsRefused()
     {
-        Key(Keys.Control | Keys.Shift | Keys.F9);
-        var change = _s.WaitForForm<GALNOTIA.DataFeed.ResetPasswordLogin>();
-        _s.OnUi(() => { var b = Boxes(change); b[0].Text = "wrong"; b[1].Text = b[2].Text = "Newer@123"; });
-        Assert.Equal("Old password is incorrect", Submit(change));
-        _s.OnUi(() => Boxes(change)[0].Text = "Nuser@123");
-        Assert.Equal("Password changed successfully", Submit(change));
-        Assert.Equal("Newer@123", Main.Password);
-        Key(Keys.Control | Keys.Shift | Keys.F9);
-        change = _s.WaitForForm<GALNOTIA.DataFeed.ResetPasswordLogin>(x => x != change);
-        _s.OnUi(() => { var b = Boxes(change); b[0].Text = "Newer@123"; b[1].Text = b[2].Text = "Nuser@123"; });
-        Assert.Equal("Password changed successfully", Submit(change));
-
-        // Idle past the lock time: three wrong passwords log the user out (the exit question is answered No).
         var timeout = Global.Timeout;
         try
         {
+            Key(Keys.Control | Keys.Shift | Keys.F9);
+            var change = _s.WaitForForm<GALNOTIA.DataFeed.ResetPasswordLogin>();
+            _s.OnUi(() => { var b = Boxes(change); b[0].Text = "wrong"; b[1].Text = b[2].Text = "Newer@123"; });
+            Assert.Equal("Old password is incorrect", Submit(change));
+            _s.OnUi(() => Boxes(change)[0].Text = "Nuser@123");
+            Assert.Equal("Password changed successfully", Submit(change));
+            MainSession.WaitFor(() => Main.Password == "Newer@123");
+
+            // Idle past the lock time: three wrong passwords log the user out (the exit question is answered No).
             Global.Timeout = 0;
             _s.Post(() => MainSession.Call(Main, "frmMainUpdateTimetimer_Tick", Main, EventArgs.Empty));
             var relogin = _s.WaitForForm<frmUserInactiveReLogin>();
             Global.Timeout = timeout;
-            _s.OnUi(() => Boxes(relogin)[0].Text = "Newer@123");
+            _s.OnUi(() => Boxes(relogin)[0].Text = "Nuser@123");
             Assert.Equal("Wrong password.", Submit(relogin));
             _s.OnUi(() => MainSession.Call(relogin, "OnOK"));
             _s.Answer = DialogResult.No;
@@ -359,11 +358,13 @@ public class SettingsTests
         {
             Global.Timeout = timeout;
             _s.Answer = DialogResult.OK;
-            _s.OnUi(() => { Main.reLogin = null; Main.Enabled = true; });
+            Unlock();
+            Reply("POST", "api/v2/changepassword", Global.AuthToken, "{\"old_login_password\":\"Newer@123\",\"new_login_password\":\"Nuser@123\"}");
+            Main.Password = "Nuser@123";
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void LockExitAnsweredNoShowsTheLockAgain()
     {
         Key(Keys.Control | Keys.Alt | Keys.L);
@@ -382,11 +383,11 @@ public class SettingsTests
         finally
         {
             _s.Answer = DialogResult.OK;
-            _s.OnUi(() => { Main.reLogin = null; Main.Enabled = true; Main.Status = null; });
+            Unlock();
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void ExitLogsOutAndSavesTheWorkspace()
     {
         var api = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
@@ -424,12 +425,11 @@ public class SettingsTests
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void AdminMessageIsShown()
     {
         Assert.Contains("\"delivered\":1", Reply("POST", "admin/message", null, "{\"target\":\"NUSER\",\"message\":\"Margin call at 15:00\"}"));
-        var popup = _s.WaitForForm<Form>(f => f.Text == "Admin message");
-        Assert.Contains(_s.OnUi(() => popup.Controls.Cast<Control>().Select(c => c.Text).ToArray()), t => t.Contains("Margin call at 15:00"));
+        var popup = _s.WaitForForm<Form>(f => f.Text == "Admin message" && f.Controls.Cast<Control>().Any(c => c.Text.Contains("Margin call at 15:00")));
         var log = Field<ListView>(_s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]).OutputWindow1, "_list");
         Assert.Contains(_s.OnUi(() => log.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).ToArray()), t => t == "Admin Message: Margin call at 15:00");
         _s.CloseForms(f => f == popup);
@@ -450,7 +450,7 @@ public class SettingsTests
         MainSession.WaitFor(() => _s.OnUi(() => !risk.Visible));
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void TotpIsSetUpWithTheAppsCode()
     {
         var totp = _s.OnUi(() => new FormTOTP(Ray.RayApi.Instance(Global.data_server, Global.feed_server), Global.AuthToken, Main));
@@ -460,7 +460,7 @@ public class SettingsTests
         Assert.Equal("Invalid TOTP, please try again", Submit(totp));
         _s.OnUi(() => Boxes(totp)[1].Text = Code(Boxes(totp)[0].Text));
         Assert.Equal("correct OTP", Submit(totp));
-        Assert.True(Global.TOTP);
+        MainSession.WaitFor(() => Global.TOTP);
     }
 
     /// <summary>The authenticator app's current code for a base32 secret (RFC 6238, SHA-1, 30 s, 6 digits).</summary>

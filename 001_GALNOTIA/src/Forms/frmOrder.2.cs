@@ -106,7 +106,7 @@ namespace GALNOTIA.Forms
                 ord.OrdTypeStr = "MARKET";
             cboOrderType.SelectedItem = ord.OrdTypeStr;
             cboClientCode.SelectedItem = ord.AccountId;
-            cboValidity.SelectedItem = ord.Expires.ToString();
+            cboValidity.SelectedItem = ord.Validity;
             txtQty.Text = ord.InitQuantity.ToString(CultureInfo.InvariantCulture);
             if (txtDiscQty.Enabled)
                 txtDiscQty.Text = ord.DiscQuantity.ToString(CultureInfo.InvariantCulture);
