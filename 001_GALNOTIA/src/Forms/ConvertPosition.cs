@@ -101,7 +101,7 @@ namespace GALNOTIA.Forms
             }
             else if (e.KeyCode == Keys.Escape)
             {
-                Hide();
+                Close(); // ends ShowDialog as Hide does, and under Mono enables the owner again
                 _instance = null;
                 e.SuppressKeyPress = true;
             }
@@ -214,7 +214,7 @@ namespace GALNOTIA.Forms
             {
                 var holdings = JsonConvert.SerializeObject(results["data"]["holdings"]);
                 Global.JsonDeserialize<object>(holdings);
-                Hide();
+                Close();
                 _adminHolding.GetPositions();
             }
             else if (results["status"] == "error")
