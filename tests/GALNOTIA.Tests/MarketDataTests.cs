@@ -66,23 +66,23 @@ public class MarketDataTests
         ((ContextMenuStrip)MainSession.Get(data, "m_ContextMenuStrip")).Close();
     });
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void DefaultWatchAddsThroughCascadeShowsLivePricesAndRemoves()
     {
         Assert.All(UserProfile.Exchanges, x => Assert.True(File.Exists(x + "_contract.bin"), x));
         var row = Add("NFO", "OPT", "NIFTY", "40004", "24800", "PE");
         Assert.EndsWith("24800PE", _s.OnUi(() => (string)row.Cells["TradingSymbol"].Value));
-        string Last() => _s.OnUi(() => Convert.ToString(row.Cells["Last"].Value));
-        MainSession.WaitFor(() => Last() != "");
-        var first = Last();
-        MainSession.WaitFor(() => Last() != first);
-        _s.OnUi(() =>
-        {
-            double last = double.Parse(Last()), low = double.Parse((string)row.Cells["LowerCktPrice"].Value), high = double.Parse((string)row.Cells["UpperCktPrice"].Value);
-            Assert.InRange(last, low, high);
-            Assert.True(Convert.ToDouble(row.Cells["OpenInterest"].Value) > 0);
-            Assert.Equal(last > double.Parse(first) ? System.Drawing.Color.Green : System.Drawing.Color.Red, row.Cells["Last"].Style.ForeColor);
-        });
+        // The price, its colour and circuit limits are read at one moment, on the UI thread, as the price changes.
+        string first = "";
+        string[] now = null;
+        bool Changed() => _s.OnUi(() => (now = new[] { "Last", "LowerCktPrice", "UpperCktPrice", "OpenInterest" }.Select(c => Convert.ToString(row.Cells[c].Value))
+            .Append(row.Cells["Last"].Style.ForeColor.Name).ToArray())[0] != first);
+        MainSession.WaitFor(Changed);
+        first = now[0];
+        MainSession.WaitFor(Changed);
+        Assert.InRange(double.Parse(now[0]), double.Parse(now[1]), double.Parse(now[2]));
+        Assert.True(double.Parse(now[3]) > 0);
+        Assert.Equal(double.Parse(now[0]) > double.Parse(first) ? "Green" : "Red", now[4]);
 
         RightClick(Default, row);
         _s.OnUi(() =>
@@ -184,7 +184,7 @@ public class MarketDataTests
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void FindSymbolSearchesByNameAndCodeAndAddsTickedRows()
     {
         Press(Keys.Control | Keys.F);
@@ -198,13 +198,15 @@ public class MarketDataTests
             MainSession.Call(find, "cmdOK_Click", null, EventArgs.Empty);
             return Column(grid, "tradingSymbol");
         });
+        var before = _s.OnUi(() => Column(Default.dgvPrices, "Token"));
         try
         {
             var from = _s.MessageCount;
             Assert.Empty(Find("nse", 0, "TC"));
             Assert.StartsWith("Please enter atleast 3 letters", _s.MessagesFrom(from)[0]);
             Assert.Equal(new[] { "TCS-EQ" }, Find("nse", 0, "TCS"));
-            Assert.Equal(new[] { "532540" }, _s.OnUi(() => { Find("bse", 1, "532540"); return Column(grid, "symbolCode"); }));
+            Find("bse", 1, "532540");
+            Assert.Equal(new[] { "532540" }, _s.OnUi(() => Column(grid, "symbolCode")));
 
             var all = Find("nfo", 0, "NIFTY");
             Assert.Contains(all, t => t.EndsWith("FUT"));
@@ -228,7 +230,12 @@ public class MarketDataTests
         }
         finally
         {
-            _s.OnUi(() => find.Close());
+            _s.OnUi(() =>
+            {
+                find.Close();
+                foreach (var r in Default.dgvPrices.Rows.Cast<DataGridViewRow>().Where(r => !before.Contains((string)r.Cells["Token"].Value)).ToList())
+                    Default.ZenberixRemove(r.Cells["Exchange"].Value + "_" + r.Cells["Token"].Value, (string)r.Cells["Exchange"].Value);
+            });
         }
     }
 
@@ -336,7 +343,7 @@ public class MarketDataTests
         string[] Rows(string column) => _s.OnUi(() => Column(grid, column));
         MainSession.WaitFor(() => Rows("dgvSymbol").Length > 0);
         var change = Rows("dgvDaysPerChange").Select(double.Parse).ToArray();
-        Assert.All(change, c => Assert.True(c > 0));
+        Assert.All(change, c => Assert.True(c >= 0)); // a gain below 0.005% shows as 0
         Assert.Equal(change.OrderByDescending(c => c), change);
 
         var it = new[] { "TCS-EQ", "INFY-EQ", "WIPRO-EQ", "HCLTECH-EQ" };
