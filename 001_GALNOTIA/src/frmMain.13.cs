@@ -241,7 +241,7 @@ namespace GALNOTIA
                             if (ActiveChart.Subscribers > 0 && layoutsaving)
                                 ActiveChart.Subscribers -= 1;
 
-                            Contract contract = m_ctlData.ReturnContractGivenExcgAndTrdSymbol(ActiveChart._contract.Exchange, ActiveChart.m_Symbol);
+                            Contract contract = m_ctlData.ReturnContractGivenExcgAndTrdSymbol(ActiveChart._contract?.Exchange, ActiveChart.m_Symbol);
                             string sym;
                             if (contract != null)
                             {

@@ -95,7 +95,7 @@ namespace GALNOTIA
                 perioditySelection = c;
                 break;
             }
-            _periodicitySelection = perioditySelection;
+            _periodicitySelection = perioditySelection ?? minNRB;
 
             RadioButton intervalSel = null;
 

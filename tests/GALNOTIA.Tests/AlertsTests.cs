@@ -171,10 +171,12 @@ public class AlertsTests
             SourceComponent = "Expert Advisor", AlertName = "Momentum_TCS", TradingSymbol = "TCS-EQ", Exchange = "NSE", OrderSide = "SELL",
             OrderType = "LIMIT", Price = 3800, TriggerPrice = 3790.5, Quantity = 5, ProductType = "MIS", Validity = "DAY"
         }));
-        MainSession.WaitFor(() => _s.OnUi(() => log.nAlertsLogDgv.Rows.Count) == before + 2);
-        Assert.Equal("Expert Advisor|Momentum|3790.50|SELL", Rows(log.nAlertsLogDgv, "sourceComponent", "strategyName", "TriggerPrice", "Trade")[0]);
+        // Other alerts of the session may fire meanwhile: rows are found by what they hold.
+        MainSession.WaitFor(() => Rows(log.nAlertsLogDgv, "AlertName").Contains("Momentum_TCS"));
+        Assert.Contains("Expert Advisor|Momentum|3790.50|SELL", Rows(log.nAlertsLogDgv, "sourceComponent", "strategyName", "TriggerPrice", "Trade"));
 
-        _s.OnUi(() => MainSession.Call(log, "nAlertsLogDgv_CellClick", log.nAlertsLogDgv, new DataGridViewCellEventArgs(10, 1)));
+        int basic = Array.FindIndex(Rows(log.nAlertsLogDgv, "strategyName"), r => r == "TCS-EQ LTP above 100");
+        _s.OnUi(() => MainSession.Call(log, "nAlertsLogDgv_CellClick", log.nAlertsLogDgv, new DataGridViewCellEventArgs(10, basic)));
         var order = _s.WaitForForm<frmOrder>();
         Assert.Equal("NSE TCS LIMIT MIS 1 100 True", _s.OnUi(() => string.Join(" ", new[] { "cboExng", "cboSymbol", "cboOrderType", "cboProduct", "txtQty", "txtPrice" }
             .Select(n => Get<Control>(order, n).Text)) + " " + Get<RadioButton>(order, "rboBuy").Checked));
@@ -189,12 +191,12 @@ public class AlertsTests
         using (var book = new XLWorkbook(xlsx))
         {
             Assert.Equal("Source Component", book.Worksheet(1).Cell(1, 2).GetString());
-            Assert.Equal("Momentum_TCS", book.Worksheet(1).Cell(2, 14).GetString());
+            Assert.Contains("Momentum_TCS", book.Worksheet(1).Column(14).CellsUsed().Select(c => c.GetString()));
         }
 
         SelectRow(log.nAlertsLogDgv, r => (string)r.Cells["AlertName"].Value == "Momentum_TCS");
         _s.OnUi(() => Get<Nevron.UI.WinForm.Controls.NCommand>(log, "nCmdDelete").PerformClick());
-        Assert.Equal(before + 1, _s.OnUi(() => log.nAlertsLogDgv.Rows.Count));
+        Assert.DoesNotContain("Momentum_TCS", Rows(log.nAlertsLogDgv, "AlertName"));
     }
 
     [Fact]
@@ -300,6 +302,7 @@ public class AlertsTests
             MainSession.Call(find, "RemoveBtn_Click", null, EventArgs.Empty);
             MainSession.Call(find, "nBtnCancel_Click", null, EventArgs.Empty);
         });
+        MainSession.WaitFor(() => _s.OnUi(() => find.IsDisposed)); // the button's handler goes on after the dialog
         Assert.Equal(new[] { "NSE_1594", "NSE_11536" }, _s.OnUi(() => scanner.TokenSymbols.ToArray()));
         _s.OnUi(() => { Get<TextBox>(scanner, "_script").Text = "CLOSE > 0"; MainSession.Call(scanner, "Scan"); });
         Assert.Equal("0 of 2 symbols match", _s.OnUi(() => Get<Label>(scanner, "_status").Text));

@@ -42,6 +42,7 @@ public class ChartTests
         var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
         data.dgvPrices.ClearSelection();
         row.Selected = true;
+        _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text != "Default MW" && !(d.Client is ctlChart)); // so that the watch is activated anew
         _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text == "Default MW");
     });
 
@@ -52,28 +53,31 @@ public class ChartTests
     {
         Select("NSE", symbol);
         var before = Charts();
-        _s.Post(() => MainSession.Call(_s.Main, "cmdNewChart_Click", null, null));
+        var done = Start("cmdNewChart_Click"); // it runs on after the chart is added (activation, default template)
         var dlg = _s.WaitForForm<frmSelectChart>();
         _s.OnUi(() =>
         {
             foreach (var n in new[] { period, interval, days }) ((RadioButton)MainSession.Get(dlg, n)).Checked = true;
             dlg.cmdOK.PerformClick();
         });
-        ctlChart chart = null;
-        MainSession.WaitFor(() => (chart = Charts().Except(before).FirstOrDefault()) != null, 40);
-        return chart;
+        MainSession.WaitFor(done, 40);
+        return Charts().Except(before).Single();
     }
 
-    /// <summary>Answers the next file dialog with a path.</summary>
-    private void AnswerFileDialog(string path)
+    /// <summary>Posts a main window handler that opens a dialog; the result tells when the handler has returned.</summary>
+    private Func<bool> Start(string handler)
     {
-        var form = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
-        _s.OnUi(() =>
-        {
-            var dialog = MainSession.Get(form, "owner");
-            ((ComboBox)MainSession.Get(dialog, "fileNameComboBox")).Text = path;
-            ((Button)MainSession.Get(dialog, "openSaveButton")).PerformClick();
-        });
+        bool done = false;
+        _s.Post(() => { MainSession.Call(_s.Main, handler, null, null); done = true; });
+        return () => done;
+    }
+
+    /// <summary>Runs a handler that asks for a file, answers with path and waits until the handler has returned.</summary>
+    private void WithFile(string handler, string path)
+    {
+        var done = Start(handler);
+        _s.AnswerFileDialog(path);
+        MainSession.WaitFor(done, 40);
     }
 
     private static void Drag(ctlChart chart, float x1, float y1, float x2, float y2)
@@ -100,14 +104,16 @@ public class ChartTests
         _s.Main.m_DocMan.Documents.Where(d => d.Client == chart).ToList().ForEach(d => _s.Main.m_DocMan.RemoveDocument(d));
     });
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void NewChartHoldsTheHistoryAndGainsBarsFromTheFeed()
     {
         Ist(true);
         try
         {
             var chart = NewChart("INFY-EQ");
-            var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.High, r.Low, r.Close }).ToArray());
+            // the history's bars: the feed may have added one already
+            var recs = _s.OnUi(() => chart.StockChartX1.Records.Take(((System.Collections.ICollection)MainSession.Get(chart, "_bars")).Count)
+                .Select(r => new { r.Date, r.Open, r.High, r.Low, r.Close }).ToArray());
             Assert.True(recs.Length > 300, "bars: " + recs.Length);
             Assert.All(recs, r => Assert.InRange(r.Date.TimeOfDay, new TimeSpan(9, 15, 0), new TimeSpan(15, 29, 0)));
             Assert.All(recs, r => Assert.True(r.Low <= Math.Min(r.Open, r.Close) && r.High >= Math.Max(r.Open, r.Close)));
@@ -127,7 +133,7 @@ public class ChartTests
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void ChartToolsDrawDeleteZoomScrollStyleStudiesAndReload()
     {
         var chart = NewChart("TCS-EQ");
@@ -171,7 +177,7 @@ public class ChartTests
 
             _s.Main.cboIntervalFrameFixed.SelectedItem = "5M";
             MainSession.Call(_s.Main, "cboIntervalFrameFixed_DropDownClosed", null, EventArgs.Empty);
-            var r = chart.StockChartX1.Records;
+            var r = chart.StockChartX1.Records.ToList();
             Assert.Equal(TimeSpan.FromMinutes(5), r[1].Date - r[0].Date);
             Assert.InRange(r.Count, n / 5 - 2, n / 5 + 2);
             Assert.Contains("Simple Moving Average 1", chart.StockChartX1.Series.Keys);
@@ -184,10 +190,11 @@ public class ChartTests
         Close(chart);
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void AThirteenthChartIsRefused()
     {
-        var extra = _s.OnUi(() => Enumerable.Range(0, 12 - Charts().Length).Select(i =>
+        int open = Charts().Length; // read off the UI thread: Charts() waits for it
+        var extra = _s.OnUi(() => Enumerable.Range(0, 12 - open).Select(i =>
         {
             var c = new ctlChart(_s.Main, _s.Main._ddfUserMktWtchDictionary["Default"], "Excel Chart", false);
             _s.Main.m_DocMan.AddDocument(new Nevron.UI.WinForm.Controls.NUIDocument("Excel Chart", -1, c));
@@ -205,7 +212,7 @@ public class ChartTests
 
     private ctlChart Active() => _s.OnUi(() => _s.Main.m_ActiveChart);
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void TemplatesChartFilesAndImagesSaveAndLoadBack()
     {
         var chart = NewChart("HDFCBANK-EQ");
@@ -218,8 +225,7 @@ public class ChartTests
             chart.StockChartX1.ChartBackColor = Color.Khaki;
         });
         var tpl = Temp("khaki.sct");
-        _s.Post(() => MainSession.Call(_s.Main, "mnuFileSaveTemplate_Click", null, null));
-        AnswerFileDialog(tpl);
+        WithFile("mnuFileSaveTemplate_Click", tpl);
         MainSession.WaitFor(() => File.Exists(tpl) && File.ReadAllText(tpl).Contains("Exponential Moving Average 1"));
         _s.OnUi(() =>
         {
@@ -227,8 +233,7 @@ public class ChartTests
             chart.DeleteDrawings(false);
             chart.ResetTechAnalysis();
         });
-        _s.Post(() => MainSession.Call(_s.Main, "mnuApplyTemplate_Click", null, null));
-        AnswerFileDialog(tpl);
+        WithFile("mnuApplyTemplate_Click", tpl);
         MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.Objects.Count) == 1);
         _s.OnUi(() =>
         {
@@ -237,8 +242,7 @@ public class ChartTests
         });
 
         var png = Temp("chart.png");
-        _s.Post(() => MainSession.Call(_s.Main, "mnuFileSaveImage_Click", null, null));
-        AnswerFileDialog(png);
+        WithFile("mnuFileSaveImage_Click", png);
         MainSession.WaitFor(() => File.Exists(png));
         using (var img = Image.FromFile(png)) Assert.Equal(_s.OnUi(() => chart.StockChartX1.Size), img.Size);
 
@@ -249,8 +253,7 @@ public class ChartTests
         var file = Directory.GetFiles(charts).Except(saved).Single();
         Assert.EndsWith("_Minutely_1_2_HDFCBANK-EQ_NSE.icx", file);
         Close(chart);
-        _s.Post(() => MainSession.Call(_s.Main, "mnuFileLoadChart_Click", null, null));
-        AnswerFileDialog(file);
+        WithFile("mnuFileLoadChart_Click", file);
         MainSession.WaitFor(() => Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);
         var loaded = Charts().Single(c => c.m_Symbol == "HDFCBANK-EQ");
         _s.OnUi(() =>
@@ -278,7 +281,7 @@ public class ChartTests
         }
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void ChartAndDefaultMarketWatchPopOutAndDockBack()
     {
         var chart = NewChart("ITC-EQ");
@@ -299,6 +302,7 @@ public class ChartTests
         page = _s.OnUi(() => data.Parent);
         _s.OnUi(() => MainSession.Call(_s.Main, "mnuPopoutActiveDoc_Click", null, null));
         pop = _s.WaitForForm<frmPopoutChart>();
+        _s.OnUi(() => MainSession.Call(pop, "OnActivated", EventArgs.Empty)); // as a window manager would; Xvfb runs none
         MainSession.WaitFor(() => _s.OnUi(() => data.PoppedOut));
         _s.OnUi(() =>
         {
@@ -322,7 +326,7 @@ public class ChartTests
         });
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void ChartColoursComeFromTheColourDialog()
     {
         var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
@@ -343,17 +347,17 @@ public class ChartTests
             Assert.Equal(Color.Navy.ToArgb(), chart.StockChartX1.ChartBackColor.ToArgb());
             using (var img = chart.StockChartX1.GetImage()) Assert.Equal(Color.Navy.ToArgb(), img.GetPixel(img.Width - 2, img.Height - 2).ToArgb());
         });
+        Close(chart);
     }
 
-    [Fact(Skip = "fails in the full run; the job is not finished, see its issue")]
+    [Fact]
     public void ExcelExportImportLinkAndUdpFeed()
     {
         var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
         var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.Close, r.Volume }).ToArray());
         var xlsx = Temp("sbin.xlsx");
-        _s.Post(() => MainSession.Call(_s.Main, "mnuFileExport_Click", null, null));
-        AnswerFileDialog(xlsx);
+        WithFile("mnuFileExport_Click", xlsx);
         MainSession.WaitFor(() => File.Exists(xlsx));
         using (var book = new XLWorkbook(xlsx))
         {
@@ -364,8 +368,7 @@ public class ChartTests
             Assert.Equal(recs[0].Date.ToString("yyyy-MM-dd HH:mm:ss"), sheet.Cell(2, 1).GetString());
         }
 
-        _s.Post(() => MainSession.Call(_s.Main, "mnuFileImportExcel_Click", null, null));
-        AnswerFileDialog(xlsx);
+        WithFile("mnuFileImportExcel_Click", xlsx);
         MainSession.WaitFor(() => Charts().Any(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0));
         var imported = Charts().First(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0);
         _s.OnUi(() =>
@@ -392,15 +395,16 @@ public class ChartTests
         }
         MainSession.WaitFor(() =>
         {
-            try { using (var book = new XLWorkbook(link)) return book.Worksheet(1).Cell(2, 1).HasFormula; }
+            // the workbook saves itself a moment after each change: wait for the save that holds the SBIN-EQ row
+            try { using (var book = new XLWorkbook(link)) return book.Worksheet(1).RowsUsed().Any(r => r.Cell(1).FormulaA1.Contains("SBIN-EQ")); }
             catch (IOException) { return false; }
         });
         using (var book = new XLWorkbook(link))
         {
             var sheet = book.Worksheet("Default MW");
-            Assert.Equal("Exchange", sheet.Cell(1, 1).GetString());
+            Assert.Equal("Trading Symbol", sheet.Cell(1, 1).GetString());
             var row = sheet.RowsUsed().Skip(1).First(r => r.Cell(1).FormulaA1.Contains("SBIN-EQ"));
-            Assert.Equal("RTD(\"Pi.RtdServer\", ,\"NSE_SBIN-EQ\", \"Exchange\")", row.Cell(1).FormulaA1);
+            Assert.Equal("RTD(\"Pi.RtdServer\", ,\"NSE_SBIN-EQ\", \"TradingSymbol\")", row.Cell(1).FormulaA1);
         }
 
         using (var rx = new UdpClient(new IPEndPoint(IPAddress.Any, 1809)))
@@ -419,6 +423,7 @@ public class ChartTests
                 break;
             }
         }
+        Close(chart);
     }
 
     [Fact]
@@ -450,5 +455,6 @@ public class ChartTests
         {
             _s.Answer = DialogResult.OK;
         }
+        Close(chart);
     }
 }

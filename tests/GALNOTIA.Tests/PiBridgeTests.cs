@@ -97,14 +97,14 @@ public class PiBridgeTests
         Assert.Equal(PiBridgeAccessType.FULLYAUTO, _s.Main.AccessType);
         Assert.Same(_s.Main.nStatusBarPanel2, _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NStatusBar)MainSession.Get(_s.Main, "nStatusBar1")).Panels[1]));
         var book = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
-        Exchange(0, Frame(101, "NSE", price: 2800.5, qty: 3));
+        Exchange(0, Frame(101, "NSE", price: 2500.5, qty: 3)); // far under the price, so it rests pending
         MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Any(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 3)), 20);
 
         var replies = Exchange(704, Frame(701));
         Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
         Assert.All(replies.Skip(1).Take(replies.Length - 2), r => Assert.Equal(703, Type(r)));
         var listed = replies.Where(r => Type(r) == 703).Single(r => Encoding.ASCII.GetString(r, 24, 64).TrimEnd('\0') == "RELIANCE-EQ" && BitConverter.ToInt32(r, 130) == 3);
-        Assert.Equal(2800.5, BitConverter.ToDouble(listed, 142));
+        Assert.Equal(2500.5, BitConverter.ToDouble(listed, 142));
         Assert.Equal("NSE", Encoding.ASCII.GetString(listed, 14, 10).TrimEnd('\0'));
     }
 

@@ -314,7 +314,8 @@ namespace AxPiCHARTLib
         void Render(Graphics g)
         {
             var area = new Rectangle(0, 0, Math.Max(1, Width), Math.Max(1, Height));
-            using (var bg = new System.Drawing.Drawing2D.LinearGradientBrush(area, BackGradientTop, BackGradientBottom, 90f)) g.FillRectangle(bg, area);
+            if (BackGradientTop == BackGradientBottom) g.Clear(ChartBackColor); // a gradient only when its two colours differ
+            else using (var bg = new System.Drawing.Drawing2D.LinearGradientBrush(area, BackGradientTop, BackGradientBottom, 90f)) g.FillRectangle(bg, area);
             using (var fore = new SolidBrush(ChartForeColor))
             using (var grid = new Pen(Gridcolor))
             {
