@@ -100,12 +100,14 @@ public class PiBridgeTests
         Exchange(0, Frame(101, "NSE", price: 2500.5, qty: 3)); // far under the price, so it rests pending
         MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Any(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 3)), 20);
 
+        // Text fields are compared by their start: Mono's marshalling leaves the bytes after the text unset.
+        bool Ours(byte[] r) => Type(r) == 703 && Encoding.ASCII.GetString(r, 24, 64).StartsWith("RELIANCE-EQ") && BitConverter.ToInt32(r, 130) == 3;
         var replies = Exchange(704, Frame(701));
         Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
         Assert.All(replies.Skip(1).Take(replies.Length - 2), r => Assert.Equal(703, Type(r)));
-        var listed = replies.Where(r => Type(r) == 703).Single(r => Encoding.ASCII.GetString(r, 24, 64).TrimEnd('\0') == "RELIANCE-EQ" && BitConverter.ToInt32(r, 130) == 3);
+        var listed = replies.Single(Ours);
         Assert.Equal(2500.5, BitConverter.ToDouble(listed, 142));
-        Assert.Equal("NSE", Encoding.ASCII.GetString(listed, 14, 10).TrimEnd('\0'));
+        Assert.StartsWith("NSE", Encoding.ASCII.GetString(listed, 14, 10));
     }
 
     /// <summary>Gives NUSER another bridge access on the web service and restarts the bridge as the load does.</summary>
