@@ -37,17 +37,7 @@ public class AlertsTests
     /// <summary>Adds a scrip to the default market watch, selects its row and waits for its last price.</summary>
     private ctlData Select(string symbol)
     {
-        var data = _s.OnUi(() =>
-        {
-            var d = _s.Main._ddfUserMktWtchDictionary["Default"];
-            d.cboExng.Text = "NSE";
-            Get<ComboBox>(d, "cboTrdSymbol").Text = symbol;
-            MainSession.Call(d, "cmdAdd_Click", null, EventArgs.Empty);
-            d.dgvPrices.ClearSelection();
-            d.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol).Selected = true;
-            _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(x => x.Text == "Default MW");
-            return d;
-        });
+        var data = _s.SelectInDefaultWatch("NSE", symbol);
         MainSession.WaitFor(() => _s.OnUi(() => double.TryParse(data.GetSelectedLTPFromGrid(), out var p) && p > 0), 20);
         return data;
     }

@@ -32,26 +32,12 @@ public class ChartTests
         TimeZoneInfo.ClearCachedData();
     }
 
-    /// <summary>Adds a scrip to the default market watch, selects its row and shows that document.</summary>
-    private void Select(string exchange, string symbol) => _s.OnUi(() =>
-    {
-        var data = _s.Main._ddfUserMktWtchDictionary["Default"];
-        data.cboExng.Text = exchange;
-        ((ComboBox)MainSession.Get(data, "cboTrdSymbol")).Text = symbol;
-        MainSession.Call(data, "cmdAdd_Click", null, EventArgs.Empty);
-        var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
-        data.dgvPrices.ClearSelection();
-        row.Selected = true;
-        _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text != "Default MW" && !(d.Client is ctlChart)); // so that the watch is activated anew
-        _s.Main.m_DocMan.ActiveDocument = _s.Main.m_DocMan.Documents.First(d => d.Text == "Default MW");
-    });
-
     private ctlChart[] Charts() => _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().ToArray());
 
     /// <summary>New Chart on the selected scrip, picking period, interval and days in the chart dialog.</summary>
     private ctlChart NewChart(string symbol, string period = "minNRB", string interval = "nInterval1", string days = "nday2")
     {
-        Select("NSE", symbol);
+        _s.SelectInDefaultWatch("NSE", symbol);
         var before = Charts();
         var done = Start("cmdNewChart_Click"); // it runs on after the chart is added (activation, default template)
         var dlg = _s.WaitForForm<frmSelectChart>();
@@ -201,7 +187,7 @@ public class ChartTests
             return c;
         }).ToArray());
         int from = _s.MessageCount;
-        Select("NSE", "SBIN-EQ");
+        _s.SelectInDefaultWatch("NSE", "SBIN-EQ");
         _s.Post(() => MainSession.Call(_s.Main, "cmdNewChart_Click", null, null));
         var dlg = _s.WaitForForm<frmSelectChart>();
         _s.OnUi(() => dlg.cmdOK.PerformClick());
@@ -297,7 +283,7 @@ public class ChartTests
         });
         Close(chart);
 
-        Select("NSE", "ITC-EQ");
+        _s.SelectInDefaultWatch("NSE", "ITC-EQ");
         var data = _s.Main._ddfUserMktWtchDictionary["Default"];
         page = _s.OnUi(() => data.Parent);
         _s.OnUi(() => MainSession.Call(_s.Main, "mnuPopoutActiveDoc_Click", null, null));
@@ -380,7 +366,7 @@ public class ChartTests
         });
         Close(imported);
 
-        Select("NSE", "SBIN-EQ");
+        _s.SelectInDefaultWatch("NSE", "SBIN-EQ");
         var data = _s.Main._ddfUserMktWtchDictionary["Default"];
         var link = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LinkExcel", "Default MW.xlsx");
         File.Delete(link);

@@ -222,6 +222,22 @@ public sealed class MainSession : IDisposable
         return form;
     }
 
+    /// <summary>Adds a scrip to the default market watch, selects its row alone and activates the watch anew
+    /// (another document first, so that the main window's activation handlers run).</summary>
+    public ctlData SelectInDefaultWatch(string exchange, string symbol) => OnUi(() =>
+    {
+        var data = Main._ddfUserMktWtchDictionary["Default"];
+        data.cboExng.Text = exchange;
+        ((ComboBox)Get(data, "cboTrdSymbol")).Text = symbol;
+        Call(data, "cmdAdd_Click", null, EventArgs.Empty);
+        data.dgvPrices.ClearSelection();
+        data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol).Selected = true;
+        var docs = Main.m_DocMan;
+        docs.ActiveDocument = docs.Documents.First(d => d.Text != "Default MW" && !(d.Client is ctlChart));
+        docs.ActiveDocument = docs.Documents.First(d => d.Text == "Default MW");
+        return data;
+    });
+
     /// <summary>Answers the next file dialog (Mono's DialogForm) with a full path.</summary>
     public void AnswerFileDialog(string path)
     {

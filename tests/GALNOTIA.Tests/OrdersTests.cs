@@ -40,20 +40,8 @@ public class OrdersTests
     /// waits for its first price; returns the last price.</summary>
     private double Select(string exchange, string symbol)
     {
-        var contract = _s.OnUi(() =>
-        {
-            var data = Data;
-            data.cboExng.Text = exchange;
-            F<ComboBox>(data, "cboTrdSymbol").Text = symbol;
-            MainSession.Call(data, "cmdAdd_Click", null, EventArgs.Empty);
-            var row = data.dgvPrices.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["TradingSymbol"].Value == symbol);
-            data.dgvPrices.ClearSelection();
-            row.Selected = true;
-            var docs = _s.Main.m_DocMan;
-            docs.ActiveDocument = docs.Documents.First(d => d.Text != "Default MW");
-            docs.ActiveDocument = docs.Documents.First(d => d.Text == "Default MW");
-            return data.ReturnContractGivenExcgAndTrdSymbol(exchange, symbol);
-        });
+        var data = _s.SelectInDefaultWatch(exchange, symbol);
+        var contract = _s.OnUi(() => data.ReturnContractGivenExcgAndTrdSymbol(exchange, symbol));
         MainSession.WaitFor(() => _s.OnUi(() => Data.GetLastPriceAndVolume(contract).Price > 0));
         return _s.OnUi(() => Data.GetLastPriceAndVolume(contract).Price / 100.0);
     }
@@ -199,13 +187,7 @@ public class OrdersTests
         var xlsx = Path.Combine(Path.GetTempPath(), "galnotia-orders.xlsx");
         File.Delete(xlsx);
         _s.Post(() => MainSession.Call(Book, "compOrderCtmWriteToExcel_Click", null, EventArgs.Empty));
-        var dialog = _s.WaitForForm<Form>(f => f.GetType().Name == "DialogForm");
-        _s.OnUi(() =>
-        {
-            var owner = MainSession.Get(dialog, "owner");
-            F<ComboBox>(owner, "fileNameComboBox").Text = xlsx;
-            F<Button>(owner, "openSaveButton").PerformClick();
-        });
+        _s.AnswerFileDialog(xlsx);
         List<List<string>> cells = null;
         MainSession.WaitFor(() =>
         {
