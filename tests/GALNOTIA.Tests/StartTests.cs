@@ -48,6 +48,19 @@ public class StartTests
     }
 
     [Fact]
+    public void LoginThatSaysResetPasswordLeavesTheResetForTheMainWindow()
+    {
+        var answers = new Dictionary<int, string> { { 1, "green" }, { 2, "delhi" }, { 3, "bruno" }, { 4, "verma" }, { 5, "hockey" } };
+        LoginWindow(login =>
+        {
+            _s.LogIn(login, "PUSER", "Puser@123");
+            AnswerSecondFactor(id => answers[id]);
+            MainSession.WaitFor(() => _s.OnUi(() => login.DialogResult == DialogResult.OK));
+            Assert.True(UserProfile.Reset_password);
+        });
+    }
+
+    [Fact]
     public void WrongPasswordIsRefusedWithTheServersText()
     {
         LoginWindow(login =>
