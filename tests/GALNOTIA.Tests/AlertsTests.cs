@@ -24,15 +24,11 @@ public class AlertsTests
     private readonly MainSession _s;
     private RayApi Api => RayApi.Instance(Global.data_server, Global.feed_server);
 
-    private readonly Xunit.Abstractions.ITestOutputHelper _o;
-    public AlertsTests(MainSession session, Xunit.Abstractions.ITestOutputHelper o)
+    public AlertsTests(MainSession session)
     {
-        _o = o;
         _s = session;
         Global.ServerPort = session.Server.HistoryPort;
     }
-
-    private T Get<T>(object o, string name) => (T)MainSession.Get(o, name);
 
     /// <summary>Adds a scrip to the default market watch, selects its row and waits for its last price.</summary>
     private ctlData Select(string symbol)
@@ -50,10 +46,10 @@ public class AlertsTests
         var form = _s.WaitForForm<frmBasicAlert>(f => f.Text == "Basic Alert" && f.ContractData.StrTrdSymbol == symbol);
         _s.OnUi(() =>
         {
-            Get<ComboBox>(form, "_condition").SelectedIndex = condition;
-            Get<TextBox>(form, "_value1").Text = value;
-            Get<ComboBox>(form, "_afterExpiry").SelectedItem = afterExpiry;
-            Get<ComboBox>(form, "_frequency").SelectedItem = frequency;
+            MainSession.Get<ComboBox>(form, "_condition").SelectedIndex = condition;
+            MainSession.Get<TextBox>(form, "_value1").Text = value;
+            MainSession.Get<ComboBox>(form, "_afterExpiry").SelectedItem = afterExpiry;
+            MainSession.Get<ComboBox>(form, "_frequency").SelectedItem = frequency;
             form.btnCreate.PerformClick();
         });
     }
@@ -93,15 +89,7 @@ public class AlertsTests
             _s.OnUi(() => _s.Main.m_ActiveChart = _chart);
             return _chart;
         }
-        Select("INFY-EQ");
-        var before = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().ToArray());
-        _s.Post(() => MainSession.Call(_s.Main, "cmdNewChart_Click", null, null));
-        frmSelectChart dlg;
-        try { dlg = _s.WaitForForm<frmSelectChart>(); }
-        finally { foreach (var m in _s.Messages) _o.WriteLine("msg " + m); foreach (var m in _s.Errors) _o.WriteLine("err " + m); _o.WriteLine(string.Join(",", _s.OnUi(() => Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible + ":" + f.Text)))); }
-        _s.OnUi(() => dlg.cmdOK.PerformClick());
-        ctlChart chart = null;
-        MainSession.WaitFor(() => (chart = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().Except(before).FirstOrDefault())) != null, 40);
+        var chart = _s.NewChart("INFY-EQ");
         MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.RecordCount) > 50, 40);
         _s.OnUi(() => _s.Main.m_ActiveChart = chart);
         return _chart = chart;
@@ -120,7 +108,7 @@ public class AlertsTests
 
         _s.OnUi(() => MainSession.Call(_s.Main, "mnuAlertManager_Click", null, null));
         var manager = _s.Main.ctlAlertManager;
-        var grid = Get<DataGridView>(manager, "AlertDataGridView");
+        var grid = MainSession.Get<DataGridView>(manager, "AlertDataGridView");
         string id = (string)first["id"], tomorrow = DateTime.Now.AddDays(1).ToString("dd/MM/yyyy");
         MainSession.WaitFor(() => Rows(grid, "dgvAlertID").Contains((string)second["id"]));
         Assert.Contains(Rows(grid, "dgvSymbol", "dgvAlert", "dgvFrequency", "dgvStatus", "dgvExchange", "dgvExpiry"),
@@ -132,8 +120,8 @@ public class AlertsTests
 
         SelectRow(grid, r => (string)r.Cells["dgvAlertID"].Value == id, manager, "btnEdit_Click");
         var edit = _s.WaitForForm<frmBasicAlert>(f => f.Text == "Modify Basic Alert");
-        Assert.Equal("5000", _s.OnUi(() => Get<TextBox>(edit, "_value1").Text));
-        _s.OnUi(() => { Get<TextBox>(edit, "_value1").Text = "5500"; edit.btnCreate.PerformClick(); });
+        Assert.Equal("5000", _s.OnUi(() => MainSession.Get<TextBox>(edit, "_value1").Text));
+        _s.OnUi(() => { MainSession.Get<TextBox>(edit, "_value1").Text = "5500"; edit.btnCreate.PerformClick(); });
         var edited = WaitForAlert(a => (string)a["id"] == id && (decimal)a["user_set_values"][0] == 5500);
         Assert.Equal("paused", (string)edited["status"]);
 
@@ -169,12 +157,12 @@ public class AlertsTests
         _s.OnUi(() => MainSession.Call(log, "nAlertsLogDgv_CellClick", log.nAlertsLogDgv, new DataGridViewCellEventArgs(10, basic)));
         var order = _s.WaitForForm<frmOrder>();
         Assert.Equal("NSE TCS LIMIT MIS 1 100 True", _s.OnUi(() => string.Join(" ", new[] { "cboExng", "cboSymbol", "cboOrderType", "cboProduct", "txtQty", "txtPrice" }
-            .Select(n => Get<Control>(order, n).Text)) + " " + Get<RadioButton>(order, "rboBuy").Checked));
+            .Select(n => MainSession.Get<Control>(order, n).Text)) + " " + MainSession.Get<RadioButton>(order, "rboBuy").Checked));
         _s.OnUi(() => order.Close());
 
         var xlsx = Path.Combine(Path.GetTempPath(), "galnotia-alerts.xlsx");
         File.Delete(xlsx);
-        _s.Post(() => Get<Nevron.UI.WinForm.Controls.NCommand>(log, "nCmdWriteToExcel").PerformClick());
+        _s.Post(() => MainSession.Get<Nevron.UI.WinForm.Controls.NCommand>(log, "nCmdWriteToExcel").PerformClick());
         _s.AnswerFileDialog(xlsx);
         MainSession.WaitFor(() => File.Exists(xlsx));
         MainSession.WaitFor(() => { try { using (new XLWorkbook(xlsx)) return true; } catch (IOException) { return false; } });
@@ -185,7 +173,7 @@ public class AlertsTests
         }
 
         SelectRow(log.nAlertsLogDgv, r => (string)r.Cells["AlertName"].Value == "Momentum_TCS");
-        _s.OnUi(() => Get<Nevron.UI.WinForm.Controls.NCommand>(log, "nCmdDelete").PerformClick());
+        _s.OnUi(() => MainSession.Get<Nevron.UI.WinForm.Controls.NCommand>(log, "nCmdDelete").PerformClick());
         Assert.DoesNotContain("Momentum_TCS", Rows(log.nAlertsLogDgv, "AlertName"));
     }
 
@@ -197,9 +185,9 @@ public class AlertsTests
         _s.OnUi(() => data.ctmBasicAlert_Click(null, EventArgs.Empty));
         var form = _s.WaitForForm<frmBasicAlert>(f => f.Text == "Basic Alert");
         // One at a time: while a message box is open the form is disabled and a click on it does nothing.
-        _s.Post(() => { Get<TextBox>(form, "_value1").Text = "0"; form.btnCreate.PerformClick(); });
+        _s.Post(() => { MainSession.Get<TextBox>(form, "_value1").Text = "0"; form.btnCreate.PerformClick(); });
         MainSession.WaitFor(() => _s.MessageCount > boxes && _s.OnUi(() => form.Enabled));
-        _s.Post(() => { Get<ComboBox>(form, "_condition").SelectedIndex = 5; Get<TextBox>(form, "_value1").Text = "400"; Get<TextBox>(form, "_value2").Text = "390"; form.btnCreate.PerformClick(); });
+        _s.Post(() => { MainSession.Get<ComboBox>(form, "_condition").SelectedIndex = 5; MainSession.Get<TextBox>(form, "_value1").Text = "400"; MainSession.Get<TextBox>(form, "_value2").Text = "390"; form.btnCreate.PerformClick(); });
         MainSession.WaitFor(() => _s.MessageCount >= boxes + 2);
         Assert.Equal(new[] { "Enter a price above zero.", "Enter a price range: the upper value must be above the value." }, _s.MessagesFrom(boxes));
         _s.OnUi(() => form.Close());
@@ -248,8 +236,8 @@ public class AlertsTests
         _s.Post(() => alert.btnAlertSelectSymbol.PerformClick());
         Pick("NSE", "INFY");
         Assert.Equal("NSE INFY-EQ MIS,CNC", _s.OnUi(() => alert.ExchangeTextBox.Text + " " + alert.txtSymbol.Text + " " + string.Join(",", alert.ProdTypeCb.Items.Cast<object>())));
-        var start = Get<Button>(alert, "_start");
-        _s.OnUi(() => { Get<TextBox>(alert, "_script").Text = "CLOSE > REF(CLOSE, 1)"; start.PerformClick(); });
+        var start = MainSession.Get<Button>(alert, "_start");
+        _s.OnUi(() => { MainSession.Get<TextBox>(alert, "_script").Text = "CLOSE > REF(CLOSE, 1)"; start.PerformClick(); });
         Assert.Equal("Stop", _s.OnUi(() => start.Text));
         Assert.Equal("Alert  running on INFY-EQ", _s.OnUi(() => _s.Main.nStatusBarPanel1.Text));
         _s.OnUi(() => start.PerformClick());
@@ -258,9 +246,9 @@ public class AlertsTests
         var test = Panel<ctlBacktest>("mnuBackTest_Click");
         _s.Post(() => test.btnSymbolBackTestAdd.PerformClick());
         Pick("NSE", "TCS");
-        _s.OnUi(() => { Get<TextBox>(test, "_buyScript").Text = "CLOSE > 0"; MainSession.Call(test, "RunBacktest"); });
+        _s.OnUi(() => { MainSession.Get<TextBox>(test, "_buyScript").Text = "CLOSE > 0"; MainSession.Call(test, "RunBacktest"); });
         Assert.Matches(@"^NSE TCS-EQ \d+ bars, 0 trades, net profit 0.00%, max drawdown 0.00%$",
-            _s.OnUi(() => test.txtExchange.Text + " " + test.txtSymbol.Text + " " + Get<Label>(test, "_summary").Text));
+            _s.OnUi(() => test.txtExchange.Text + " " + test.txtSymbol.Text + " " + MainSession.Get<Label>(test, "_summary").Text));
     }
 
     [Fact]
@@ -276,10 +264,10 @@ public class AlertsTests
         var find = Open();
         _s.OnUi(() =>
         {
-            Get<ComboBox>(find, "cboExng").SelectedItem = "NSE";
+            MainSession.Get<ComboBox>(find, "cboExng").SelectedItem = "NSE";
             foreach (var n in new[] { "INFY", "TCS" })
             {
-                Get<ComboBox>(find, "cboSymbol").SelectedItem = n;
+                MainSession.Get<ComboBox>(find, "cboSymbol").SelectedItem = n;
                 MainSession.Call(find, "AddBtn_Click", null, EventArgs.Empty);
             }
             MainSession.Call(find, "nBtnOk_Click", null, EventArgs.Empty);
@@ -294,8 +282,8 @@ public class AlertsTests
         });
         MainSession.WaitFor(() => _s.OnUi(() => find.IsDisposed)); // the button's handler goes on after the dialog
         Assert.Equal(new[] { "NSE_1594", "NSE_11536" }, _s.OnUi(() => scanner.TokenSymbols.ToArray()));
-        _s.OnUi(() => { Get<TextBox>(scanner, "_script").Text = "CLOSE > 0"; MainSession.Call(scanner, "Scan"); });
-        Assert.Equal("0 of 2 symbols match", _s.OnUi(() => Get<Label>(scanner, "_status").Text));
+        _s.OnUi(() => { MainSession.Get<TextBox>(scanner, "_script").Text = "CLOSE > 0"; MainSession.Call(scanner, "Scan"); });
+        Assert.Equal("0 of 2 symbols match", _s.OnUi(() => MainSession.Get<Label>(scanner, "_status").Text));
     }
 
     [Fact]
@@ -308,9 +296,9 @@ public class AlertsTests
             var create = _s.WaitForForm<frmEditExpertAdvisor>();
             _s.OnUi(() =>
             {
-                Get<TextBox>(create, "_name").Text = name;
-                Get<TextBox>(create, "_buy").Text = "CLOSE > REF(CLOSE, 1)";
-                Get<CheckBox>(create, "_public").Checked = pub;
+                MainSession.Get<TextBox>(create, "_name").Text = name;
+                MainSession.Get<TextBox>(create, "_buy").Text = "CLOSE > REF(CLOSE, 1)";
+                MainSession.Get<CheckBox>(create, "_public").Checked = pub;
                 create.Controls.OfType<Button>().Single().PerformClick();
             });
         }
@@ -319,12 +307,12 @@ public class AlertsTests
 
         _s.Post(() => MainSession.Call(_s.Main, "mnuCreateExpertAdvisor_Click", null, null));
         var list = _s.WaitForForm<frmExpertAdvisors>(f => f.Text == "Edit Expert Advisors");
-        var buttons = _s.OnUi(() => Get<FlowLayoutPanel>(list, "_edit").Controls.OfType<Button>().ToArray());
-        _s.OnUi(() => Get<CheckedListBox>(list, "_list").SelectedItem = "Momentum");
+        var buttons = _s.OnUi(() => MainSession.Get<FlowLayoutPanel>(list, "_edit").Controls.OfType<Button>().ToArray());
+        _s.OnUi(() => MainSession.Get<CheckedListBox>(list, "_list").SelectedItem = "Momentum");
         _s.Post(() => buttons[0].PerformClick());
         var edit = _s.WaitForForm<frmEditExpertAdvisor>();
-        Assert.Equal("CLOSE > REF(CLOSE, 1)", _s.OnUi(() => Get<TextBox>(edit, "_buy").Text));
-        _s.OnUi(() => { Get<TextBox>(edit, "_sell").Text = "CLOSE < REF(CLOSE, 1)"; edit.Controls.OfType<Button>().Single().PerformClick(); });
+        Assert.Equal("CLOSE > REF(CLOSE, 1)", _s.OnUi(() => MainSession.Get<TextBox>(edit, "_buy").Text));
+        _s.OnUi(() => { MainSession.Get<TextBox>(edit, "_sell").Text = "CLOSE < REF(CLOSE, 1)"; edit.Controls.OfType<Button>().Single().PerformClick(); });
         _s.OnUi(() => list.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
         MainSession.WaitFor(() => _s.OnUi(() => !_s.Main.m_ExpertAdvisors["Momentum"].Loaded));
         Assert.Equal("CLOSE < REF(CLOSE, 1)", frmExpertAdvisors.LoadScripts(_s.OnUi(() => _s.Main.m_ExpertAdvisors["Momentum"])).SellScript);
@@ -334,7 +322,7 @@ public class AlertsTests
         var apply = _s.WaitForForm<frmExpertAdvisors>(f => f.Text == "Apply Expert Advisors");
         _s.OnUi(() =>
         {
-            Get<CheckedListBox>(apply, "_list").SetItemChecked(0, true);
+            MainSession.Get<CheckedListBox>(apply, "_list").SetItemChecked(0, true);
             apply.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
         });
         Assert.Equal(new[] { "Momentum" }, _s.OnUi(() => chart._expertAdvisors.Select(x => x.Name).ToArray()));
@@ -342,10 +330,10 @@ public class AlertsTests
         _s.Answer = DialogResult.Yes;
         _s.Post(() => MainSession.Call(_s.Main, "mnuCreateExpertAdvisor_Click", null, null));
         list = _s.WaitForForm<frmExpertAdvisors>(f => f.Text == "Edit Expert Advisors");
-        buttons = _s.OnUi(() => Get<FlowLayoutPanel>(list, "_edit").Controls.OfType<Button>().ToArray());
-        _s.OnUi(() => Get<CheckedListBox>(list, "_list").SelectedItem = "Momentum");
+        buttons = _s.OnUi(() => MainSession.Get<FlowLayoutPanel>(list, "_edit").Controls.OfType<Button>().ToArray());
+        _s.OnUi(() => MainSession.Get<CheckedListBox>(list, "_list").SelectedItem = "Momentum");
         _s.Post(() => buttons[1].PerformClick());
-        MainSession.WaitFor(() => !_s.OnUi(() => Get<CheckedListBox>(list, "_list").Items.Contains("Momentum")));
+        MainSession.WaitFor(() => !_s.OnUi(() => MainSession.Get<CheckedListBox>(list, "_list").Items.Contains("Momentum")));
         _s.Answer = DialogResult.OK;
         _s.OnUi(() => list.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
         MainSession.WaitFor(() => _s.OnUi(() => !_s.Main.m_ExpertAdvisors.ContainsKey("Momentum")));
@@ -364,7 +352,7 @@ public class AlertsTests
         {
             foreach (var side in signals[done - 1])
             {
-                var alert = Get<TradeScriptLib.Alert>(report, side == "Buy" ? "_buyAlert" : "_sellAlert");
+                var alert = MainSession.Get<TradeScriptLib.Alert>(report, side == "Buy" ? "_buyAlert" : "_sellAlert");
                 ((Delegate)MainSession.Get(alert, "OnAlert")).DynamicInvoke("INFY-EQ", alert.AlertName);
             }
         };
@@ -399,7 +387,7 @@ public class AlertsTests
         _s.Post(() => MainSession.Call(_s.Main, "mnuNN_Click", null, null));
         var nn = _s.WaitForForm<frmNN>();
         _s.OnUi(() => nn.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single().PerformClick());
-        var log = _s.OnUi(() => Get<TextBox>(nn, "_log").Text);
+        var log = _s.OnUi(() => MainSession.Get<TextBox>(nn, "_log").Text);
         _s.OnUi(() => nn.Close());
         Assert.Matches(@"^Training on \d+ samples of INFY-EQ\r?\n(Epoch \d+: RMSE 0\.\d{4}\r?\n){10}Hit rate on \d+ held-out bars: [\d.]+%\r?\nNext bar: (up|down) \(0\.\d\d\)\r?\n$", log);
     }
@@ -410,7 +398,7 @@ public class AlertsTests
         Select("INFY-EQ");
         _s.OnUi(() => MainSession.Call(_s.Main, "mnuGeneticAlgorithm_Click", null, null));
         var ga = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlGeneticProgramming>().Single());
-        _s.OnUi(() => Get<TextBox>(ga, "_symbol").Text = "INFY-EQ");
+        _s.OnUi(() => MainSession.Get<TextBox>(ga, "_symbol").Text = "INFY-EQ");
         var start = _s.OnUi(() => ga.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First());
         _s.Post(() => start.PerformClick());
         var create = _s.WaitForForm<frmCreateGA>(null, 60);

@@ -32,36 +32,10 @@ public class ChartTests
         TimeZoneInfo.ClearCachedData();
     }
 
-    private ctlChart[] Charts() => _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().ToArray());
-
-    /// <summary>New Chart on the selected scrip, picking period, interval and days in the chart dialog.</summary>
-    private ctlChart NewChart(string symbol, string period = "minNRB", string interval = "nInterval1", string days = "nday2")
-    {
-        _s.SelectInDefaultWatch("NSE", symbol);
-        var before = Charts();
-        var done = Start("cmdNewChart_Click"); // it runs on after the chart is added (activation, default template)
-        var dlg = _s.WaitForForm<frmSelectChart>();
-        _s.OnUi(() =>
-        {
-            foreach (var n in new[] { period, interval, days }) ((RadioButton)MainSession.Get(dlg, n)).Checked = true;
-            dlg.cmdOK.PerformClick();
-        });
-        MainSession.WaitFor(done, 40);
-        return Charts().Except(before).Single();
-    }
-
-    /// <summary>Posts a main window handler that opens a dialog; the result tells when the handler has returned.</summary>
-    private Func<bool> Start(string handler)
-    {
-        bool done = false;
-        _s.Post(() => { MainSession.Call(_s.Main, handler, null, null); done = true; });
-        return () => done;
-    }
-
     /// <summary>Runs a handler that asks for a file, answers with path and waits until the handler has returned.</summary>
     private void WithFile(string handler, string path)
     {
-        var done = Start(handler);
+        var done = _s.Start(handler);
         _s.AnswerFileDialog(path);
         MainSession.WaitFor(done, 40);
     }
@@ -96,7 +70,7 @@ public class ChartTests
         Ist(true);
         try
         {
-            var chart = NewChart("INFY-EQ");
+            var chart = _s.NewChart("INFY-EQ");
             // the history's bars: the feed may have added one already
             var recs = _s.OnUi(() => chart.StockChartX1.Records.Take(((System.Collections.ICollection)MainSession.Get(chart, "_bars")).Count)
                 .Select(r => new { r.Date, r.Open, r.High, r.Low, r.Close }).ToArray());
@@ -122,7 +96,7 @@ public class ChartTests
     [Fact]
     public void ChartToolsDrawDeleteZoomScrollStyleStudiesAndReload()
     {
-        var chart = NewChart("TCS-EQ");
+        var chart = _s.NewChart("TCS-EQ");
         int n = _s.OnUi(() => chart.StockChartX1.RecordCount);
         _s.OnUi(() =>
         {
@@ -179,7 +153,7 @@ public class ChartTests
     [Fact]
     public void AThirteenthChartIsRefused()
     {
-        int open = Charts().Length; // read off the UI thread: Charts() waits for it
+        int open = _s.Charts().Length; // read off the UI thread: Charts() waits for it
         var extra = _s.OnUi(() => Enumerable.Range(0, 12 - open).Select(i =>
         {
             var c = new ctlChart(_s.Main, _s.Main._ddfUserMktWtchDictionary["Default"], "Excel Chart", false);
@@ -192,7 +166,7 @@ public class ChartTests
         var dlg = _s.WaitForForm<frmSelectChart>();
         _s.OnUi(() => dlg.cmdOK.PerformClick());
         Assert.Contains("Maximum limit of opening charts has reached", _s.MessagesFrom(from)[0]);
-        Assert.Equal(12, Charts().Length);
+        Assert.Equal(12, _s.Charts().Length);
         foreach (var c in extra) Close(c);
     }
 
@@ -201,7 +175,7 @@ public class ChartTests
     [Fact]
     public void TemplatesChartFilesAndImagesSaveAndLoadBack()
     {
-        var chart = NewChart("HDFCBANK-EQ");
+        var chart = _s.NewChart("HDFCBANK-EQ");
         Assert.Same(chart, Active());
         _s.OnUi(() =>
         {
@@ -240,8 +214,8 @@ public class ChartTests
         Assert.EndsWith("_Minutely_1_2_HDFCBANK-EQ_NSE.icx", file);
         Close(chart);
         WithFile("mnuFileLoadChart_Click", file);
-        MainSession.WaitFor(() => Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);
-        var loaded = Charts().Single(c => c.m_Symbol == "HDFCBANK-EQ");
+        MainSession.WaitFor(() => _s.Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);
+        var loaded = _s.Charts().Single(c => c.m_Symbol == "HDFCBANK-EQ");
         _s.OnUi(() =>
         {
             Assert.True(loaded.StockChartX1.RecordCount > 300);
@@ -256,7 +230,7 @@ public class ChartTests
         s.TemplateAddress1 = tpl;
         try
         {
-            var withDefault = NewChart("HDFCBANK-EQ");
+            var withDefault = _s.NewChart("HDFCBANK-EQ");
             Assert.Equal(Color.Khaki.ToArgb(), _s.OnUi(() => withDefault.StockChartX1.ChartBackColor.ToArgb()));
             Close(withDefault);
         }
@@ -270,7 +244,7 @@ public class ChartTests
     [Fact]
     public void ChartAndDefaultMarketWatchPopOutAndDockBack()
     {
-        var chart = NewChart("ITC-EQ");
+        var chart = _s.NewChart("ITC-EQ");
         var page = _s.OnUi(() => chart.Parent);
         _s.OnUi(() => MainSession.Call(_s.Main, "mnuPopoutChart_Click", null, null));
         var pop = _s.WaitForForm<frmPopoutChart>();
@@ -315,7 +289,7 @@ public class ChartTests
     [Fact]
     public void ChartColoursComeFromTheColourDialog()
     {
-        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        var chart = _s.Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? _s.NewChart("SBIN-EQ");
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
         foreach (var (menu, color) in new[] { ("mnuBackColor_Click", Color.Navy), ("mnuForeColor_Click", Color.Yellow), ("mnuGridColor_Click", Color.DimGray) })
         {
@@ -339,7 +313,7 @@ public class ChartTests
     [Fact]
     public void ExcelExportImportLinkAndUdpFeed()
     {
-        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        var chart = _s.Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? _s.NewChart("SBIN-EQ");
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
         var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.Close, r.Volume }).ToArray());
         var xlsx = Temp("sbin.xlsx");
@@ -355,8 +329,8 @@ public class ChartTests
         }
 
         WithFile("mnuFileImportExcel_Click", xlsx);
-        MainSession.WaitFor(() => Charts().Any(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0));
-        var imported = Charts().First(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0);
+        MainSession.WaitFor(() => _s.Charts().Any(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0));
+        var imported = _s.Charts().First(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0);
         _s.OnUi(() =>
         {
             Assert.Equal("sbin", imported.StockChartX1.Symbol);
@@ -415,7 +389,7 @@ public class ChartTests
     [Fact]
     public void CtrlQTogglesTheQuickOrderPanelWhichPlacesOrders()
     {
-        var chart = Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? NewChart("SBIN-EQ");
+        var chart = _s.Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? _s.NewChart("SBIN-EQ");
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
         bool shown = _s.OnUi(() => chart.QuickOrderNPanel.Visible);
         foreach (var expected in new[] { !shown, shown })

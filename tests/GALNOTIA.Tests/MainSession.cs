@@ -238,6 +238,32 @@ public sealed class MainSession : IDisposable
         return data;
     });
 
+    public ctlChart[] Charts() => OnUi(() => Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlChart>().ToArray());
+
+    /// <summary>New Chart on a scrip of the default watch, picking period, interval and days in the chart dialog.</summary>
+    public ctlChart NewChart(string symbol, string period = "minNRB", string interval = "nInterval1", string days = "nday2")
+    {
+        SelectInDefaultWatch("NSE", symbol);
+        var before = Charts();
+        var done = Start("cmdNewChart_Click"); // it runs on after the chart is added (activation, default template)
+        var dlg = WaitForForm<frmSelectChart>();
+        OnUi(() =>
+        {
+            foreach (var n in new[] { period, interval, days }) ((RadioButton)Get(dlg, n)).Checked = true;
+            dlg.cmdOK.PerformClick();
+        });
+        WaitFor(done, 40);
+        return Charts().Except(before).Single();
+    }
+
+    /// <summary>Posts a main window handler that opens a dialog; the result tells when the handler has returned.</summary>
+    public Func<bool> Start(string handler)
+    {
+        bool done = false;
+        Post(() => { Call(Main, handler, null, null); done = true; });
+        return () => done;
+    }
+
     /// <summary>Answers the next file dialog (Mono's DialogForm) with a full path.</summary>
     public void AnswerFileDialog(string path)
     {
@@ -292,6 +318,8 @@ public sealed class MainSession : IDisposable
             box.BeginInvoke(new Action(() => box.DialogResult = Answer));
         }
     }
+
+    public static T Get<T>(object target, string name) => (T)Get(target, name);
 
     public static object Get(object target, string name)
     {

@@ -29,7 +29,6 @@ public class OrdersTests
         _s = session;
     }
 
-    private static T F<T>(object o, string name) => (T)MainSession.Get(o, name);
     private static string Tick(double price) => (Math.Round(price / 0.05) * 0.05).ToString("F2", CultureInfo.InvariantCulture);
     private static RayApi Api => RayApi.Instance(Global.data_server, Global.feed_server);
     private ctlData Data => _s.Main._ddfUserMktWtchDictionary["Default"];
@@ -65,7 +64,7 @@ public class OrdersTests
         foreach (var f in fields)
         {
             var i = f.IndexOfAny(new[] { '=', ':' });
-            var control = F<Control>(form, f.Substring(0, i));
+            var control = MainSession.Get<Control>(form, f.Substring(0, i));
             if (f[i] == ':')
                 ((ComboBox)control).SelectedItem = f.Substring(i + 1);
             else
@@ -77,7 +76,7 @@ public class OrdersTests
     private string[] Click(object owner, string button)
     {
         var from = _s.MessageCount;
-        _s.Post(() => F<Button>(owner, button).PerformClick());
+        _s.Post(() => MainSession.Get<Button>(owner, button).PerformClick());
         System.Threading.Thread.Sleep(1500);
         return _s.MessagesFrom(from, false);
     }
@@ -109,7 +108,7 @@ public class OrdersTests
     {
         var ltp = Select("NSE", "LT-EQ");
         var form = Open("mnuBuyorder_Click");
-        Assert.Equal(new[] { "NSE", "EQ", "LT", "LIMIT", "1" }, _s.OnUi(() => new[] { "cboExng", "cboInstName", "cboSymbol", "cboOrderType", "txtQty" }.Select(n => F<Control>(form, n).Text).ToArray()));
+        Assert.Equal(new[] { "NSE", "EQ", "LT", "LIMIT", "1" }, _s.OnUi(() => new[] { "cboExng", "cboInstName", "cboSymbol", "cboOrderType", "txtQty" }.Select(n => MainSession.Get<Control>(form, n).Text).ToArray()));
         var low = Tick(ltp * 0.97);
         Set(form, "txtQty=3", "txtPrice=" + low);
         Assert.Empty(Click(form, "btnSubmit"));
@@ -119,7 +118,7 @@ public class OrdersTests
         SelectRow(Book.dgvPending, "POmsOrderId", order.OmsOrderId);
         Command("mnuOrderbook_Click");
         Click(Book, "btnModify");
-        form = _s.WaitForForm<frmOrder>(f => F<Button>(f, "btnModify").Visible);
+        form = _s.WaitForForm<frmOrder>(f => MainSession.Get<Button>(f, "btnModify").Visible);
         Assert.Equal(double.Parse(low, CultureInfo.InvariantCulture), _s.OnUi(() => double.Parse(form.txtPrice.Text, CultureInfo.InvariantCulture)));
         Set(form, "txtPrice=" + Tick(ltp * 1.03));
         Assert.Empty(Click(form, "btnModify"));
@@ -133,7 +132,7 @@ public class OrdersTests
         MainSession.WaitFor(() => Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdPrice") != null);
         Assert.Equal(new[] { "LT-EQ", "BUY", "3", filled[1] }, Cells(trades.tradeBookDataGrid, "tb_omsOrderId", order.OmsOrderId, "tb_trdSymbol", "tb_txnType", "tb_tradedQty", "tb_trdPrice"));
         var buys = _s.OnUi(() => trades.tradeBookDataGrid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["tb_txnType"].Value) == "BUY").Sum(r => Convert.ToInt32(r.Cells["tb_tradedQty"].Value)));
-        Assert.Equal("BQ : " + buys, _s.OnUi(() => F<NStatusBarPanel>(trades, "txtBuyQty").Text));
+        Assert.Equal("BQ : " + buys, _s.OnUi(() => MainSession.Get<NStatusBarPanel>(trades, "txtBuyQty").Text));
     }
 
     [Fact]
@@ -157,7 +156,7 @@ public class OrdersTests
         Assert.False(_s.OnUi(() => Application.OpenForms.OfType<frmOrder>().Any(f => f.Visible)));
         Key(0x100);
         var f1 = _s.WaitForForm<frmOrder>();
-        Assert.Equal("ICICIBANK", _s.OnUi(() => F<ComboBox>(f1, "cboSymbol").Text));
+        Assert.Equal("ICICIBANK", _s.OnUi(() => MainSession.Get<ComboBox>(f1, "cboSymbol").Text));
         _s.CloseForms(f => f is frmOrder);
         Click(Book, "btnCancel");
         WaitForOrder(o => o.OmsOrderId == orders[0].OmsOrderId && o.OrdStatusStr == "cancelled", false);
@@ -170,7 +169,7 @@ public class OrdersTests
         SelectRow(Book.dgvCompleted, "OmsOrderId", orders[0].OmsOrderId);
         _s.Post(() => MainSession.Call(Book, "compOrderCtmHistoryDetail_Click", null, EventArgs.Empty));
         var history = _s.WaitForForm<frmOrderHistoryForm>();
-        Assert.Equal(new[] { "open", "cancelled" }, _s.OnUi(() => F<DataGridView>(history, "orderHistoryGridView").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Status"].Value).ToArray()));
+        Assert.Equal(new[] { "open", "cancelled" }, _s.OnUi(() => MainSession.Get<DataGridView>(history, "orderHistoryGridView").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Status"].Value).ToArray()));
         _s.CloseForms(f => f is frmOrderHistoryForm);
 
         _s.OnUi(() => MainSession.Call(Book, "dgvCompleted_ColumnHeaderMouseClick", Book.dgvCompleted, new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0))));
@@ -211,7 +210,7 @@ public class OrdersTests
     {
         var ltp = Select("NSE", "KOTAKBANK-EQ");
         var form = Open("mnuAfterMarketOrderBuy_Click");
-        Assert.True(_s.OnUi(() => F<RadioButton>(form, "rboAfterMarketOrder").Checked));
+        Assert.True(_s.OnUi(() => MainSession.Get<RadioButton>(form, "rboAfterMarketOrder").Checked));
         var amoPrice = Tick(ltp * 0.9);
         Set(form, "txtQty=2", "txtPrice=" + amoPrice);
         Assert.Empty(Click(form, "btnSubmit"));
@@ -219,8 +218,8 @@ public class OrdersTests
         Assert.Equal((2, amoPrice), (amo.InitQuantity, amo.LimitPrice.ToString("F2", CultureInfo.InvariantCulture)));
 
         form = Open("mnuCoverOrderBuy_Click");
-        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
-        var range = _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text.Split('-').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray());
+        MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(form, "txtTriggerPriceRange").Text != ""));
+        var range = _s.OnUi(() => MainSession.Get<Label>(form, "txtTriggerPriceRange").Text.Split('-').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray());
         Assert.Equal(("CO", range[0]), _s.OnUi(() => (form.cboProduct.Text, double.Parse(form.txtCoTriggerPrice.Text, CultureInfo.InvariantCulture))));
         var coPrice = Tick(range[0] + 1);
         Set(form, "cboOrderType:LIMIT", "txtQty=4", "txtPrice=" + coPrice);
@@ -236,7 +235,7 @@ public class OrdersTests
 
         Select("NSE", "KOTAKBANK-EQ");
         Command("mnuBracketOrderBuy_Click");
-        form = _s.WaitForForm<frmOrder>(f => F<RadioButton>(f, "rboBracketOrder").Checked);
+        form = _s.WaitForForm<frmOrder>(f => MainSession.Get<RadioButton>(f, "rboBracketOrder").Checked);
         Set(form, "txtQty=5", "txtPrice=" + Tick(ltp * 1.02), "SquareOffTextBox=20", "StopLossTextBox=10");
         Assert.Empty(Click(form, "btnSubmit"));
         var bo = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.ProdTypeStr == "BO" && o.OrdStatusStr == "complete", false);
@@ -269,14 +268,14 @@ public class OrdersTests
         Assert.Equal(new[] { "Trigger Price cannot be greater than Limit Price." }, Refusal("cboOrderType:SL", "txtPrice=" + price, "txtTriggerPrice=" + Tick(ltp)));
         Assert.Equal(new[] { "Disclosed quantity cannot be greater than quantity" }, Refusal("txtDiscQty=101"));
         Assert.Equal(new[] { "Disclosed quantity should be atleast 10 % of quantity" }, Refusal("txtDiscQty=9"));
-        _s.OnUi(() => F<RadioButton>(form, "rboSell").Checked = true);
+        _s.OnUi(() => MainSession.Get<RadioButton>(form, "rboSell").Checked = true);
         Assert.Equal(new[] { "Trigger Price cannot be less than Limit Price." }, Refusal("cboOrderType:SL", "txtPrice=" + Tick(ltp), "txtTriggerPrice=" + price));
         Assert.DoesNotContain(ServerOrders(), o => (string)o["trading_symbol"] == "TATAMOTORS-EQ");
 
         // The server's own refusal (funds) comes back on the status bar and the output window.
-        _s.OnUi(() => F<RadioButton>(form, "rboBuy").Checked = true);
+        _s.OnUi(() => MainSession.Get<RadioButton>(form, "rboBuy").Checked = true);
         Assert.Empty(Refusal("txtQty=100000"));
-        MainSession.WaitFor(() => _s.OnUi(() => F<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).Contains("rejection reason: Insufficient funds"));
+        MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).Contains("rejection reason: Insufficient funds"));
         _s.CloseForms(f => f is frmOrder);
 
         var lot = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["35001"]);
@@ -289,12 +288,12 @@ public class OrdersTests
 
         Select("NSE", "TATAMOTORS-EQ");
         _s.OnUi(() => MainSession.Call(Data, "ctm3LegOrderBuy_Click", null, EventArgs.Empty));
-        form = _s.WaitForForm<frmOrder>(f => F<RadioButton>(f, "rbo3lOrder").Checked);
+        form = _s.WaitForForm<frmOrder>(f => MainSession.Get<RadioButton>(f, "rbo3lOrder").Checked);
         Assert.Equal(new[] { "Contract of 'Leg 2' is not valid." }, Click(form, "btnSubmit"));
         _s.CloseForms(f => f is frmOrder);
 
         form = Open("mnuCoverOrderBuy_Click");
-        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(form, "txtTriggerPriceRange").Text != ""));
+        MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(form, "txtTriggerPriceRange").Text != ""));
         Set(form, "cboOrderType:MARKET", "txtCoTriggerPrice=" + Tick(ltp * 1.1));
         Assert.Equal(new[] { "Trigger Price must be between range." }, Click(form, "btnSubmit"));
         _s.CloseForms(f => f is frmOrder);
@@ -309,11 +308,11 @@ public class OrdersTests
         Set(form, "cboProduct:MIS", "txtQty=10", "txtPrice=" + price);
         _s.OnUi(() => MainSession.Call(form, "Charges_link_LinkClicked", null, null));
         var charges = _s.WaitForForm<frmChargesorder>();
-        MainSession.WaitFor(() => _s.OnUi(() => F<Label>(charges, "val_totalcharges").Text) != "");
+        MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(charges, "val_totalcharges").Text) != "");
         var turnover = 10 * decimal.Parse(price, CultureInfo.InvariantCulture);
-        Assert.Equal(Math.Min(20, turnover * 0.0003m).ToString("F2", CultureInfo.InvariantCulture), _s.OnUi(() => F<Label>(charges, "val_brokerage").Text));
-        Assert.Equal("0.00", _s.OnUi(() => F<Label>(charges, "val_cttstt").Text));
-        Assert.Equal("Charges : " + _s.OnUi(() => F<Label>(charges, "val_totalcharges").Text), _s.OnUi(() => F<LinkLabel>(form, "Charges_link").Text));
+        Assert.Equal(Math.Min(20, turnover * 0.0003m).ToString("F2", CultureInfo.InvariantCulture), _s.OnUi(() => MainSession.Get<Label>(charges, "val_brokerage").Text));
+        Assert.Equal("0.00", _s.OnUi(() => MainSession.Get<Label>(charges, "val_cttstt").Text));
+        Assert.Equal("Charges : " + _s.OnUi(() => MainSession.Get<Label>(charges, "val_totalcharges").Text), _s.OnUi(() => MainSession.Get<LinkLabel>(form, "Charges_link").Text));
         _s.CloseForms(f => f is frmChargesorder || f is frmOrder);
     }
 
@@ -345,8 +344,8 @@ public class OrdersTests
         var convert = _s.WaitForForm<ConvertPosition>();
         _s.OnUi(() =>
         {
-            F<NComboBox>(convert, "cboNewProductType").SelectedItem = "CNC";
-            F<NTextBox>(convert, "txtQuantity").Text = "5";
+            MainSession.Get<NComboBox>(convert, "cboNewProductType").SelectedItem = "CNC";
+            MainSession.Get<NTextBox>(convert, "txtQuantity").Text = "5";
         });
         Click(convert, "btnConvertPosition");
         MainSession.WaitFor(() => Held("CNC")?.NetQty == 5 && Held("MIS") == null);

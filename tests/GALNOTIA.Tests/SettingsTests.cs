@@ -27,8 +27,6 @@ public class SettingsTests
 
     private void Menu(string handler) => _s.Post(() => MainSession.Call(Main, handler, Main, null));
 
-    private static T Field<T>(object o, string name) => (T)MainSession.Get(o, name);
-
     private static TextBox[] Boxes(Form f) => f.Controls.OfType<TextBox>().ToArray();
 
     /// <summary>Clicks OK in an InputDialog and waits for the message box its request shows.</summary>
@@ -87,12 +85,12 @@ public class SettingsTests
         {
             _s.OnUi(() =>
             {
-                Field<TextBox>(f, "SessionExpiryTextBox").Text = "25";
-                Field<CheckBox>(f, "ReconcilenCheckBox").Checked = true;
-                Field<Button>(f, "btnApply").PerformClick();
-                Field<TabControl>(f, "nSettingTabPages").SelectedTab = Field<TabPage>(f, "OrderSettingsTab");
-                Field<TextBox>(f, "nDisQTextBox").Text = "20";
-                Field<Button>(f, "btnSave").PerformClick();
+                MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text = "25";
+                MainSession.Get<CheckBox>(f, "ReconcilenCheckBox").Checked = true;
+                MainSession.Get<Button>(f, "btnApply").PerformClick();
+                MainSession.Get<TabControl>(f, "nSettingTabPages").SelectedTab = MainSession.Get<TabPage>(f, "OrderSettingsTab");
+                MainSession.Get<TextBox>(f, "nDisQTextBox").Text = "20";
+                MainSession.Get<Button>(f, "btnSave").PerformClick();
             });
             Assert.False(_s.OnUi(() => f.Visible));
             Assert.Contains("<sessionExpiryTime>25</sessionExpiryTime>", UserSettings);
@@ -108,7 +106,7 @@ public class SettingsTests
             f = _s.WaitForForm<frmSettings>(x => x != f);
             _s.Answer = DialogResult.Yes;
             _s.OnUi(() => MainSession.Call(f, "generalRestoreDefaultBTN_Click", f, EventArgs.Empty));
-            Assert.Equal("600", _s.OnUi(() => Field<TextBox>(f, "SessionExpiryTextBox").Text));
+            Assert.Equal("600", _s.OnUi(() => MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text));
             Assert.False(Global.ReconcileFlag);
         }
         finally
@@ -129,21 +127,21 @@ public class SettingsTests
             int from = _s.MessageCount;
             _s.OnUi(() =>
             {
-                Field<TextBox>(f, "SessionExpiryTextBox").Text = "5";
-                Field<Button>(f, "btnApply").PerformClick();
+                MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text = "5";
+                MainSession.Get<Button>(f, "btnApply").PerformClick();
             });
             Assert.Equal("Can not set system locking time below 10 minutes", _s.MessagesFrom(from).Last());
-            Assert.Equal("10", _s.OnUi(() => Field<TextBox>(f, "SessionExpiryTextBox").Text));
+            Assert.Equal("10", _s.OnUi(() => MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text));
             Assert.Contains("<sessionExpiryTime>600</sessionExpiryTime>", UserSettings);
 
-            _s.OnUi(() => Field<TabControl>(f, "nSettingTabPages").SelectedTab = Field<TabPage>(f, "OrderSettingsTab"));
+            _s.OnUi(() => MainSession.Get<TabControl>(f, "nSettingTabPages").SelectedTab = MainSession.Get<TabPage>(f, "OrderSettingsTab"));
             foreach (var (given, kept) in new[] { ("5", 0.0), ("150", 100.0), ("", 0.0) })
             {
                 from = _s.MessageCount;
                 _s.OnUi(() =>
                 {
-                    Field<TextBox>(f, "nDisQTextBox").Text = given;
-                    Field<Button>(f, "btnApply").PerformClick();
+                    MainSession.Get<TextBox>(f, "nDisQTextBox").Text = given;
+                    MainSession.Get<Button>(f, "btnApply").PerformClick();
                 });
                 Assert.Equal(given == "5" ? new[] { "Disclosed Quantity cannot be less than 10%" } : new string[0], _s.MessagesFrom(from, false));
                 Assert.Equal(kept, Main.AppSettings.OrderSettings.DisclosedQty);
@@ -153,9 +151,9 @@ public class SettingsTests
             // An empty index list is written as "null" and read back as no indices.
             _s.OnUi(() =>
             {
-                Field<TabControl>(f, "nSettingTabPages").SelectedTab = Field<TabPage>(f, "MarketIndicesTab");
+                MainSession.Get<TabControl>(f, "nSettingTabPages").SelectedTab = MainSession.Get<TabPage>(f, "MarketIndicesTab");
                 MainSession.Set(f, "_visibleMarketIndices", new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>());
-                Field<Button>(f, "btnApply").PerformClick();
+                MainSession.Get<Button>(f, "btnApply").PerformClick();
             });
             Assert.Contains("<MarketIndicesList>null</MarketIndicesList>", UserSettings);
             Assert.Empty(_s.OnUi(() => (AppSettings)MainSession.Call(Main, "UserSetting")).MarketIndicesSettings.MarketIndicesMap);
@@ -176,7 +174,7 @@ public class SettingsTests
             _s.OnUi(() =>
             {
                 Assert.Equal("DarkTheme", GALNOTIA.Properties.Settings.Default.Style);
-                Assert.True(Field<NCommand>(Main, "mnuCustomTheme").Checked);
+                Assert.True(MainSession.Get<NCommand>(Main, "mnuCustomTheme").Checked);
                 Assert.Equal(ColorScheme.Office2007Black, Main.m_DockManager.Palette.Scheme);
                 Assert.Equal(System.Drawing.Color.FromArgb(0x33, 0x33, 0x33), Main.m_DockManager.Palette.Control);
                 GALNOTIA.Properties.Settings.Default.Save();
@@ -260,14 +258,14 @@ public class SettingsTests
         {
             Menu("mnuNewsReader_Click");
             MainSession.WaitFor(() => (reader = _s.OnUi(() => Main.m_DocMan.Documents.Select(d => d.Client).OfType<NewsReader>().FirstOrDefault())) != null);
-            System.Collections.Generic.List<NewsEvent> News() => Field<System.Collections.Generic.List<NewsEvent>>(reader, "_newsFiltered");
+            System.Collections.Generic.List<NewsEvent> News() => MainSession.Get<System.Collections.Generic.List<NewsEvent>>(reader, "_newsFiltered");
             MainSession.WaitFor(() => _s.OnUi(() => News().Any(n => n.Description == "Settlement holiday on Friday")));
             _s.OnUi(() =>
             {
-                Field<ToolStripTextBox>(reader, "txtSearch").Text = "SETTLEMENT holiday";
+                MainSession.Get<ToolStripTextBox>(reader, "txtSearch").Text = "SETTLEMENT holiday";
                 MainSession.Call(reader, "cmdSearch_Click", reader, EventArgs.Empty);
                 int found = News().Count(n => n.Description.Contains("Settlement holiday"));
-                Assert.Equal(found + " search results found", Field<Label>(reader, "lblStory").Text);
+                Assert.Equal(found + " search results found", MainSession.Get<Label>(reader, "lblStory").Text);
                 MainSession.Call(reader, "searchResultsToolStripMenuItem_Click", reader, EventArgs.Empty);
                 Assert.Equal(found, News().Count);
                 Assert.All(News(), n => Assert.Contains("Settlement holiday", n.Description));
@@ -352,7 +350,7 @@ public class SettingsTests
             int from = _s.MessageCount;
             _s.OnUi(() => MainSession.Call(relogin, "OnOK"));
             Assert.Equal("Do you really want to exit?", _s.MessagesFrom(from).Last());
-            MainSession.WaitFor(() => _s.OnUi(() => Field<NStatusBar>(Main, "nStatusBar1").Panels[0].Text == "User logged out.Please re-login to continue"));
+            MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<NStatusBar>(Main, "nStatusBar1").Panels[0].Text == "User logged out.Please re-login to continue"));
         }
         finally
         {
@@ -391,7 +389,7 @@ public class SettingsTests
     public void ExitLogsOutAndSavesTheWorkspace()
     {
         var api = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
-        var headers = Field<System.Net.Http.HttpClient>(api, "_httpClient").DefaultRequestHeaders;
+        var headers = MainSession.Get<System.Net.Http.HttpClient>(api, "_httpClient").DefaultRequestHeaders;
         var login = Newtonsoft.Json.Linq.JObject.Parse(Reply("POST", "api/v3/user/login", null, "{\"login_id\":\"NUSER\",\"password\":\"Nuser@123\"}"));
         var token = (string)login["data"]["auth_token"];
         var data = _s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]);
@@ -420,7 +418,7 @@ public class SettingsTests
                 MainSession.Call(Main, "RegisterEvents");
                 foreach (var key in data.m_symbols.ToList())
                     data.SubscribeScrip(data.ReturnContractGivenExchangeAndToken(key.Split('_')[0], key.Split('_')[1]));
-                Field<Timer>(Main, "frmMainUpdateTimetimer").Start();
+                MainSession.Get<Timer>(Main, "frmMainUpdateTimetimer").Start();
             });
         }
     }
@@ -430,7 +428,7 @@ public class SettingsTests
     {
         Assert.Contains("\"delivered\":1", Reply("POST", "admin/message", null, "{\"target\":\"NUSER\",\"message\":\"Margin call at 15:00\"}"));
         var popup = _s.WaitForForm<Form>(f => f.Text == "Admin message" && f.Controls.Cast<Control>().Any(c => c.Text.Contains("Margin call at 15:00")));
-        var log = Field<ListView>(_s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]).OutputWindow1, "_list");
+        var log = MainSession.Get<ListView>(_s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]).OutputWindow1, "_list");
         Assert.Contains(_s.OnUi(() => log.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text).ToArray()), t => t == "Admin Message: Margin call at 15:00");
         _s.CloseForms(f => f == popup);
     }
@@ -442,10 +440,10 @@ public class SettingsTests
         var risk = _s.WaitForForm<frmRiskDiscPopUp>();
         _s.OnUi(() =>
         {
-            Field<Button>(risk, "btnProceed").PerformClick();
-            Assert.True(risk.Visible && Field<Control>(risk, "lblAlert").Visible);
-            Field<CheckBox>(risk, "chkBxConfirm").Checked = true;
-            Field<Button>(risk, "btnProceed").PerformClick();
+            MainSession.Get<Button>(risk, "btnProceed").PerformClick();
+            Assert.True(risk.Visible && MainSession.Get<Control>(risk, "lblAlert").Visible);
+            MainSession.Get<CheckBox>(risk, "chkBxConfirm").Checked = true;
+            MainSession.Get<Button>(risk, "btnProceed").PerformClick();
         });
         MainSession.WaitFor(() => _s.OnUi(() => !risk.Visible));
     }
@@ -489,7 +487,7 @@ public class SettingsTests
         _s.OnUi(() =>
         {
             sticker.Show();
-            Assert.Equal(Main._ddfUserMktWtchDictionary["Default"].cboExng.Items.Cast<object>().Distinct().OrderBy(x => x), Field<ComboBox>(sticker, "cboExng").Items.Cast<object>());
+            Assert.Equal(Main._ddfUserMktWtchDictionary["Default"].cboExng.Items.Cast<object>().Distinct().OrderBy(x => x), MainSession.Get<ComboBox>(sticker, "cboExng").Items.Cast<object>());
             MainSession.Call(sticker, "buyButton_Click", sticker, EventArgs.Empty);
         });
         Assert.Equal("Quantity should be a valid integer", _s.MessagesFrom(from).Last());
