@@ -13,6 +13,7 @@ using GALNOTIA.Forms;
 using GALNOTIA.User_Controls;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [Collection("Main")]
@@ -281,10 +282,13 @@ public class MarketDataTests
             Depth(0.05);
 
             var price = _s.OnUi(() => (string)asks.Rows[0].Cells["BestSellPrice"].Value);
-            _s.OnUi(() => MainSession.Call(quote, "SellSideOrderBookGridView_CellClick", null, new DataGridViewCellEventArgs(1, 0)));
+            _s.OnUi(() => MainSession.Call(asks, "OnCellClick", new DataGridViewCellEventArgs(1, 0)));
             var order = _s.WaitForForm<frmOrder>();
-            Assert.Equal(price, _s.OnUi(() => order.txtPrice.Text));
-            _s.OnUi(() => order.Close());
+            Assert.Equal((price, "CNC", "LIMIT"), _s.OnUi(() => (order.txtPrice.Text, order.cboProduct.Text, order.cboOrderType.Text)));
+            _s.Post(() => MainSession.Get<Button>(order, "btnSubmit").PerformClick());
+            var api = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
+            MainSession.WaitFor(() => JObject.Parse(api.OrdersAsync().Result)["data"].SelectMany(l => l.First).Any(o => (string)o["trading_symbol"] == "TCS-EQ" && (string)o["product"] == "CNC"));
+            _s.CloseForms(f => f is frmOrder);
         }
         finally
         {

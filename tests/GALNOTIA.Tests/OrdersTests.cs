@@ -124,8 +124,8 @@ public class OrdersTests
         Assert.Empty(Click(form, "btnModify"));
         WaitForOrder(o => o.OmsOrderId == order.OmsOrderId && o.OrdStatusStr == "complete", false);
         Assert.Null(Cells(Book.dgvPending, "POmsOrderId", order.OmsOrderId, "PStatus"));
-        var filled = Cells(Book.dgvCompleted, "OmsOrderId", order.OmsOrderId, "Status", "AveragePrice");
-        Assert.Equal("complete", filled[0]);
+        var filled = Cells(Book.dgvCompleted, "OmsOrderId", order.OmsOrderId, "Status", "AveragePrice", "TradedQuantity");
+        Assert.Equal(("complete", "3"), (filled[0], filled[2]));
 
         Command("mnuTradebook_Click");
         var trades = _s.OnUi(() => TradeBook.GetInstance(_s.Main, Data));
@@ -277,6 +277,12 @@ public class OrdersTests
         Assert.Empty(Refusal("txtQty=100000"));
         MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<NStatusBar>(_s.Main, "nStatusBar1").Panels[0].Text).Contains("rejection reason: Insufficient funds"));
         _s.CloseForms(f => f is frmOrder);
+
+        // A sell limit order is not held to the cover order's stop-loss box, which starts empty.
+        form = Open("mnuSellOrder_Click");
+        Set(form, "cboProduct:MIS", "txtPrice=" + Tick(ltp * 1.03));
+        Assert.Empty(Click(form, "btnSubmit"));
+        WaitForOrder(o => o.TrdSymbol == "TATAMOTORS-EQ" && o.OrderSide == "SELL", true);
 
         var lot = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["35001"]);
         Select("NFO", lot.StrTrdSymbol);

@@ -55,7 +55,7 @@ namespace GALNOTIA.Forms
             pnlNormalOrder = Box(140, buysellPanel, symPanel, label2, cboProduct, label3, cboOrderType, label5, txtQty, label6, txtPrice, label9, txtTriggerPrice,
                 label8, txtDiscQty, label16, cboValidity, label7, cboClientCode, Charges_link, label15, label4, btnSubmit, btnModify);
 
-            lbTriggerPrice = Caption("Stop Loss Trigger", 8, 20); txtCoTriggerPrice = Entry(130, 17, 80, "0");
+            lbTriggerPrice = Caption("Stop Loss Trigger", 8, 20); txtCoTriggerPrice = Entry(130, 17, 80, "");
             lbTriggerPriceRange = Caption("Trigger Range", 230, 20); txtTriggerPriceRange = Caption("", 330, 20);
             lbPercMax = Caption("Max %", 460, 20); txtPercMax = Caption("", 510, 20);
             brpBoxStopLoss = new GroupBox { Text = "Stop Loss", Dock = DockStyle.Fill, BackColor = Color.DarkRed, ForeColor = Color.White };

@@ -189,7 +189,7 @@ namespace GALNOTIA.Forms
                     xfrmOrder.txtPrice.Text = Convert.ToString(price);
 
                     xfrmOrder.FocusOrderForm();
-                    xfrmOrder.cboProduct.SelectedItem = "LIMIT";
+                    xfrmOrder.cboOrderType.SelectedItem = "LIMIT";
                     xfrmOrder.Activate();
                 }
             }
@@ -215,7 +215,7 @@ namespace GALNOTIA.Forms
                     }
                     xfrmOrder.txtPrice.Text = Convert.ToString(price);
                     xfrmOrder.FocusOrderForm();
-                    xfrmOrder.cboProduct.SelectedItem = "LIMIT";
+                    xfrmOrder.cboOrderType.SelectedItem = "LIMIT";
                     xfrmOrder.Activate();
                 }
             }

@@ -70,6 +70,7 @@ namespace GALNOTIA.User_Controls
             newOrder.InitQuantity = orderDetailObj.InitQuantity;
             newOrder.DiscQuantity = orderDetailObj.DiscQuantity;
             newOrder.RemQuantity = orderDetailObj.RemQuantity;
+            newOrder.TradedQuantity = orderDetailObj.TradedQuantity;
             newOrder.OmsOrderId = orderDetailObj.OmsOrderId;
             if (orderDetailObj.ExchangeTime > 0)
             {
