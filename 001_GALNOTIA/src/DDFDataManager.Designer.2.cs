@@ -42,7 +42,7 @@ namespace GALNOTIA
         public OutputWindow OutputWindow1;
         private ContextMenuStrip m_ContextMenuStrip;
         private ToolStripMenuItem ctmBuy, ctmSell, ctmOrderBook, ctmTradeBook, ctmCoverOrder, ctmBracketOrder, ctmSpreadOrder, ctmSpread2LegOrder,
-            ctmSpread3LegOrder, ctmAfterMarketOrder, ctmPosition, ctmDemat, ctmAccounts, ctmSnapQuote, ctmScripProperty, ctmRemove, ctmCharts;
+            ctmSpread3LegOrder, ctmAfterMarketOrder, ctmPosition, ctmDemat, ctmAccounts, ctmSnapQuote, ctmSticker, ctmScripProperty, ctmRemove, ctmCharts;
         internal ToolStripMenuItem ctmBasicAlert;
         private ImageList blueImageList, silverImageList, defaultImageList, velviviaThemeImageList;
 
@@ -133,6 +133,7 @@ namespace GALNOTIA
             ctmDemat = MenuItem("Holdings", ctmDemat_Click);
             ctmAccounts = MenuItem("Funds View", ctmAccounts_Click);
             ctmSnapQuote = MenuItem("Snap Quote", ctmSnapQuote_Click);
+            ctmSticker = MenuItem("Sticker", ctmSticker_Click);
             ctmScripProperty = MenuItem("Scrip Properties", ctmScripProperty_Click);
             ctmCharts = MenuItem("Chart", ctmCharts_Click);
             ctmBasicAlert = MenuItem("Basic Alert", ctmBasicAlert_Click);
@@ -140,7 +141,7 @@ namespace GALNOTIA
             m_ContextMenuStrip = new ContextMenuStrip(components);
             m_ContextMenuStrip.Items.AddRange(new ToolStripItem[] { ctmBuy, ctmSell, ctmCoverOrder, ctmBracketOrder, ctmSpreadOrder, ctmAfterMarketOrder,
                 new ToolStripSeparator(), ctmOrderBook, ctmTradeBook, ctmPosition, ctmDemat, ctmAccounts, new ToolStripSeparator(),
-                ctmSnapQuote, ctmScripProperty, ctmCharts, ctmBasicAlert, new ToolStripSeparator(), ctmRemove });
+                ctmSnapQuote, ctmSticker, ctmScripProperty, ctmCharts, ctmBasicAlert, new ToolStripSeparator(), ctmRemove });
 
             OutputWindow1 = new OutputWindow { Dock = DockStyle.Fill };
             SplitContainer1 = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal, Name = "SplitContainer1" };

@@ -491,6 +491,13 @@ namespace GALNOTIA
             objfrmSnapQuote.cboSymbol.Focus();
         }
 
+        private void ctmSticker_Click(object sender, EventArgs e)
+        {
+            frmSticker sticker = frmSticker.Instance(this, m_frmMain);
+            sticker.SetContract(ReturnContractGivenExcgAndTrdSymbol(GetSelectedExchangeFromGrid(), GetSelectedTrdSymbolFromGrid()));
+            sticker.Show();
+        }
+
 
         private void ctmScripProperty_Click(object sender, EventArgs e)
         {

@@ -205,10 +205,11 @@ namespace GALNOTIA
         public void ScrollLeft() { int last = VisibleRange(out int first); int step = Math.Max(1, (last - first + 1) / 10); if (first > 0) ShowRange(first - step, last - step); }
         public void ScrollRight() { int last = VisibleRange(out int first); int step = Math.Max(1, (last - first + 1) / 10); ShowRange(first + step, last + step); }
 
-        /// <summary>The main window's chart toolbar follows the active chart.</summary>
+        /// <summary>The main window's chart toolbar and chart commands follow the active chart.</summary>
         public void EnableControls(bool enable)
         {
             if (enable) m_frmMain.EnableToolBarItem(); else m_frmMain.DisableToolBarItem();
+            m_frmMain.EnableControls(enable, true);
         }
 
         /// <summary>Applies the chart settings (colours, grids, scale, panels, cross hair, data box, day

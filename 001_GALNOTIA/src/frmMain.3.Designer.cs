@@ -148,6 +148,7 @@ namespace GALNOTIA
 			this.mnuConsensusReport = new Nevron.UI.WinForm.Controls.NCommand();
 			this.mnuNN = new Nevron.UI.WinForm.Controls.NCommand();
 			this.mnuPatternRecognition = new Nevron.UI.WinForm.Controls.NCommand();
+			this.mnuGeneticAlgorithm = new Nevron.UI.WinForm.Controls.NCommand();
 			this.mnuHelp = new Nevron.UI.WinForm.Controls.NCommand();
 			this.mnuVelviviaRegDetails = new Nevron.UI.WinForm.Controls.NCommand();
 			this.mnuWebLinks = new Nevron.UI.WinForm.Controls.NCommand();
@@ -1216,7 +1217,8 @@ namespace GALNOTIA
             this.mnuCreateExpertAdvisor,
             this.mnuConsensusReport,
             this.mnuNN,
-            this.mnuPatternRecognition});
+            this.mnuPatternRecognition,
+            this.mnuGeneticAlgorithm});
 			this.mnuAI.Properties.ShowArrowStyle = ((Nevron.UI.WinForm.Controls.ShowArrowStyle)(1));
 			this.mnuAI.Properties.Text = "&Artificial Intelligence";
 			// 
@@ -1255,6 +1257,12 @@ namespace GALNOTIA
 			this.mnuPatternRecognition.Properties.ImageIndex = 9;
 			this.mnuPatternRecognition.Properties.Text = "Pattern Recognition";
 			this.mnuPatternRecognition.Click += new Nevron.UI.WinForm.Controls.CommandEventHandler(this.mnuPatternRecognition_Click);
+			// 
+			// mnuGeneticAlgorithm
+			// 
+			this.mnuGeneticAlgorithm.Properties.BeginGroup = true;
+			this.mnuGeneticAlgorithm.Properties.Text = "Genetic Algorithm";
+			this.mnuGeneticAlgorithm.Click += new Nevron.UI.WinForm.Controls.CommandEventHandler(this.mnuGeneticAlgorithm_Click);
 			// 
 			// mnuHelp
 			// 
@@ -2727,6 +2735,7 @@ namespace GALNOTIA
 		private Nevron.UI.WinForm.Controls.NCommand mnucommodities;
 		private Nevron.UI.WinForm.Controls.NCommand nCommand9;
 		private Nevron.UI.WinForm.Controls.NCommand mnuOpenInterest;
+		private Nevron.UI.WinForm.Controls.NCommand mnuGeneticAlgorithm;
 		#endregion
 	}
 }

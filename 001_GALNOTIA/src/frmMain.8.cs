@@ -21,7 +21,7 @@ namespace GALNOTIA
 {
     public partial class frmMain : NForm
     {
-        private void EnableControls(bool Enable, bool docChanged = false)
+        internal void EnableControls(bool Enable, bool docChanged = false)
         {
             mnuNN.Enabled = Enable;
             mnuConsensusReport.Enabled = Enable;

@@ -396,7 +396,7 @@ public class AlertsTests
     public void GeneticOptimiserEvolvesTradingSystems()
     {
         Select("INFY-EQ");
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuGeneticAlgorithm_Click", null, null));
+        _s.OnUi(() => MainSession.Get<Nevron.UI.WinForm.Controls.NCommand>(_s.Main, "mnuGeneticAlgorithm").PerformClick());
         var ga = _s.OnUi(() => _s.Main.m_DocMan.Documents.Select(d => d.Client).OfType<ctlGeneticProgramming>().Single());
         _s.OnUi(() => MainSession.Get<TextBox>(ga, "_symbol").Text = "INFY-EQ");
         var start = _s.OnUi(() => ga.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First());

@@ -32,12 +32,16 @@ public class ChartTests
         TimeZoneInfo.ClearCachedData();
     }
 
-    /// <summary>Runs a handler that asks for a file, answers with path and waits until the handler has returned.</summary>
-    private void WithFile(string handler, string path)
+    /// <summary>The main window's command as a user clicks it: nothing happens while it is disabled.</summary>
+    private void Click(string command) => MainSession.Get<Nevron.UI.WinForm.Controls.NCommand>(_s.Main, command).PerformClick();
+
+    /// <summary>Clicks a command that asks for a file, answers with path and waits until its handler has returned.</summary>
+    private void WithFile(string command, string path)
     {
-        var done = _s.Start(handler);
+        bool done = false;
+        _s.Post(() => { Click(command); done = true; });
         _s.AnswerFileDialog(path);
-        MainSession.WaitFor(done, 40);
+        MainSession.WaitFor(() => done, 40);
     }
 
     private static void Drag(ctlChart chart, float x1, float y1, float x2, float y2)
@@ -185,7 +189,7 @@ public class ChartTests
             chart.StockChartX1.ChartBackColor = Color.Khaki;
         });
         var tpl = Temp("khaki.sct");
-        WithFile("mnuFileSaveTemplate_Click", tpl);
+        WithFile("mnuFileSaveTemplate", tpl);
         MainSession.WaitFor(() => File.Exists(tpl) && File.ReadAllText(tpl).Contains("Exponential Moving Average 1"));
         _s.OnUi(() =>
         {
@@ -193,7 +197,7 @@ public class ChartTests
             chart.DeleteDrawings(false);
             chart.ResetTechAnalysis();
         });
-        WithFile("mnuApplyTemplate_Click", tpl);
+        WithFile("mnuApplyTemplate", tpl);
         MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.Objects.Count) == 1);
         _s.OnUi(() =>
         {
@@ -202,18 +206,18 @@ public class ChartTests
         });
 
         var png = Temp("chart.png");
-        WithFile("mnuFileSaveImage_Click", png);
+        WithFile("mnuFileSaveImage", png);
         MainSession.WaitFor(() => File.Exists(png));
         using (var img = Image.FromFile(png)) Assert.Equal(_s.OnUi(() => chart.StockChartX1.Size), img.Size);
 
         var key = _s.OnUi(() => chart.StockChartX1.Objects.Single().Key);
         var charts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Charts");
         var saved = Directory.Exists(charts) ? Directory.GetFiles(charts) : new string[0];
-        _s.OnUi(() => MainSession.Call(_s.Main, "mnuFileSaveChart_Click", null, null));
+        _s.OnUi(() => Click("mnuFileSaveChart"));
         var file = Directory.GetFiles(charts).Except(saved).Single();
         Assert.EndsWith("_Minutely_1_2_HDFCBANK-EQ_NSE.icx", file);
         Close(chart);
-        WithFile("mnuFileLoadChart_Click", file);
+        WithFile("mnuFileLoadChart", file);
         MainSession.WaitFor(() => _s.Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);
         var loaded = _s.Charts().Single(c => c.m_Symbol == "HDFCBANK-EQ");
         _s.OnUi(() =>
@@ -291,13 +295,13 @@ public class ChartTests
     {
         var chart = _s.Charts().FirstOrDefault(c => c.m_Symbol == "SBIN-EQ") ?? _s.NewChart("SBIN-EQ");
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
-        foreach (var (menu, color) in new[] { ("mnuBackColor_Click", Color.Navy), ("mnuForeColor_Click", Color.Yellow), ("mnuGridColor_Click", Color.DimGray) })
+        foreach (var (menu, color) in new[] { ("mnuBackColor", Color.Navy), ("mnuForeColor", Color.Yellow), ("mnuGridColor", Color.DimGray) })
         {
-            _s.Post(() => MainSession.Call(_s.Main, menu, null, null));
+            _s.Post(() => Click(menu));
             AnswerColorDialog(color);
         }
         MainSession.WaitFor(() => _s.OnUi(() => chart.StockChartX1.Gridcolor.ToArgb()) == Color.DimGray.ToArgb());
-        _s.Post(() => MainSession.Call(_s.Main, "mnuBackColor_Click", null, null));
+        _s.Post(() => Click("mnuBackColor"));
         AnswerColorDialog(null);
         _s.OnUi(() =>
         {
@@ -317,7 +321,7 @@ public class ChartTests
         _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
         var recs = _s.OnUi(() => chart.StockChartX1.Records.Select(r => new { r.Date, r.Open, r.Close, r.Volume }).ToArray());
         var xlsx = Temp("sbin.xlsx");
-        WithFile("mnuFileExport_Click", xlsx);
+        WithFile("mnuFileExport", xlsx);
         MainSession.WaitFor(() => File.Exists(xlsx));
         using (var book = new XLWorkbook(xlsx))
         {
@@ -328,7 +332,7 @@ public class ChartTests
             Assert.Equal(recs[0].Date.ToString("yyyy-MM-dd HH:mm:ss"), sheet.Cell(2, 1).GetString());
         }
 
-        WithFile("mnuFileImportExcel_Click", xlsx);
+        WithFile("mnuFileImportExcel", xlsx);
         MainSession.WaitFor(() => _s.Charts().Any(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0));
         var imported = _s.Charts().First(c => c.Title == "Excel Chart" && c.StockChartX1.RecordCount > 0);
         _s.OnUi(() =>

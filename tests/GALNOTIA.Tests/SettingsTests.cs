@@ -482,12 +482,14 @@ public class SettingsTests
     [Fact]
     public void StickerTakesTheExchangesAndChecksTheQuantity()
     {
-        var sticker = _s.OnUi(() => frmSticker.Instance(Main._ddfUserMktWtchDictionary["Default"], Main));
+        var data = _s.SelectInDefaultWatch("BSE", "TCS");
+        _s.OnUi(() => MainSession.Get<ToolStripMenuItem>(data, "ctmSticker").PerformClick());
+        var sticker = _s.WaitForForm<frmSticker>();
         int from = _s.MessageCount;
         _s.OnUi(() =>
         {
-            sticker.Show();
-            Assert.Equal(Main._ddfUserMktWtchDictionary["Default"].cboExng.Items.Cast<object>().Distinct().OrderBy(x => x), MainSession.Get<ComboBox>(sticker, "cboExng").Items.Cast<object>());
+            Assert.Equal(data.cboExng.Items.Cast<object>().Distinct().OrderBy(x => x), MainSession.Get<ComboBox>(sticker, "cboExng").Items.Cast<object>());
+            Assert.Equal("BSE", MainSession.Get<ComboBox>(sticker, "cboExng").SelectedItem);
             MainSession.Call(sticker, "buyButton_Click", sticker, EventArgs.Empty);
         });
         Assert.Equal("Quantity should be a valid integer", _s.MessagesFrom(from).Last());
