@@ -348,15 +348,7 @@ public class ChartTests
         var data = _s.Main._ddfUserMktWtchDictionary["Default"];
         var link = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LinkExcel", "Default MW.xlsx");
         File.Delete(link);
-        using (var k = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Excel.Application\CurVer")) k.SetValue("", "Excel.Application.16");
-        try
-        {
-            _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NCommand)MainSession.Get(data, "ctmLinktoexcel")).PerformClick());
-        }
-        finally
-        {
-            Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree("Excel.Application");
-        }
+        _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NCommand)MainSession.Get(data, "ctmLinktoexcel")).PerformClick());
         MainSession.WaitFor(() =>
         {
             // the workbook saves itself a moment after each change: wait for the save that holds the SBIN-EQ row
