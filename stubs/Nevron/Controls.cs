@@ -31,6 +31,9 @@ namespace Nevron.UI.WinForm.Controls
         public NButtonProperties ButtonProperties { get; } = new NButtonProperties();
         public float ButtonRoundedEdgeValue { get; set; }
         public NPalette Palette { get; } = new NPalette();
+        // Drawn with the palette's colours where the code set them.
+        public override Color BackColor { get => Palette.Control.IsEmpty ? base.BackColor : Palette.Control; set => base.BackColor = value; }
+        public override Color ForeColor { get => Palette.ControlText.IsEmpty ? base.ForeColor : Palette.ControlText; set => base.ForeColor = value; }
     }
 
     public class NCheckBox : CheckBox

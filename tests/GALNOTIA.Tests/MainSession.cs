@@ -1,7 +1,7 @@
 /*
  * The program's session shared by all tests (collection "Main", one per run): the stand-in server, client.ini
  * pointing at it, Global.SetClientVariables, NUSER logged in through the login window, then frmMain loaded as
- * frmMain_Load loads it after CheckLicense (which always refuses), on one STA UI thread running a message loop.
+ * frmMain_Load loads it, less CheckLicense (which always refuses), on one STA UI thread running a message loop.
  * Message boxes are recorded and closed with Answer; other dialogs are closed on request (CloseForms).
  */
 using System;
@@ -111,11 +111,18 @@ public sealed class MainSession : IDisposable
         }
     }
 
-    /// <summary>frmMain_Load from the point CheckLicense would have let it pass.</summary>
+    /// <summary>frmMain_Load without CheckLicense: its first lines, then from the point CheckLicense would have let it pass.</summary>
     private void LoadPastLicence()
     {
         var m = Main;
-        m.Password = GALNOTIA.Properties.Settings.Default.Password; // kept for the lock window, as frmMain_Load does first
+        m.KeyPreview = true;
+        m.Resize += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), m, "frmMain_Resize");
+        Get<System.Windows.Forms.Timer>(m, "frmMainUpdateTimetimer").Tick += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), m, "frmMainUpdateTimetimer_Tick");
+        Get<NCommand>(m, "mnuVelviviaRegDetails").Properties.Text = "Registration details";
+        Get<NCommand>(m, "mnuAbout").Properties.Text = "&About  " + Global.AppName;
+        m.mnuFilePiLock.Properties.Text = "Lock  " + Global.AppName;
+        Get<NCommand>(m, "mnuCustomTheme").Properties.Text = "Dark";
+        m.Password = GALNOTIA.Properties.Settings.Default.Password; // kept for the lock window, as frmMain_Load does next
         Global.LatestCurrentTime = DateTime.Now; // as CheckLicense sets it before the licence is refused
         m._lastdumpdate = Global.LatestCurrentTime.Date.ToShortDateString();
         SplashScreenHelper.BootTimeInformer.SetStatus("Clear Alerts");

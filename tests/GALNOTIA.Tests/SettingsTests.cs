@@ -3,6 +3,7 @@
  * news, help and tools, updates, change password, lock and idle re-login, exit, admin messages, risk pop-up, sticker.
  */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -338,9 +339,15 @@ public class SettingsTests
             Assert.Equal("Password changed successfully", Submit(change));
             MainSession.WaitFor(() => Main.Password == "Newer@123");
 
-            // Idle past the lock time: three wrong passwords log the user out (the exit question is answered No).
-            Global.Timeout = 0;
-            _s.Post(() => MainSession.Call(Main, "frmMainUpdateTimetimer_Tick", Main, EventArgs.Empty));
+            // Idle past the lock time (3 s here), as the status timer checks it: input every second (a pointer move through
+            // the X server) keeps the lock away, then it comes. Three wrong passwords log the user out (exit answered No).
+            for (var i = 0; i < 4; i++)
+            {
+                Process.Start("xdotool", "mousemove_relative 1 0").WaitForExit();
+                Global.Timeout = 3000; // set after the first input: the run had none before
+                System.Threading.Thread.Sleep(1000);
+            }
+            Assert.Null(Main.reLogin);
             var relogin = _s.WaitForForm<frmUserInactiveReLogin>();
             Global.Timeout = timeout;
             _s.OnUi(() => Boxes(relogin)[0].Text = "Nuser@123");
