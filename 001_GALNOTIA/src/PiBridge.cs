@@ -55,6 +55,7 @@ namespace GALNOTIA
             DataManager.LogFile("Starting a thread to read and place order from buffer.", "Bridge");
             Thread bufferReadThread = new Thread(BufferReaderThread) { IsBackground = true };
             bufferReadThread.Start();
+            _oMain.DataApi.OrdUpdtEvent += orderUpdate => CallBackObj_PiBridgeOrderNotification(OrderBook.NewOrder(orderUpdate));
         }
 
         private void CallBackObj_PiBridgeOrderNotification(Order orderObj)
@@ -71,7 +72,7 @@ namespace GALNOTIA
             _orderObj.TradedQuantity = _orderObj.TradedQuantity / _tContract.LLotSize;
             string strategyName = "";
             string Orderid = "";
-            string[] orderids = _orderObj.OrderId.Split('_');
+            string[] orderids = (_orderObj.OrderId ?? "").Split('_');
             for (int i = 0; i < orderids.Length; i++)
             {
                 if (i == 0 && orderids.Length > 1)

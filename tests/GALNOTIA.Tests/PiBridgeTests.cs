@@ -1,5 +1,5 @@
 /*
- * Issue 10, PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
+ * Issues 10 and 17, PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
  * PiBrdgOrder) against the stand-in server; the tests play that program.
  */
 using System;
@@ -91,23 +91,66 @@ public class PiBridgeTests
         }
     }
 
+    /// <summary>Opens the order book (F3), which keeps the orders the bridge lists.</summary>
+    private OrderBook Book() => _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
+
+    /// <summary>Whether a PiBrdgOrder frame is of type and names symbol and the initial quantity (in lots). Text fields
+    /// are compared by their start: Mono's marshalling leaves the bytes after the text unset.</summary>
+    private static bool Is(byte[] r, short type, string symbol, int qty) =>
+        Type(r) == type && Encoding.ASCII.GetString(r, 24, 64).StartsWith(symbol) && BitConverter.ToInt32(r, 130) == qty;
+
     [Fact]
     public void FullyAutoOrderReachesBrokerAndIsListedAsPending()
     {
         Assert.Equal(PiBridgeAccessType.FULLYAUTO, _s.Main.AccessType);
         Assert.Same(_s.Main.nStatusBarPanel2, _s.OnUi(() => ((Nevron.UI.WinForm.Controls.NStatusBar)MainSession.Get(_s.Main, "nStatusBar1")).Panels[1]));
-        var book = _s.OnUi(() => { MainSession.Call(_s.Main, "mnuOrderbook_Click", null, null); return OrderBook.GetInstance(_s.Main, null); });
-        Exchange(0, Frame(101, "NSE", price: 2500.5, qty: 3)); // far under the price, so it rests pending
+        var book = Book();
+        // Far under the price, so it rests pending; the server's confirmation comes back on the connection.
+        Assert.True(Is(Exchange(102, Frame(101, "NSE", price: 2500.5, qty: 3)).Last(), 102, "RELIANCE-EQ", 3));
         MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Any(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 3)), 20);
 
-        // Text fields are compared by their start: Mono's marshalling leaves the bytes after the text unset.
-        bool Ours(byte[] r) => Type(r) == 703 && Encoding.ASCII.GetString(r, 24, 64).StartsWith("RELIANCE-EQ") && BitConverter.ToInt32(r, 130) == 3;
         var replies = Exchange(704, Frame(701));
         Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
         Assert.All(replies.Skip(1).Take(replies.Length - 2), r => Assert.Equal(703, Type(r)));
-        var listed = replies.Single(Ours);
+        var listed = replies.Single(r => Is(r, 703, "RELIANCE-EQ", 3));
         Assert.Equal(2500.5, BitConverter.ToDouble(listed, 142));
         Assert.StartsWith("NSE", Encoding.ASCII.GetString(listed, 14, 10));
+    }
+
+    [Fact]
+    public void FullyAutoOrderIsConfirmedThenFilledAndTradesListOnlyTradedOrders()
+    {
+        var book = Book();
+        // Over the price, so it fills at once: the confirmation, then the fill in the trades. Under the circuit limit, refused.
+        Assert.True(Is(Exchange(102, Frame(101, "NSE", "INFY-EQ", 7, 1700)).Last(), 102, "INFY-EQ", 7));
+        Assert.True(Is(Exchange(103, Frame(101, "NSE", "INFY-EQ", 9, 100)).Last(), 103, "INFY-EQ", 9));
+        _s.OnUi(() => book.buttonrefresh()); // Refresh: the completed orders as the server lists them (the live updates carry no traded quantity)
+        MainSession.WaitFor(() => _s.OnUi(() => book._completeOrders.Values.Count(o => o.TrdSymbol == "INFY-EQ") == 2
+            && book._completeOrders.Values.Any(o => o.TrdSymbol == "INFY-EQ" && o.TradedQuantity == 7)));
+
+        var replies = Exchange(604, Frame(601));
+        Assert.Equal(new short[] { 602, 604 }, new[] { replies.First(), replies.Last() }.Select(Type));
+        var trades = replies.Skip(1).Take(replies.Length - 2).ToArray();
+        Assert.Equal(7, BitConverter.ToInt32(trades.Single(r => Is(r, 603, "INFY-EQ", 7)), 182)); // its traded quantity
+        Assert.All(trades, r => Assert.Equal("complete", _s.OnUi(() =>
+            book._completeOrders.Values.Single(o => Encoding.ASCII.GetString(r, 88, 20).StartsWith(o.OmsOrderId)).OrdStatusStr)));
+    }
+
+    [Fact]
+    public void PositionsAnswerTheNfoPositionInLots()
+    {
+        _s.OnUi(() =>
+        {
+            ctlHoldings.PositionsMap.Clear(); // so the key below comes from this refresh
+            ctlHoldings.GetInstance(_s.Main, _s.Main._ddfUserMktWtchDictionary["Default"]).GetPositions();
+        });
+        MainSession.WaitFor(() => _s.OnUi(() => ctlHoldings.PositionsMap.ContainsKey("NFO_40001_NRML")));
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40001"].StrTrdSymbol);
+
+        var replies = Exchange(504, Frame(501));
+        Assert.Equal(new short[] { 502, 504 }, new[] { replies.First(), replies.Last() }.Select(Type));
+        var held = replies.Single(r => Type(r) == 503 && Encoding.ASCII.GetString(r, 54, 64).StartsWith(option) && Encoding.ASCII.GetString(r, 44, 10).StartsWith("NRML"));
+        Assert.Equal(new[] { 2.0, 2.0 }, new[] { 118, 150 }.Select(at => BitConverter.ToDouble(held, at))); // 150 carried = 2 lots of 75, bought and carried
     }
 
     /// <summary>Gives NUSER another bridge access on the web service and restarts the bridge as the load does.</summary>

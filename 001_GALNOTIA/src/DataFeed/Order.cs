@@ -302,16 +302,20 @@ namespace GALNOTIA.DataFeed
                 case "SENT":
                     return Status.Sent;
                 case "CONFIRMED":
+                case "OPEN":
+                case "TRIGGER PENDING":
                     return Status.Confirmed;
                 case "CANCEL REQUESTED":
                     return Status.CancelRequested;
                 case "CANCEL CONFIRMED":
+                case "CANCELLED":
                     return Status.CancelConfirmed;
                 case "MODIFY REQUESTED":
                     return Status.ModifyRequested;
                 case "MODIFY CONFIRMED":
                     return Status.ModifyConfirmed;
                 case "FILLED":
+                case "COMPLETE":
                     return Status.Filled;
                 case "PARTIAL FILL":
                     return Status.PartialFill;

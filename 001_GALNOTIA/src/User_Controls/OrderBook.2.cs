@@ -126,6 +126,7 @@ namespace GALNOTIA.User_Controls
                         cellStatus.Value = row["order_status"];
 
                         order.OrdStatusStr = row["order_status"];
+                        order.OrdStatus = Order.StatusFromString(order.OrdStatusStr);
 
                         DataGridViewCell cellUserID = dataGridViewRow.Cells["PUserID"];
                         cellUserID.Value = order.UserId = row["login_id"];
@@ -206,6 +207,7 @@ namespace GALNOTIA.User_Controls
 
                         DataGridViewCell cellStatus = dataGridViewRow.Cells["Status"];
                         cellStatus.Value = order.OrdStatusStr = row["order_status"];
+                        order.OrdStatus = Order.StatusFromString(order.OrdStatusStr);
 
                         DataGridViewCell cellUserID = dataGridViewRow.Cells["UserID"];
                         cellUserID.Value = order.UserId = row["login_id"];

@@ -53,36 +53,7 @@ namespace GALNOTIA.User_Controls
             _ctlData.OutputWindow1.DisplayOrdersAndAlerts(msg + ".", OutputWindow.OutputIcon.Info);
 
             _main.ShowStatus(msg, messageColour);
-            var newOrder = new DataFeed.Order();
-            newOrder.AccountId = orderDetailObj.AccountId;
-            newOrder.TrdSymbol = orderDetailObj.TrdSymbol;
-            newOrder.ProdTypeStr = orderDetailObj.ProdTypeStr;
-            newOrder.Exchange = orderDetailObj.Exchange;
-            newOrder.OrderSide = orderDetailObj.OrdSide;
-            newOrder.OrdSide = DataFeed.Order.Side.BUY;
-            if (newOrder.OrderSide == "SELL")
-            {
-                newOrder.OrdSide = DataFeed.Order.Side.SELL;
-            }
-            newOrder.OrdTypeStr = orderDetailObj.OrderType;
-            newOrder.LimitPrice = orderDetailObj.LimitPrice;
-            newOrder.TriggerPrice = orderDetailObj.TriggerPrice;
-            newOrder.InitQuantity = orderDetailObj.InitQuantity;
-            newOrder.DiscQuantity = orderDetailObj.DiscQuantity;
-            newOrder.RemQuantity = orderDetailObj.RemQuantity;
-            newOrder.TradedQuantity = orderDetailObj.TradedQuantity;
-            newOrder.OmsOrderId = orderDetailObj.OmsOrderId;
-            if (orderDetailObj.ExchangeTime > 0)
-            {
-                newOrder.ExecTime = Global.UnixBaseTime.AddSeconds(orderDetailObj.ExchangeTime).ToLocalTime();
-            }
-            newOrder.OrdRejReason = orderDetailObj.OrdRejReason;
-            newOrder.Validity = orderDetailObj.Validity;
-            newOrder.OrdStatusStr = orderDetailObj.OrdStatusStr;
-            newOrder.UserId = orderDetailObj.UserId;
-            newOrder.AccountId = orderDetailObj.AccountId;
-            newOrder.AvgTradePrice = orderDetailObj.AvgTradePrice;
-            newOrder.ExgOrderId = orderDetailObj.ExgOrderId;
+            var newOrder = NewOrder(orderDetailObj);
             var rowIndex = 0;
             if (orderStatus == "pending" || orderStatus == "trigger pending")
             {
@@ -181,6 +152,43 @@ namespace GALNOTIA.User_Controls
             UpdateFooterValues();
             gboxPendingOrders.HeaderItem.Text = "Pending Orders [" + PendingOrders.Count + "]";
             gboxCompleteOrders.HeaderItem.Text = "Completed Orders [" + _completeOrders.Count + "]";
+        }
+
+        /// <summary>The order an update from the push channel describes, as the order book keeps it (PiBridge too).</summary>
+        internal static DataFeed.Order NewOrder(Ray.StOrderUpdate orderDetailObj)
+        {
+            var newOrder = new DataFeed.Order();
+            newOrder.AccountId = orderDetailObj.AccountId;
+            newOrder.TrdSymbol = orderDetailObj.TrdSymbol;
+            newOrder.ProdTypeStr = orderDetailObj.ProdTypeStr;
+            newOrder.Exchange = orderDetailObj.Exchange;
+            newOrder.OrderSide = orderDetailObj.OrdSide;
+            newOrder.OrdSide = DataFeed.Order.Side.BUY;
+            if (newOrder.OrderSide == "SELL")
+            {
+                newOrder.OrdSide = DataFeed.Order.Side.SELL;
+            }
+            newOrder.OrdTypeStr = orderDetailObj.OrderType;
+            newOrder.LimitPrice = orderDetailObj.LimitPrice;
+            newOrder.TriggerPrice = orderDetailObj.TriggerPrice;
+            newOrder.InitQuantity = orderDetailObj.InitQuantity;
+            newOrder.DiscQuantity = orderDetailObj.DiscQuantity;
+            newOrder.RemQuantity = orderDetailObj.RemQuantity;
+            newOrder.TradedQuantity = orderDetailObj.TradedQuantity;
+            newOrder.OmsOrderId = orderDetailObj.OmsOrderId;
+            if (orderDetailObj.ExchangeTime > 0)
+            {
+                newOrder.ExecTime = Global.UnixBaseTime.AddSeconds(orderDetailObj.ExchangeTime).ToLocalTime();
+            }
+            newOrder.OrdRejReason = orderDetailObj.OrdRejReason;
+            newOrder.Validity = orderDetailObj.Validity;
+            newOrder.OrdStatusStr = orderDetailObj.OrdStatusStr;
+            newOrder.OrdStatus = DataFeed.Order.StatusFromString(newOrder.OrdStatusStr);
+            newOrder.UserId = orderDetailObj.UserId;
+            newOrder.AccountId = orderDetailObj.AccountId;
+            newOrder.AvgTradePrice = orderDetailObj.AvgTradePrice;
+            newOrder.ExgOrderId = orderDetailObj.ExgOrderId;
+            return newOrder;
         }
 
         private void btnModify_Click(object sender, EventArgs e)
