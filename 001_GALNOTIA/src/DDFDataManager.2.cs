@@ -751,6 +751,7 @@ namespace GALNOTIA
                     ctrContract.LPrecision = 2;
                     if (string.Compare(ctrContract.Exchange, "CDS", StringComparison.OrdinalIgnoreCase) == 0)
                         ctrContract.LPrecision = 7;
+                    ctrContract.DStrikePrice = string.IsNullOrEmpty(ctrContract.StrikePrice) ? -1 : double.Parse(ctrContract.StrikePrice, System.Globalization.CultureInfo.InvariantCulture) * ctrContract.LMultiplier * Math.Pow(10, ctrContract.LPrecision);
 
                     ctrContract.LLotSize = ray.lotSize;
                     if (ctrContract.LLotSize == 0)

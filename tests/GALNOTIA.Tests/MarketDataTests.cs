@@ -212,6 +212,7 @@ public class MarketDataTests
             var all = Find("nfo", 0, "NIFTY");
             Assert.Contains(all, t => t.EndsWith("FUT"));
             Assert.Contains(all, t => t.EndsWith("CE"));
+            Assert.Equal(new[] { "24500", "" }, _s.OnUi(() => new[] { "40001", "35001" }.Select(code => Convert.ToString(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["symbolCode"].Value == code).Cells["strike"].Value)).ToArray()));
             _s.OnUi(() => ((CheckBox)MainSession.Get(find, "checkBoxCE")).Checked = false);
             var noCalls = _s.OnUi(() => Column(grid, "tradingSymbol"));
             Assert.Equal(all.Where(t => !t.EndsWith("CE")), noCalls);

@@ -306,6 +306,29 @@ public class OrdersTests
     }
 
     [Fact]
+    public void AnOptionsOrderFormAndOrderHistoryShowItsStrike()
+    {
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40001"]);
+        var ltp = Select("NFO", option.StrTrdSymbol);
+        var form = Open("mnuBuyorder_Click");
+        Assert.Equal("24500", _s.OnUi(() => MainSession.Get<ComboBox>(form, "cboStrike").Text));
+        Set(form, "cboProduct:NRML", "txtQty=" + option.LLotSize, "txtPrice=" + Tick(ltp * 0.9));
+        Assert.Empty(Click(form, "btnSubmit"));
+        var order = WaitForOrder(o => o.Exchange == "NFO" && o.LimitPrice.ToString("F2", CultureInfo.InvariantCulture) == Tick(ltp * 0.9), true);
+        Command("mnuOrderbook_Click");
+        SelectRow(Book.dgvPending, "POmsOrderId", order.OmsOrderId);
+        _s.Post(() =>
+        {
+            var cell = Book.dgvPending.GetRowDisplayRectangle(Book.dgvPending.SelectedRows[0].Index, false);
+            MainSession.Call(Book.dgvPending, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
+        });
+        var history = _s.WaitForForm<frmOrderHistoryForm>();
+        Assert.Equal((24500).ToString("N2"), _s.OnUi(() => MainSession.Get<Control>(history, "orderHistoryStrPrNTBX").Text));
+        _s.CloseForms(f => f is frmOrderHistoryForm);
+        Click(Book, "btnCancel");
+    }
+
+    [Fact]
     public void ChargesLinkShowsTheServersCharges()
     {
         var ltp = Select("NSE", "BHARTIARTL-EQ");

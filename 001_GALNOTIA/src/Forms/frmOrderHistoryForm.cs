@@ -129,7 +129,7 @@ namespace GALNOTIA.Forms
                 Contract.LMultiplier = (Contract.LMultiplier > 0 ? Contract.LMultiplier : 1);
                 orderHistoryInstrNTBX.Text = Contract.StrSeries;
                 orderHistoryOptTyNTBX.Text = Contract.StrOptionType;
-                orderHistoryStrPrNTBX.Text = (Contract.DStrikePrice / (Contract.Divisor * Contract.LMultiplier)).ToString("N2");
+                orderHistoryStrPrNTBX.Text = (Contract.DStrikePrice / (Math.Pow(10, Contract.LPrecision) * Contract.LMultiplier)).ToString("N2");
                 orderHistoryExpDtNTBX.Text = Contract.StrExpiryDate;
             }
             orderHistoryBuySellNTBX.Text = orderDetailList[0].TransactionType;
@@ -224,7 +224,7 @@ namespace GALNOTIA.Forms
                 Contract.LMultiplier = (Contract.LMultiplier > 0 ? Contract.LMultiplier : 1);
                 orderHistoryInstrNTBX.Text = Contract.StrSeries;
                 orderHistoryOptTyNTBX.Text = Contract.StrOptionType;
-                orderHistoryStrPrNTBX.Text = (Contract.DStrikePrice / (Contract.Divisor * Contract.LMultiplier)).ToString("N2");
+                orderHistoryStrPrNTBX.Text = (Contract.DStrikePrice / (Math.Pow(10, Contract.LPrecision) * Contract.LMultiplier)).ToString("N2");
                 orderHistoryExpDtNTBX.Text = Contract.StrExpiryDate;
             }
             orderHistoryBuySellNTBX.Text = orderDetailList[0].TransactionType;
