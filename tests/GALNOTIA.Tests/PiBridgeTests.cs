@@ -124,7 +124,6 @@ public class PiBridgeTests
         // Over the price, so it fills at once: the confirmation, then the fill in the trades. Under the circuit limit, refused.
         Assert.True(Is(Exchange(102, Frame(101, "NSE", "INFY-EQ", 7, 1700)).Last(), 102, "INFY-EQ", 7));
         Assert.True(Is(Exchange(103, Frame(101, "NSE", "INFY-EQ", 9, 100)).Last(), 103, "INFY-EQ", 9));
-        _s.OnUi(() => book.buttonrefresh()); // Refresh: the completed orders as the server lists them (the live updates carry no traded quantity)
         MainSession.WaitFor(() => _s.OnUi(() => book._completeOrders.Values.Count(o => o.TrdSymbol == "INFY-EQ") == 2
             && book._completeOrders.Values.Any(o => o.TrdSymbol == "INFY-EQ" && o.TradedQuantity == 7)));
 
