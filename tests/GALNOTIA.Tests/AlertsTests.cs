@@ -302,8 +302,8 @@ public class AlertsTests
                 create.Controls.OfType<Button>().Single().PerformClick();
             });
         }
-        MainSession.WaitFor(() => _s.OnUi(() => _s.Main.m_ExpertAdvisors?.Count == 2));
-        Assert.Equal("Public", _s.OnUi(() => _s.Main.m_ExpertAdvisors["Shared"].License));
+        // Saved, then listed again from the web service, where the public one is licensed "Public".
+        MainSession.WaitFor(() => _s.OnUi(() => _s.Main.m_ExpertAdvisors?.Count == 2 && _s.Main.m_ExpertAdvisors["Shared"].License == "Public"));
 
         _s.Post(() => MainSession.Call(_s.Main, "mnuCreateExpertAdvisor_Click", null, null));
         var list = _s.WaitForForm<frmExpertAdvisors>(f => f.Text == "Edit Expert Advisors");
