@@ -379,7 +379,6 @@ public class SettingsTests
         try
         {
             _s.OnUi(() => MainSession.Call(first, "OnCancel"));
-            _s.Post(() => MainSession.Call(Main, "frmMainUpdateTimetimer_Tick", Main, EventArgs.Empty));
             var again = _s.WaitForForm<frmUserInactiveReLogin>(f => f != first);
             _s.OnUi(() => { Boxes(again)[0].Text = "Nuser@123"; MainSession.Call(again, "OnOK"); });
             MainSession.WaitFor(() => _s.OnUi(() => Main.reLogin == null && Main.Enabled && !again.Visible));
