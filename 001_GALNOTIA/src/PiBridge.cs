@@ -636,23 +636,23 @@ namespace GALNOTIA
                             {
                                 case "LIMIT":
                                     tOrder.OrdTypeEnum = Order.OrderType.Limit;
-                                    tOrder.OrdTypeStr = "L";
+                                    tOrder.OrdTypeStr = "LIMIT";
                                     tOrder.TriggerPrice = 0;
                                     break;
                                 case "L":
                                     tOrder.OrdTypeEnum = Order.OrderType.Limit;
-                                    tOrder.OrdTypeStr = "L";
+                                    tOrder.OrdTypeStr = "LIMIT";
                                     tOrder.TriggerPrice = 0;
                                     break;
                                 case "MARKET":
                                     tOrder.OrdTypeEnum = Order.OrderType.Market;
-                                    tOrder.OrdTypeStr = "MKT";
+                                    tOrder.OrdTypeStr = "MARKET";
                                     tOrder.LimitPrice = 0;
                                     tOrder.TriggerPrice = 0;
                                     break;
                                 case "MKT":
                                     tOrder.OrdTypeEnum = Order.OrderType.Market;
-                                    tOrder.OrdTypeStr = "MKT";
+                                    tOrder.OrdTypeStr = "MARKET";
                                     tOrder.LimitPrice = 0;
                                     tOrder.TriggerPrice = 0;
                                     break;
@@ -672,6 +672,8 @@ namespace GALNOTIA
                             DataManager.LogFile("[" + DateTime.Now.ToString() + "] [PiBridge Modify Order] [" + tOrder.Exchange + " ] [" + tOrder.TrdSymbol + "] [" + tOrder.AccountId + "] [" + tOrder.ProdTypeStr + "] [" + tOrder.OrdSide.ToString() + "] [" + tOrder.InitQuantity.ToString() + "] [" + tOrder.LimitPrice / (lot * price) + "] [" + tOrder.TriggerPrice / (lot * price) + "] [" + tOrder.DiscQuantity.ToString() + "] [" + tOrder.OrderId + "]", "OrderLogFile");
 
                             DataManager.LogFile("[" + DateTime.Now.ToString("HH:mm:ss") + "],[" + DateTime.Now.ToString("dd MM yyyy") + "],Bridge modify order(" + _oMain.AppSettings.PiBridgeSetting.Mode + "," + textConvertor.GetString(textConvertor.GetBytes(tmpPiOrder._StrategyName)).Split('\0')[0] + "," + Morder.Exchange + "," + Morder.AccountId + "," + Morder.ProdTypeStr + "," + Morder.OrdTypeStr + "," + Morder.Validity + "," + Morder.OrderId + "," + Morder.TrdSymbol + "," + Morder.OrdSide + "," + Morder.InitQuantity + "," + Morder.LimitPrice / (lot * price) + "," + Morder.TriggerPrice / (lot * price), "Bridge");
+
+                            Ray.RayApi.Instance(Global.data_server, Global.feed_server).ModifyOrderAsync(tOrder.Exchange, tOrder.Validity, tOrder.OrdSide == Order.Side.BUY ? "BUY" : "SELL", tOrder.OrdTypeStr, tOrder.InitQuantity, tOrder.DiscQuantity, Convert.ToInt32(oContract.Token), Convert.ToDecimal(tOrder.TriggerPrice), tOrder.ProdTypeStr, Convert.ToDecimal(tOrder.LimitPrice), "1", tOrder.OmsOrderId, tOrder.OrdStatusStr.ToUpper());
                         }
                         catch
                         {
@@ -700,6 +702,8 @@ namespace GALNOTIA
                             DataManager.LogFile("[" + DateTime.Now.ToString() + "] [PiBridge Cancel Order] [" + Norder.Exchange + " ] [" + Norder.TrdSymbol + "] [" + Norder.AccountId + "] [" + Norder.OrdSide.ToString() + "] [" + Norder.OmsOrderId + "] [" + Norder.OrderId + "]", "OrderLogFile");
 
                             DataManager.LogFile("[" + DateTime.Now.ToString("HH:mm:ss") + "],[" + DateTime.Now.ToString("dd MM yyyy") + "],Bridge cancel order(" + _oMain.AppSettings.PiBridgeSetting.Mode + "," + textConvertor.GetString(textConvertor.GetBytes(tmpPiOrder._StrategyName)).Split('\0')[0] + "," + Norder.Exchange + "," + Norder.AccountId + "," + Norder.ProdTypeStr + "," + Norder.OrdTypeStr + "," + Norder.TrdSymbol + "," + Norder.OrdSide + "," + Norder.OmsOrderId + "," + Norder.OrderId, "Bridge");
+
+                            Ray.RayApi.Instance(Global.data_server, Global.feed_server).CancelOrderAsync(Norder.OmsOrderId, Norder.OrdStatusStr.ToUpper());
                         }
                         catch
                         {

@@ -1,6 +1,6 @@
 /*
  * Issues 10 and 17, PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
- * PiBrdgOrder) against the stand-in server; the tests play that program.
+ * PiBrdgOrder) against the stand-in server; the tests play that program. Issue 23: modify (201) and cancel (301) by Oms id.
  */
 using System;
 using System.IO;
@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Text;
 using GALNOTIA;
 using GALNOTIA.User_Controls;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [Collection("Main")]
@@ -24,7 +25,7 @@ public class PiBridgeTests
 
     /// <summary>A PiBrdgOrder frame (243 bytes), or only its 14-byte header when exchange is null.</summary>
     private static byte[] Frame(short type, string exchange = null, string symbol = "RELIANCE-EQ", int qty = 1, double price = 2900,
-        string orderType = "LIMIT", string product = "MIS", string validity = "DAY")
+        string orderType = "LIMIT", string product = "MIS", string validity = "DAY", string omsId = "")
     {
         var f = new byte[exchange == null ? 14 : 243];
         f[0] = 0xFF;
@@ -34,6 +35,7 @@ public class PiBridgeTests
         void Text(string s, int at) => Encoding.ASCII.GetBytes(s).CopyTo(f, at);
         Text(exchange, 14);
         Text(symbol, 24);
+        Text(omsId, 88);
         Text("T1", 108);
         Text("S1", 118);
         BitConverter.GetBytes((short)1).CopyTo(f, 128);
@@ -133,6 +135,28 @@ public class PiBridgeTests
         Assert.Equal(7, BitConverter.ToInt32(trades.Single(r => Is(r, 603, "INFY-EQ", 7)), 182)); // its traded quantity
         Assert.All(trades, r => Assert.Equal("complete", _s.OnUi(() =>
             book._completeOrders.Values.Single(o => Encoding.ASCII.GetString(r, 88, 20).StartsWith(o.OmsOrderId)).OrdStatusStr)));
+    }
+
+    [Fact]
+    public void OpenOrderIsModifiedThenCancelledByItsOmsId()
+    {
+        var book = Book();
+        Exchange(102, Frame(101, "NSE", qty: 4, price: 2450)); // rests open
+        string id = null;
+        MainSession.WaitFor(() => (id = _s.OnUi(() => book.PendingOrders.Values.FirstOrDefault(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 4)?.OmsOrderId)) != null, 20);
+        JObject Sent() => ((JObject)JObject.Parse(Ray.RayApi.Instance(Global.data_server, Global.feed_server).OrdersAsync().Result)["data"])
+            .Properties().SelectMany(p => p.Value.Cast<JObject>()).Single(o => (string)o["oms_order_id"] == id);
+
+        // An unknown id: the modify is dropped, the cancel answered with an error; then the order's own modify.
+        var replies = Exchange(102, Frame(201, "NSE", qty: 9, price: 2460, omsId: "1"), Frame(301, "NSE", omsId: "1"), Frame(201, "NSE", qty: 6, price: 2455.5, omsId: id));
+        Assert.Equal(999, Type(replies.First()));
+        Assert.True(Is(replies.Last(), 102, "RELIANCE-EQ", 6));
+        Assert.Equal(new object[] { 6, 2455.5m, "open" }, new object[] { (int)Sent()["quantity"], (decimal)Sent()["price"], (string)Sent()["order_status"] });
+        MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.TryGetValue(id, out var o) && o.InitQuantity == 6 && o.LimitPrice == 2455.5));
+
+        Assert.True(Is(Exchange(303, Frame(301, "NSE", omsId: id)).Last(), 303, "RELIANCE-EQ", 6));
+        Assert.Equal("cancelled", (string)Sent()["order_status"]);
+        MainSession.WaitFor(() => _s.OnUi(() => !book.PendingOrders.ContainsKey(id) && book._completeOrders.ContainsKey(id)));
     }
 
     [Fact]
