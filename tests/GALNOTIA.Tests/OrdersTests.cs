@@ -329,6 +329,61 @@ public class OrdersTests
     }
 
     [Fact]
+    public void StickerFromTheRowMenuPicksAContractThroughItsListsAndBuysOnYes()
+    {
+        Select("NSE", "INFY-EQ");
+        _s.OnUi(() => ((ToolStripItem)MainSession.Get(Data, "ctmSticker")).PerformClick());
+        var sticker = _s.WaitForForm<frmSticker>();
+        string[] Texts() => _s.OnUi(() => new[] { "cboExng", "cboInstName", "cboSymbol", "cboExpiry", "cboType", "cboStrike", "cboTrdSymbol" }.Select(n => MainSession.Get<ComboBox>(sticker, n).Text).ToArray());
+        object[] Items(string box) => _s.OnUi(() => MainSession.Get<ComboBox>(sticker, box).Items.Cast<object>().ToArray());
+        Assert.Equal(new[] { "NSE", "EQ", "", "", "X", "", "" }, Texts());
+        Assert.Contains("INFY", Items("cboSymbol"));
+        Set(sticker, "cboSymbol:INFY");
+        Assert.Equal(new object[] { "INFY-EQ" }, Items("cboTrdSymbol"));
+        Assert.Equal("INFY-EQ", Texts()[6]);
+
+        // The buttons show the contract's last ask and bid.
+        void ShowsPricesOf(Contract c) => MainSession.WaitFor(() => _s.OnUi(() =>
+        {
+            var p = Data.GetLastPriceAndVolume(c);
+            return p.Ask > 0 && MainSession.Get<Button>(sticker, "buyButton").Text == (p.Ask / 100).ToString("0.00") && MainSession.Get<Button>(sticker, "sellButton").Text == (p.Bid / 100).ToString("0.00");
+        }));
+        ShowsPricesOf(_s.OnUi(() => Data.ReturnContractGivenExcgAndTrdSymbol("NSE", "INFY-EQ")));
+
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40001"]);
+        int Sent(string symbol) => ServerOrders().Count(o => (string)o["trading_symbol"] == symbol);
+        var (infyOrders, optionOrders) = (Sent("INFY-EQ"), Sent(option.StrTrdSymbol));
+        Set(sticker, "quantityTb=2");
+        try
+        {
+            _s.Answer = DialogResult.No;
+            Assert.Equal(new[] { "Place Limit order with quantity = 2" }, Click(sticker, "buyButton"));
+            _s.Answer = DialogResult.Yes;
+            Assert.Equal(new[] { "Place Limit order with quantity = 2" }, Click(sticker, "buyButton"));
+        }
+        finally
+        {
+            _s.Answer = DialogResult.OK;
+        }
+        MainSession.WaitFor(() => Sent("INFY-EQ") > infyOrders);
+        Assert.Equal(infyOrders + 1, Sent("INFY-EQ"));
+        var sent = ServerOrders().Last(o => (string)o["trading_symbol"] == "INFY-EQ");
+        Assert.Equal(new[] { "BUY", "2", "LIMIT", "DAY" }, new[] { "transaction_type", "quantity", "order_type", "validity" }.Select(f => (string)sent[f]));
+        MainSession.WaitFor(() => _s.OnUi(() => Book.PendingOrders.Values.Concat(Book._completeOrders.Values).Any(o => o.OmsOrderId == (string)sent["oms_order_id"])));
+
+        // An option through expiry, type and strike; a quantity off its lot size is refused.
+        Set(sticker, "cboExng:NFO", "cboInstName:" + option.StrSeries, "cboSymbol:NIFTY");
+        Assert.Equal(option.StrExpiryDate, Texts()[3]);
+        Set(sticker, "cboType:C", "cboStrike:" + option.StrikePrice);
+        Assert.Equal(new object[] { option.StrTrdSymbol }, Items("cboTrdSymbol"));
+        ShowsPricesOf(option); // the sticker asks the feed for it, in a market watch or not
+        Set(sticker, "quantityTb=" + (option.LLotSize + 1));
+        Assert.Equal(new[] { "Quantity must be a multiple of Lot size, Lot size = " + option.LLotSize }, Click(sticker, "buyButton"));
+        Assert.Equal((infyOrders + 1, optionOrders), (Sent("INFY-EQ"), Sent(option.StrTrdSymbol)));
+        _s.CloseForms(f => f is frmSticker);
+    }
+
+    [Fact]
     public void ChargesLinkShowsTheServersCharges()
     {
         var ltp = Select("NSE", "BHARTIARTL-EQ");

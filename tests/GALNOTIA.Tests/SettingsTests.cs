@@ -496,7 +496,7 @@ public class SettingsTests
         {
             Assert.Equal(data.cboExng.Items.Cast<object>().Distinct().OrderBy(x => x), MainSession.Get<ComboBox>(sticker, "cboExng").Items.Cast<object>());
             Assert.Equal("BSE", MainSession.Get<ComboBox>(sticker, "cboExng").SelectedItem);
-            MainSession.Call(sticker, "buyButton_Click", sticker, EventArgs.Empty);
+            MainSession.Get<Button>(sticker, "buyButton").PerformClick();
         });
         Assert.Equal("Quantity should be a valid integer", _s.MessagesFrom(from).Last());
         _s.OnUi(() => sticker.Close());

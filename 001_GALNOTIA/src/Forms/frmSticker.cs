@@ -3,15 +3,19 @@
  * instrument, then symbol, then expiry and strike for derivatives. Each combo's
  * SelectedIndexChanged handler clears and refills the boxes below it. Instrument and symbol lists
  * are cached per exchange and per exchange-instrument pair, so each list is built once for the
- * form's lifetime. A 500 ms timer polls ctlData for the chosen trading symbol and writes scaled
- * ask and bid prices onto the buy and sell buttons. PlaceOrder uses the same contract and last
- * price to check the quantity against the lot size before asking for confirmation.
+ * form's lifetime. The lists come from ctlData's (InstName, Symbols, Expiry, Strike, TrdSymbols,
+ * keyed by exchange, "NORMAL", instrument, symbol and expiry). Choosing a trading symbol keeps its
+ * contract and asks the feed for its prices. A 500 ms timer polls ctlData for that contract and
+ * writes scaled ask and bid prices onto the buy and sell buttons. PlaceOrder uses the same contract
+ * and last price to check the quantity against the lot size, asks for confirmation and on Yes
+ * places a regular order.
  */
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using GALNOTIA.DataFeed;
+using Ray;
 using PriceUpdate = GALNOTIA.ctlData.PriceUpdate;
 
 namespace GALNOTIA.Forms
@@ -46,7 +50,8 @@ namespace GALNOTIA.Forms
 
         /// <summary>
         /// Private so that callers go through Instance. The timer starts here, but its ticks do
-        /// nothing until a contract and a trading symbol are set.
+        /// nothing until a contract and a trading symbol are set. Closing gives up the feed of the
+        /// chosen contract.
         /// </summary>
         private frmSticker(ctlData ctlData, frmMain main)
         {
@@ -56,6 +61,7 @@ namespace GALNOTIA.Forms
             // Makes "Limit", the first designer item, the default order type.
             cboProduct.SelectedIndex = 0;
             timer1.Start();
+            FormClosed += (s, e) => _mCtlData.UnsubscribeScrip(_contracObj);
 
             // Copies the exchanges from ctlData's own exchange combo and skips duplicates, so each
             // exchange appears once.
@@ -103,6 +109,9 @@ namespace GALNOTIA.Forms
             var i = 0;
             List<double> strikePrice = new List<double>();
             object[] items = new object[100000];
+            List<string> strikes;
+            if (ctlData.Strike.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text + "_" + cboSymbol.Text + "_" + cboExpiry.Text, out strikes))
+                foreach (var strike in strikes) items[i++] = strike;
             
             Array.Resize(ref items, i);
             cboStrike.Items.AddRange(items);
@@ -121,6 +130,10 @@ namespace GALNOTIA.Forms
 
             var month = DateTime.Now.ToString("MMMyyyy");
             string nearestExp = "";
+            // ctlData keeps each expiry list in date order, so the first is the nearest.
+            if (ctlData.Expiry.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text + "_" + cboSymbol.Text, out univdate))
+                foreach (var expiry in univdate) items[i++] = expiry;
+            if (i > 0) nearestExp = univdate[0];
 
             Array.Resize(ref items, i);
             cboExpiry.Items.AddRange(items);
@@ -157,7 +170,8 @@ namespace GALNOTIA.Forms
 
                 var i = 0;
                 var isCommodity = cboExng.Text.Contains("cm");
-
+                if (ctlData.InstName.TryGetValue(cboExng.Text + "_NORMAL", out instruments))
+                    foreach (var instrument in instruments) items[i++] = instrument;
 
                 Array.Resize(ref items, i);
                 _instName.Add(cboExng.Text, items);
@@ -173,10 +187,10 @@ namespace GALNOTIA.Forms
             cboInstName.Items.AddRange(_instName[cboExng.Text]);
             
             // Selecting an instrument fires cboInstName_SelectedIndexChanged, which loads the
-            // symbols. For exchanges whose text contains "cm", "EQ" is then chosen over the first
+            // symbols. On the cash exchanges, NSE and BSE, "EQ" is then chosen over the first
             // sorted item.
             if (cboInstName.Items.Count > 0) cboInstName.SelectedIndex = 0;
-            if (cboExng.Text.Contains("cm"))
+            if (cboExng.Text == "NSE" || cboExng.Text == "BSE")
             {
                 cboInstName.SelectedItem = "EQ";
             }
@@ -207,6 +221,8 @@ namespace GALNOTIA.Forms
                 object[] items = new object[100000];
 
                 var i = 0;
+                if (ctlData.Symbols.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text, out symbols))
+                    foreach (var symbol in symbols) items[i++] = symbol;
 
                 Array.Resize(ref items, i);
                 _symbols.Add(cboExng.Text + "_" + cboInstName.Text, items);
@@ -230,10 +246,21 @@ namespace GALNOTIA.Forms
             
         }
 
+        /// <summary>
+        /// Lists the instrument's and symbol's trading symbols whose contracts also have the chosen
+        /// expiry, strike and type where those boxes are enabled ("X" takes calls and puts).
+        /// </summary>
         private void FillTrdSymbolComboBox()
         {
             cboTrdSymbol.Items.Clear();
-            
+            List<string> trdSymbols;
+            if (ctlData.TrdSymbols.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text + "_" + cboSymbol.Text, out trdSymbols))
+                cboTrdSymbol.Items.AddRange(trdSymbols.Where(t =>
+                {
+                    var c = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, t);
+                    return (!cboExpiry.Enabled || c.StrExpiryDate == cboExpiry.Text) && (!cboStrike.Enabled || c.StrikePrice == cboStrike.Text)
+                        && (!cboType.Enabled || cboType.Text == "X" || (c.StrOptionType ?? "").StartsWith(cboType.Text));
+                }).ToArray<object>());
             if (cboTrdSymbol.Items.Count > 0) cboTrdSymbol.SelectedIndex = 0;
         }
 
@@ -242,7 +269,7 @@ namespace GALNOTIA.Forms
             
             
             // Every futures or options instrument loads expiries, only options also load strikes,
-            // and "cm" exchanges go straight to the trading-symbol list.
+            // and the cash exchanges, NSE and BSE, go straight to the trading-symbol list.
             if (cboInstName.Text.StartsWith("FUT") || cboInstName.Text.StartsWith("OPT") || cboInstName.Text.Contains("IF") || cboInstName.Text.Contains("SF")||cboInstName.Text.Contains("IO") || cboInstName.Text.Contains("SO"))
             {
                 PopulateExpiry();
@@ -252,7 +279,7 @@ namespace GALNOTIA.Forms
             {
                 PopulateStrikePrice();
             }
-            if (cboExng.Text.Contains("cm"))
+            if (cboExng.Text == "NSE" || cboExng.Text == "BSE")
             {
                 FillTrdSymbolComboBox();
             }
@@ -262,11 +289,13 @@ namespace GALNOTIA.Forms
         {
             
             // Tests for an exact "IF" or "SF", unlike the Contains tests elsewhere, so only those
-            // names or FUT-prefixed ones refresh trading symbols when the expiry changes.
+            // names or FUT-prefixed ones refresh trading symbols when the expiry changes; for the
+            // others the strikes of that expiry are listed, and choosing one lists the trading symbols.
             if (cboInstName.Text == "IF" || cboInstName.Text == "SF" || cboInstName.Text.StartsWith("FUT"))
             {
                 FillTrdSymbolComboBox();
             }
+            else PopulateStrikePrice();
         }
 
         private void cboStrike_SelectedIndexChanged(object sender, EventArgs e)
@@ -275,6 +304,7 @@ namespace GALNOTIA.Forms
             try
             {
                 var strike = Convert.ToDouble(cboStrike.Text);
+                FillTrdSymbolComboBox();
             }
             catch
             {
@@ -291,6 +321,7 @@ namespace GALNOTIA.Forms
                 // Same conversion as in the strike handler, with the same swallowed failure on a
                 // blank strike.
                 var strike = Convert.ToDouble(cboStrike.Text);
+                FillTrdSymbolComboBox();
             }
             catch
             {
@@ -305,7 +336,9 @@ namespace GALNOTIA.Forms
         /// buysell is "B" or "S", passed in by the button handlers. The quantity must parse as an
         /// int and be a whole number of lots: with a lot size of 50, 120 gives multilot 2 and a
         /// remainder of 20 and is rejected, while 100 leaves 0 and passes. Any exception in the try
-        /// shows the integer message and refocuses the quantity box.
+        /// (such as no contract chosen) shows the integer message and refocuses the quantity box. On
+        /// Yes the order goes out as the order window's Submit sends a regular order: validity DAY and
+        /// the product the order window defaults to.
         /// </summary>
         private void PlaceOrder(string buysell)
         {
@@ -342,14 +375,21 @@ namespace GALNOTIA.Forms
 
             }
 
+            double lmt = 0;
             if (lorm == "L")
             {
                 // A limit buy takes the ask and a limit sell takes the bid, from the last timer
                 // tick.
-                var lmt = buysell == "B" ? _priceUpdate.Ask : _priceUpdate.Bid;
+                lmt = Math.Round((buysell == "B" ? _priceUpdate.Ask : _priceUpdate.Bid) / _priceUpdate.Divisor, _priceUpdate.Precision);
             }
-            MessageBox.Show("Place " + cboProduct.Text + " order with quantity = " + qty
-                                , "Order Sticket", MessageBoxButtons.YesNo);
+            if (MessageBox.Show("Place " + cboProduct.Text + " order with quantity = " + qty
+                                , "Order Sticket", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                return;
+            var product = _contracObj.Exchange == "NSE" || _contracObj.Exchange == "BSE"
+                ? new[] { "CNC", "MIS", "NRML" }[_main.AppSettings.OrderSettings.ProducttypeCM]
+                : new[] { "NRML", "MIS" }[_main.AppSettings.OrderSettings.ProducttypeFO];
+            RayApi.Instance(Global.data_server, Global.feed_server).PlaceOrder(_contracObj.Exchange, "DAY", buysell == "B" ? "BUY" : "SELL",
+                lorm == "L" ? "LIMIT" : "MARKET", qty, 0, Convert.ToInt32(_contracObj.Token), 0m, product, Convert.ToDecimal(lmt), "web");
         }
         private void buyButton_Click(object sender, EventArgs e)
         {
@@ -363,8 +403,13 @@ namespace GALNOTIA.Forms
 
         private void cboTrdSymbol_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // label1 echoes the chosen trading symbol.
+            // label1 echoes the chosen trading symbol; its contract is kept for prices and orders,
+            // and its prices are asked of the feed (as the snap quote does) until another is chosen.
             label1.Text = cboTrdSymbol.Text;
+            _mCtlData.UnsubscribeScrip(_contracObj);
+            _contracObj = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, cboTrdSymbol.Text);
+            _mCtlData.SubscribeScrip(_contracObj);
+            buyButton.Text = sellButton.Text = "";
 
         }
 
@@ -374,7 +419,7 @@ namespace GALNOTIA.Forms
             // chosen, so a hidden sticker makes no feed calls.
             if (_contracObj==null || !Visible || cboTrdSymbol.Text == "")
                 return;
-            _priceUpdate = _mCtlData.GetLastPriceAndVolume(cboTrdSymbol.Text);
+            _priceUpdate = _mCtlData.GetLastPriceAndVolume(_contracObj);
             // Prices are scaled before display: an ask of 12345 with divisor 100 and precision 2
             // becomes 123.45 and is then formatted by DivFormat. Without a format, the button
             // texts stay as they were.
