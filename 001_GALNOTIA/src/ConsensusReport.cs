@@ -84,7 +84,7 @@ namespace GALNOTIA
             // The color table makes \cf1 red for bearish lines, \cf2 green for bullish lines and
             // \cf4 gray for headings. This string grows into the whole document and is closed with
             // a brace at the end.
-            string reportHeader = @"{\rtf1\ansi {\colortbl ;\red255\green0\blue0; \red0\green128\blue0; \red0\green0\blue0; \red95\green95\blue95; }";
+            string reportHeader = @"{\rtf1\ansi {\colortbl ;\red255\green0\blue0;\red0\green128\blue0;\red0\green0\blue0;\red95\green95\blue95;}";
 
             if (_consensus.Count == 0)
             {

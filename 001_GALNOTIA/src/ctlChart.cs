@@ -307,7 +307,7 @@ namespace GALNOTIA
                 if (dlg.ShowDialog() != DialogResult.OK) return;
                 var format = dlg.FilterIndex == 2 ? System.Drawing.Imaging.ImageFormat.Jpeg
                     : dlg.FilterIndex == 3 ? System.Drawing.Imaging.ImageFormat.Bmp : System.Drawing.Imaging.ImageFormat.Png;
-                using (var img = StockChartX1.GetImage()) img.Save(dlg.FileName, format);
+                using (var img = StockChartX1.GetImage()) using (var file = File.Create(dlg.FileName)) img.Save(file, format);
             }
         }
 

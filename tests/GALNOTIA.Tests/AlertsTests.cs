@@ -190,7 +190,10 @@ public class AlertsTests
         _s.Post(() => { MainSession.Get<ComboBox>(form, "_condition").SelectedIndex = 5; MainSession.Get<TextBox>(form, "_value1").Text = "400"; MainSession.Get<TextBox>(form, "_value2").Text = "390"; form.btnCreate.PerformClick(); });
         MainSession.WaitFor(() => _s.MessageCount >= boxes + 2);
         Assert.Equal(new[] { "Enter a price above zero.", "Enter a price range: the upper value must be above the value." }, _s.MessagesFrom(boxes));
-        _s.OnUi(() => form.Close());
+        // Cancel closes the form (shown modeless) and creates no alert.
+        _s.OnUi(() => ((Button)form.CancelButton).PerformClick());
+        Assert.True(_s.OnUi(() => form.IsDisposed));
+        Assert.DoesNotContain(await Alerts(), a => (string)a["trading_symbol"] == "ITC-EQ");
 
         // One call at a time: each reply is shown in the status bar in turn.
         foreach (var (call, message) in new (Func<Task<string>>, string)[]
@@ -367,9 +370,11 @@ public class AlertsTests
             _s.Main.m_ExpertAdvisors = new System.Collections.Generic.Dictionary<string, ExpertAdvisor> { { "Up", new ExpertAdvisor("Up", "", "CLOSE > 0", "", "", "", false) { Loaded = true } } };
             _s.Main._expertAdvisorLoaded = true;
         });
-        _s.Post(() => MainSession.Call(_s.Main, "mnuConsensusReport_Click", null, null));
+        _s.OnUi(() => _s.Main.m_DocMan.ActiveDocument = chart.document);
+        _s.Post(() => MainSession.Get<Nevron.UI.WinForm.Controls.NCommand>(_s.Main, "mnuConsensusReport").PerformClick());
         var shown = _s.WaitForForm<Form>(f => f.Text.StartsWith("Consensus Report: INFY-EQ"));
         Assert.Equal("Consensus Report: INFY-EQ (ranking 0.00)", _s.OnUi(() => shown.Text));
+        Assert.StartsWith("The selected expert advisors generated no signals", _s.OnUi(() => shown.Controls.OfType<RichTextBox>().Single().Text));
         _s.OnUi(() => shown.Close());
     }
 

@@ -205,17 +205,19 @@ public class ChartTests
             Assert.Contains("Exponential Moving Average 1", chart.StockChartX1.Series.Keys);
         });
 
-        var png = Temp("chart.png");
-        WithFile("mnuFileSaveImage", png);
-        MainSession.WaitFor(() => File.Exists(png));
-        using (var img = Image.FromFile(png)) Assert.Equal(_s.OnUi(() => chart.StockChartX1.Size), img.Size);
-
         var key = _s.OnUi(() => chart.StockChartX1.Objects.Single().Key);
         var charts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Charts");
         var saved = Directory.Exists(charts) ? Directory.GetFiles(charts) : new string[0];
         _s.OnUi(() => Click("mnuFileSaveChart"));
         var file = Directory.GetFiles(charts).Except(saved).Single();
         Assert.EndsWith("_Minutely_1_2_HDFCBANK-EQ_NSE.icx", file);
+
+        // The image into the Charts folder as the file dialogs return it there: named with the program's backslash.
+        var png = Path.Combine(charts, "chart.png");
+        File.Delete(png);
+        WithFile("mnuFileSaveImage", Path.Combine(Application.StartupPath + @"\Charts", "chart.png"));
+        MainSession.WaitFor(() => File.Exists(png));
+        using (var img = Image.FromFile(png)) Assert.Equal(_s.OnUi(() => chart.StockChartX1.Size), img.Size);
         Close(chart);
         WithFile("mnuFileLoadChart", file);
         MainSession.WaitFor(() => _s.Charts().Any(c => c.m_Symbol == "HDFCBANK-EQ" && c != chart), 40);

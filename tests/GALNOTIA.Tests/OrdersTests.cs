@@ -306,12 +306,14 @@ public class OrdersTests
     }
 
     [Fact]
-    public void AnOptionsOrderFormAndOrderHistoryShowItsStrike()
+    public void AnOptionsOrderFormShowsItsTypeAndStrikeAndItsHistoryTheStrike()
     {
-        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40001"]);
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40002"]);
         var ltp = Select("NFO", option.StrTrdSymbol);
-        var form = Open("mnuBuyorder_Click");
-        Assert.Equal("24500", _s.OnUi(() => MainSession.Get<ComboBox>(form, "cboStrike").Text));
+        _s.OnUi(() => MainSession.Call(_s.Main, "ProcessCmdKey", Message.Create(_s.Main.Handle, 0x0100, (IntPtr)Keys.F1, IntPtr.Zero), Keys.F1)); // F1 on its row
+        var form = _s.WaitForForm<frmOrder>();
+        MainSession.WaitFor(() => _s.OnUi(() => option.LTickSize > 0));
+        Assert.Equal("PE 24500", _s.OnUi(() => MainSession.Get<ComboBox>(form, "cboType").Text + " " + MainSession.Get<ComboBox>(form, "cboStrike").Text));
         Set(form, "cboProduct:NRML", "txtQty=" + option.LLotSize, "txtPrice=" + Tick(ltp * 0.9));
         Assert.Empty(Click(form, "btnSubmit"));
         var order = WaitForOrder(o => o.Exchange == "NFO" && o.LimitPrice.ToString("F2", CultureInfo.InvariantCulture) == Tick(ltp * 0.9), true);

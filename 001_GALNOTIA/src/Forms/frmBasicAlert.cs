@@ -53,6 +53,7 @@ namespace GALNOTIA.Forms
             btnCreate = new Button { Text = "Create", DialogResult = DialogResult.None };
             btnCreate.Click += btnCreate_Click;
             var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            cancel.Click += (s, e) => Close();
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
             table.Controls.Add(_symbol);
             table.SetColumnSpan(_symbol, 2);

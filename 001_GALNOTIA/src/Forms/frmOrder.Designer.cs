@@ -33,7 +33,7 @@ namespace GALNOTIA.Forms
             label1 = Caption("Instrument", 68, 0); cboInstName = Combo(68, 16, 80);
             label14 = Caption("Symbol", 152, 0); cboSymbol = Combo(152, 16, 120);
             label11 = Caption("Expiry", 276, 0); cboExpiry = Combo(276, 16, 90);
-            label13 = Caption("Type", 370, 0); cboType = Combo(370, 16, 50);
+            label13 = Caption("Type", 370, 0); cboType = Combo(370, 16, 50, "CE", "PE");
             label12 = Caption("Strike", 424, 0); cboStrike = Combo(424, 16, 80);
             lbExchange = Caption("", 510, 19);
             symPanel = At(new Panel(), 130, 4, 580, 44);
