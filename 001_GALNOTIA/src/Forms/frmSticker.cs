@@ -254,13 +254,15 @@ namespace GALNOTIA.Forms
         {
             cboTrdSymbol.Items.Clear();
             List<string> trdSymbols;
-            if (ctlData.TrdSymbols.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text + "_" + cboSymbol.Text, out trdSymbols))
-                cboTrdSymbol.Items.AddRange(trdSymbols.Where(t =>
-                {
-                    var c = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, t);
-                    return (!cboExpiry.Enabled || c.StrExpiryDate == cboExpiry.Text) && (!cboStrike.Enabled || c.StrikePrice == cboStrike.Text)
-                        && (!cboType.Enabled || cboType.Text == "X" || (c.StrOptionType ?? "").StartsWith(cboType.Text));
-                }).ToArray<object>());
+            Dictionary<string, Contract> contracts;
+            if (ctlData.TrdSymbols.TryGetValue(cboExng.Text + "_NORMAL_" + cboInstName.Text + "_" + cboSymbol.Text, out trdSymbols)
+                && _main.ContractDictionary.TryGetValue(cboExng.Text, out contracts))
+            {
+                // One pass over the exchange's contracts, not a look-up per trading symbol.
+                var chosen = new HashSet<string>(contracts.Values.Where(c => (!cboExpiry.Enabled || c.StrExpiryDate == cboExpiry.Text) && (!cboStrike.Enabled || c.StrikePrice == cboStrike.Text)
+                    && (!cboType.Enabled || cboType.Text == "X" || (c.StrOptionType ?? "").StartsWith(cboType.Text))).Select(c => c.StrTrdSymbol));
+                cboTrdSymbol.Items.AddRange(trdSymbols.Where(chosen.Contains).ToArray<object>());
+            }
             if (cboTrdSymbol.Items.Count > 0) cboTrdSymbol.SelectedIndex = 0;
         }
 
