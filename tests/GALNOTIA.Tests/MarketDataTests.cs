@@ -13,7 +13,6 @@ using GALNOTIA.Forms;
 using GALNOTIA.User_Controls;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 [Collection("Main")]
@@ -287,8 +286,7 @@ public class MarketDataTests
             var order = _s.WaitForForm<frmOrder>();
             Assert.Equal((price, "CNC", "LIMIT"), _s.OnUi(() => (order.txtPrice.Text, order.cboProduct.Text, order.cboOrderType.Text)));
             _s.Post(() => MainSession.Get<Button>(order, "btnSubmit").PerformClick());
-            var api = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
-            MainSession.WaitFor(() => JObject.Parse(api.OrdersAsync().Result)["data"].SelectMany(l => l.First).Any(o => (string)o["trading_symbol"] == "TCS-EQ" && (string)o["product"] == "CNC"));
+            MainSession.WaitFor(() => OrdersTests.ServerOrders().Any(o => (string)o["trading_symbol"] == "TCS-EQ" && (string)o["product"] == "CNC"));
             _s.CloseForms(f => f is frmOrder);
         }
         finally

@@ -94,7 +94,8 @@ public class OrdersTests
         grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == value).Selected = true;
     });
 
-    private static JObject[] ServerOrders() =>
+    /// <summary>Every order of the user at the server, as it lists them.</summary>
+    internal static JObject[] ServerOrders() =>
         ((JObject)JObject.Parse(Api.OrdersAsync().Result)["data"]).Properties().SelectMany(p => p.Value.Cast<JObject>()).ToArray();
 
     private string[] Cells(DataGridView grid, string key, string value, params string[] columns) => _s.OnUi(() =>

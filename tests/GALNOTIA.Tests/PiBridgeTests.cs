@@ -144,8 +144,7 @@ public class PiBridgeTests
         Exchange(102, Frame(101, "NSE", qty: 4, price: 2450)); // rests open
         string id = null;
         MainSession.WaitFor(() => (id = _s.OnUi(() => book.PendingOrders.Values.FirstOrDefault(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 4)?.OmsOrderId)) != null, 20);
-        JObject Sent() => ((JObject)JObject.Parse(Ray.RayApi.Instance(Global.data_server, Global.feed_server).OrdersAsync().Result)["data"])
-            .Properties().SelectMany(p => p.Value.Cast<JObject>()).Single(o => (string)o["oms_order_id"] == id);
+        JObject Sent() => OrdersTests.ServerOrders().Single(o => (string)o["oms_order_id"] == id);
 
         // An unknown id: the modify is dropped, the cancel answered with an error; then the order's own modify.
         var replies = Exchange(102, Frame(201, "NSE", qty: 9, price: 2460, omsId: "1"), Frame(301, "NSE", omsId: "1"), Frame(201, "NSE", qty: 6, price: 2455.5, omsId: id));
