@@ -615,10 +615,6 @@ namespace GALNOTIA
                             {
                                 tOrder.InitQuantity = Morder.InitQuantity * oContract.LLotSize;
                             }
-                            else
-                            {
-                                tOrder.InitQuantity = tOrder.InitQuantity * oContract.LLotSize;
-                            }
 
                             if (Morder.DiscQuantity != 0)
                             {

@@ -156,6 +156,13 @@ public class PiBridgeTests
         Assert.True(Is(Exchange(303, Frame(301, "NSE", omsId: id)).Last(), 303, "RELIANCE-EQ", 6));
         Assert.Equal("cancelled", (string)Sent()["order_status"]);
         MainSession.WaitFor(() => _s.OnUi(() => !book.PendingOrders.ContainsKey(id) && book._completeOrders.ContainsKey(id)));
+
+        // An NFO option (lot 75): a modify with quantity 0 keeps the order's own quantity and takes the new price.
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40001"].StrTrdSymbol);
+        Exchange(102, Frame(101, "NFO", symbol: option, qty: 1, price: 320));
+        MainSession.WaitFor(() => (id = _s.OnUi(() => book.PendingOrders.Values.FirstOrDefault(o => o.TrdSymbol == option && o.LimitPrice == 320)?.OmsOrderId)) != null, 20);
+        Assert.True(Is(Exchange(102, Frame(201, "NFO", symbol: option, qty: 0, price: 335, omsId: id)).Last(), 102, option, 1));
+        Assert.Equal(new object[] { 75, 335m }, new object[] { (int)Sent()["quantity"], (decimal)Sent()["price"] });
     }
 
     [Fact]
