@@ -38,7 +38,7 @@ namespace GALNOTIA
         public class ConsensusReportResults
         {
             /// <summary>
-            /// Holds the average of the per-advisor scores, each of which is -1, 0 or 1.
+            /// Holds the average of the per-advisor scores, each of which lies between -1 and 1.
             /// </summary>
             public double Ranking = 0.0;
             public string Report = "";
@@ -103,13 +103,13 @@ namespace GALNOTIA
                 }
                 else
                 {
-                    // Both counts are ints, so the division is integer: the quotient is 1 when the
-                    // counts are equal and 0 otherwise. For example, 3 buys and 1 sell give 1 - 0
-                    // = 1, while 2 and 2 give 0. Max is nonzero here because at least one list has
+                    // The division is done in floating point, so the score is 1 minus the ratio of
+                    // the smaller count to the larger. For example, 3 buys and 1 sell give 1 - 1/3,
+                    // while 2 and 2 give 0. Max is nonzero here because at least one list has
                     // entries.
-                    double temp = (1 - Math.Min(consensus.buyDates.Count, consensus.sellDates.Count) / Math.Max(consensus.buyDates.Count, consensus.sellDates.Count));
+                    double temp = (1 - (double)Math.Min(consensus.buyDates.Count, consensus.sellDates.Count) / Math.Max(consensus.buyDates.Count, consensus.sellDates.Count));
                     // The score turns negative when sells outnumber buys, so 1 buy and 4 sells
-                    // contribute -1.
+                    // contribute -0.75.
                     if (consensus.buyDates.Count < consensus.sellDates.Count)
                     {
                         temp *= -1.0;
