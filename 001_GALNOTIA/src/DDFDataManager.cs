@@ -202,7 +202,7 @@ namespace GALNOTIA
                     string TradingSymbol;
                     string Exchange = "";
                     DataGridView.HitTestInfo Hit = dgvPrices.HitTest(e.X, e.Y);
-                    if (Hit.RowIndex >= 0 && dgvPrices.Rows[Hit.RowIndex].Cells["TradingSymbol"].Value != (object)"")
+                    if (Hit.RowIndex >= 0 && Convert.ToString(dgvPrices.Rows[Hit.RowIndex].Cells["TradingSymbol"].Value) != "")
                     {
                         this.ctmBuy.Enabled = true;
                         this.ctmSell.Enabled = true;
@@ -231,6 +231,8 @@ namespace GALNOTIA
                         if (TradingSymbol.Trim() != "")
                         {
                             Contract con = ReturnContractGivenExcgAndTrdSymbol(Exchange, TradingSymbol);
+                            if (con == null)
+                                return;
                             if (con.Exchange.Contains("NSE"))
                             {
                                 this.ctmSpreadOrder.Enabled = false;
@@ -668,6 +670,7 @@ namespace GALNOTIA
             }
             else
             {
+                objChart.DisposeEx();
                 MessageBox.Show("Failed to load " + title, "Timeout", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 m_frmMain.ShowStatus("Failed to load " + title, System.Drawing.Color.Black);
                 return null;
