@@ -146,8 +146,11 @@ namespace GALNOTIA.DataFeed
 
             // now we need to map trading symbol for this script and subscription.
 
-            string TradingSymbol = _main.ContractDictionary[item.StrExchange][item.StrSymbol].StrTrdSymbol;
-            qitem.TrdSymbol = TradingSymbol;
+            Dictionary<string, Contract> contracts;
+            Contract contract = null;
+            if (_main.ContractDictionary.TryGetValue(item.StrExchange, out contracts))
+                contracts.TryGetValue(item.StrSymbol, out contract);
+            qitem.TrdSymbol = contract?.StrTrdSymbol;
 
 
             double doublingtime = 0;
@@ -244,12 +247,12 @@ namespace GALNOTIA.DataFeed
             }
             //now we need to update the db values for the contracts 
             // first get the contract instance 
-            string TradingSymbol = _main.ContractDictionary[priceUpdate.Exchange][priceUpdate.StrSymbol].StrTrdSymbol;
-            var curitem = priceUpdate;
-            curitem.TradingSymbol = TradingSymbol;
-            var cont = _main.ContractDictionary[priceUpdate.Exchange][priceUpdate.StrSymbol];
-            if (cont == null)
+            Dictionary<string, Contract> contracts;
+            Contract cont;
+            if (!_main.ContractDictionary.TryGetValue(priceUpdate.Exchange, out contracts) || !contracts.TryGetValue(priceUpdate.StrSymbol, out cont) || cont == null)
                 return;
+            var curitem = priceUpdate;
+            curitem.TradingSymbol = cont.StrTrdSymbol;
             curitem.Key = cont.Token;
             curitem.IsinCode = cont.StrIsin;
             curitem.Exchange = cont.Exchange;
@@ -349,7 +352,7 @@ namespace GALNOTIA.DataFeed
                         {
                             
                             int tempValue = tempTotalMintes % m_WatchList[i].BarSize;
-                            DateTime tempTradeDateTime = TradeDateTime.AddMinutes(-tempValue);
+                            DateTime tempTradeDateTime = TradeDateTime.AddMinutes(-tempValue).AddSeconds(-TradeDateTime.Second);
                             dTimePeriod = ((TradeDateTime) - (tBarTradeDateTime)).TotalMinutes / m_WatchList[i].BarSize;
                             dtBarTime = tempTradeDateTime;
                         }
@@ -364,12 +367,12 @@ namespace GALNOTIA.DataFeed
                         if (totalHours % m_WatchList[i].BarSize == 0)
                         {
                             dTimePeriod = ((TradeDateTime) - (tBarTradeDateTime)).TotalHours / m_WatchList[i].BarSize;
-                            dtBarTime = TradeDateTime;
+                            dtBarTime = TradeDateTime.AddMinutes(-temp.Minutes).AddSeconds(-temp.Seconds);
                         }
                         else
                         {
                             int tempValue = totalHours % m_WatchList[i].BarSize;
-                            DateTime tempTradeDateTime = TradeDateTime.AddHours(-tempValue);
+                            DateTime tempTradeDateTime = TradeDateTime.AddHours(-tempValue).AddMinutes(-temp.Minutes).AddSeconds(-temp.Seconds);
                             dTimePeriod = (tempTradeDateTime - tBarTradeDateTime).TotalHours / m_WatchList[i].BarSize;
                             dtBarTime = tempTradeDateTime;
                         }
@@ -547,7 +550,7 @@ namespace GALNOTIA.DataFeed
                     break;
                 if (m_WatchList[i].Symbol.ToUpper() == Symbol.ToUpper() && m_WatchList[i].Subscriber != null && m_WatchList[i].Subscriber.GetHandle() == Subscriber.GetHandle())
                 {
-                    m_WatchList.RemoveAt(i);
+                    m_WatchList.RemoveAt(i--);
                     found = true;
                 }
             }
