@@ -206,6 +206,7 @@ namespace GALNOTIA.DataFeed
             this.OrderSide = obj.OrderSide;
             this.OrderEntryTime = obj.OrderEntryTime;
             this.ExchangeTime = obj.ExchangeTime;
+            this.LegOrder = obj.LegOrder;
             this.SymbolLeg3 = obj.SymbolLeg3;
             this.OrdSideLeg3 = obj.OrdSideLeg3;
             this.InitQtyLeg3 = obj.InitQtyLeg3;
@@ -266,10 +267,14 @@ namespace GALNOTIA.DataFeed
                     return "Cancel Requested";
                 case Status.CancelConfirmed:
                     return "Cancel Confirmed";
+                case Status.CancelRejected:
+                    return "Cancel Rejected";
                 case Status.ModifyRequested:
                     return "Modify Requested";
                 case Status.ModifyConfirmed:
                     return "Modify Confirmed";
+                case Status.ModifyRejected:
+                    return "Modify Rejected";
                 case Status.Filled:
                     return "Filled";
                 case Status.PartialFill:
@@ -297,6 +302,8 @@ namespace GALNOTIA.DataFeed
             // "PARTIAL FILL" and map to PartialFill; unmatched text falls to Unknown.
             switch (value.ToUpper().Trim())
             {
+                case "NESTED":
+                    return Status.Nested;
                 case "NEW":
                     return Status.New;
                 case "SENT":
@@ -310,10 +317,14 @@ namespace GALNOTIA.DataFeed
                 case "CANCEL CONFIRMED":
                 case "CANCELLED":
                     return Status.CancelConfirmed;
+                case "CANCEL REJECTED":
+                    return Status.CancelRejected;
                 case "MODIFY REQUESTED":
                     return Status.ModifyRequested;
                 case "MODIFY CONFIRMED":
                     return Status.ModifyConfirmed;
+                case "MODIFY REJECTED":
+                    return Status.ModifyRejected;
                 case "FILLED":
                 case "COMPLETE":
                     return Status.Filled;
