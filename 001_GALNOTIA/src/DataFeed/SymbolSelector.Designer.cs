@@ -163,6 +163,7 @@ namespace GALNOTIA.DataFeed
                     }
                     break;
             }
+            DialogResult = DialogResult.None;
         }
 
         /// <summary>
