@@ -18,10 +18,13 @@ namespace GALNOTIA
 
     public void CalcMaxValue()
     {
-      int nColumn = DisplayIndex;
+      int nColumn = Index;
+      MaxValue = 0;
       foreach (DataGridViewRow row in DataGridView.Rows)
       {
-        MaxValue = (long)Math.Max((double)MaxValue, Convert.ToDouble(row.Cells[nColumn].Value));
+        object value = row.Cells[nColumn].Value;
+        if (value == DBNull.Value) continue;
+        MaxValue = (long)Math.Max((double)MaxValue, Convert.ToDouble(value));
       }
     }
   }
