@@ -44,7 +44,7 @@ namespace GALNOTIA
       double newval = 0;
       // If the text cannot be parsed, newval is left at 0. NumberStyles.Any accepts signs,
       // thousands separators and currency symbols in the current culture.
-      double.TryParse(value.ToString(), NumberStyles.Any, Thread.CurrentThread.CurrentCulture, out newval);
+      double.TryParse(Convert.ToString(value), NumberStyles.Any, Thread.CurrentThread.CurrentCulture, out newval);
 
       //Only change the color if the value is not zero
       if (newval > 0)
@@ -65,6 +65,8 @@ namespace GALNOTIA
       Style.SelectionBackColor = m_Color;
       Style.ForeColor = m_TextColor;
       Style.SelectionForeColor = m_TextColor;
+      m_Timer.Interval = m_Interval;
+      m_Timer.Enabled = true;
       return base.SetValue(rowIndex, value);
     }
 
