@@ -1,6 +1,6 @@
 /*
- * Read-only plain text column that can track the largest value in its rows. CalcMaxValue only ever
- * raises MaxValue, and it casts each cell value to long.
+ * Read-only plain text column that can track the largest value in its rows. CalcMaxValue sets
+ * MaxValue to it, and it casts each cell value to long.
  */
 using System.Linq;
 using System.Windows.Forms;
@@ -19,7 +19,8 @@ namespace GALNOTIA
 
     public void CalcMaxValue()
     {
-      int nColumn = DisplayIndex;
+      int nColumn = Index;
+      MaxValue = 0;
       foreach (DataGridViewRow row in DataGridView.Rows)
         MaxValue = Math.Max(MaxValue, (long)row.Cells[nColumn].Value);
     }
