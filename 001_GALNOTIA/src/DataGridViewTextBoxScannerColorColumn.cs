@@ -20,7 +20,8 @@ namespace GALNOTIA
 
     public void CalcMaxValue()
     {
-      int nColumn = DisplayIndex;
+      int nColumn = Index;
+      MaxValue = 0;
       foreach (DataGridViewRow row in DataGridView.Rows)
         MaxValue = Math.Max(MaxValue, Convert.ToInt64(row.Cells[nColumn].Value));
     }
