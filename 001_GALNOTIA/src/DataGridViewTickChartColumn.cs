@@ -19,7 +19,8 @@ namespace GALNOTIA
     }
 
     public void CalcMaxValue() {
-      int nColumn = DisplayIndex;
+      int nColumn = Index;
+      MaxValue = 0;
       for (int i=0; i<=DataGridView.Rows.Count-1; i++) {
         DataGridViewRow row = DataGridView.Rows[i];
         MaxValue = Math.Max(MaxValue, (long) row.Cells[nColumn].Value);
