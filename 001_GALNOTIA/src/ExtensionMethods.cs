@@ -195,8 +195,9 @@ namespace GALNOTIA
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
+                MessageBox.Show(Ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         
