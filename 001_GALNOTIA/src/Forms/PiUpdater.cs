@@ -93,7 +93,7 @@ namespace GALNOTIA.Forms {
                         using (Stream file = new FileStream(this._piupdatefile, FileMode.Create, FileAccess.Write, FileShare.None)) {
                             //Create read buffer
                             int bytesRead = 0;
-                            byte[] buffer = new byte[fileSize];
+                            byte[] buffer = new byte[fileSize > 0 ? fileSize : 4096];
                             //Read bytes into buffer
                             while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0) {
                                 //Write buffer to local file
@@ -103,7 +103,9 @@ namespace GALNOTIA.Forms {
                                 var size = (double)totalBytesDownloaded;
                                 var totalSize = (double)buffer.Length;
                                 var progressPercentage = (int)(size / totalSize * 100);
-                                this.backgroundWorker1.ReportProgress(progressPercentage);
+                                if (fileSize > 0) {
+                                    this.backgroundWorker1.ReportProgress(progressPercentage);
+                                }
                             }
                             file.Close();
                         }
@@ -139,6 +141,7 @@ namespace GALNOTIA.Forms {
                 try {
                     System.Diagnostics.Process.Start(this._pitemppath + @"\patch.vbs");
                 } catch (Exception) {
+                    MessageBox.Show("Could not install " + Global.AppName + " Update, please download it from Backoffice.", Global.AppName);
                 }
             }
             this.Dispose();
