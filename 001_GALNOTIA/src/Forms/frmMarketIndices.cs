@@ -174,10 +174,13 @@ namespace GALNOTIA.Forms
             }
             else
             {
-                if (_indices.ContainsKey(quote.Symbol)) return;
-                _myGridView = new DataGridViewRow();
-                nDataGridView1.Rows.Add(_myGridView);
-                _myGridView = nDataGridView1.Rows[nDataGridView1.Rows.Count - 1];
+                if (_indices.ContainsKey(quote.Symbol)) _myGridView = _indices[quote.Symbol];
+                else
+                {
+                    _myGridView = new DataGridViewRow();
+                    nDataGridView1.Rows.Add(_myGridView);
+                    _myGridView = nDataGridView1.Rows[nDataGridView1.Rows.Count - 1];
+                }
                 _myGridView.Cells["dgv_sensexs"].Value = quote.Symbol;
 
                 if (quote.Price > 0 && quote.PrevClose > 0)
@@ -186,7 +189,7 @@ namespace GALNOTIA.Forms
                     mPerChangeFirst = (mChangeFirst / quote.PrevClose)*100;
                 }
                 _myGridView.Cells["dgv_change"].Value = (mChangeFirst / 100).ToString("N2");
-                var mCompareVal = Convert.ToDouble(_myGridView.Cells["dgv_indexValue"].Value) * 100;
+                var mCompareVal = quote.Price > 0 && quote.PrevClose > 0 ? quote.PrevClose : quote.Price;
                 _myGridView.Cells["dgv_perChange"].Value =
                     ((Math.Ceiling(mPerChangeFirst*100)/100).ToString("N2") + "%");
 
