@@ -98,7 +98,7 @@ namespace GALNOTIA.Forms
                 cboOrderType.Items.Add("SL");
                 cboOrderType.Items.Add("SL-M");
             }
-            cboOrderType.SelectedIndex = main.AppSettings.OrderSettings.Ordertype;
+            cboOrderType.SelectedIndex = main.AppSettings.OrderSettings.Ordertype < cboOrderType.Items.Count ? main.AppSettings.OrderSettings.Ordertype : 0;
             cboProduct.SelectedItem = ord.ProdTypeStr;
             if (ord.OrdTypeStr == "L")
                 ord.OrdTypeStr = "LIMIT";
