@@ -194,7 +194,7 @@ namespace GALNOTIA.Forms
             rboAfterMarketOrder.Enabled = false;
             rboCoverOrder.Enabled = false;
             rbo3lOrder.Checked = true;
-            cboValidity.SelectedText = "IOC";
+            cboValidity.SelectedItem = "IOC";
             txtQty2Leg.Text = ContractObj.LLotSize.ToString(CultureInfo.InvariantCulture);
             txtQty3Leg.Text = ContractObj.LLotSize.ToString(CultureInfo.InvariantCulture);
             #endregion
