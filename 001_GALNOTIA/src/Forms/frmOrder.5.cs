@@ -49,7 +49,7 @@ namespace GALNOTIA.Forms
             rboAfterMarketOrder.Location = new Point(3, 3);
             rboAfterMarketOrder.Visible = true;             
             SetContractToOrderForm(c);
-            if (cboOrderType.SelectedText != "MARKET")
+            if (cboOrderType.Text != "MARKET")
                 SetPrice();
             if (buySellFlag == "BUY")
                 rboBuy.Checked = true;
@@ -122,6 +122,9 @@ namespace GALNOTIA.Forms
             Hide();
             this.timer1.Stop();
             Owner.Focus();
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }        
 
         internal void SetContractToOrderForm(Contract c)
@@ -291,7 +294,7 @@ namespace GALNOTIA.Forms
                 SquareOffLabel.Text = "SqrOff Sell";
                 StopLossLabel.Text = "StopLoss Sell";
             }
-            if (cboOrderType.SelectedText != "MARKET")
+            if (cboOrderType.Text != "MARKET")
                 SetPrice();
         }
 
@@ -310,7 +313,7 @@ namespace GALNOTIA.Forms
                 SquareOffLabel.Text = "SqrOff Buy";
                 StopLossLabel.Text = "StopLoss Buy";
             }
-            if (cboOrderType.SelectedText != "MARKET")
+            if (cboOrderType.Text != "MARKET")
                 SetPrice();
         }
 
@@ -505,7 +508,7 @@ namespace GALNOTIA.Forms
                         return false;
                     }
                 }
-                else if (ContractObj.Exchange.Contains("mcx"))
+                else if (ContractObj.Exchange.Contains("MCX"))
                 {
                     if (discQty > qty)
                     {
@@ -657,7 +660,7 @@ namespace GALNOTIA.Forms
                     return false;
                 }
                 int Multiples = qty / ctlContract2Leg.ContractObj.LLotSize;
-                if (!ContractObj.Exchange.Trim().Contains("mcx")) // MCX Lot Size Validation
+                if (!ContractObj.Exchange.Trim().Contains("MCX")) // MCX Lot Size Validation
                 {
                     if (qty - (Multiples * ctlContract2Leg.ContractObj.LLotSize) > 0)
                     {
@@ -703,7 +706,7 @@ namespace GALNOTIA.Forms
             try
             {
                 discQty = Convert.ToInt32(txtDiscQty2lOrder.Text);
-                if (ContractObj.Exchange.Contains("fo"))
+                if (ContractObj.Exchange.Contains("FO"))
                 {
                     if (discQty == 0)
                         txtDiscQty2lOrder.Text = qty.ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -743,7 +746,7 @@ namespace GALNOTIA.Forms
                     return false;
                 }
                 int Multiples = qty / ctlContract3Leg.ContractObj.LLotSize;
-                if (!ContractObj.Exchange.Trim().Contains("mcx")) // MCX Lot Size Validation
+                if (!ContractObj.Exchange.Trim().Contains("MCX")) // MCX Lot Size Validation
                 {
                     if (qty - (Multiples * ctlContract3Leg.ContractObj.LLotSize) > 0)
                     {
@@ -789,7 +792,7 @@ namespace GALNOTIA.Forms
             try
             {
                 discQty = Convert.ToInt32(txtDiscQty3lOrder.Text);
-                if (ContractObj.Exchange.Contains("fo"))
+                if (ContractObj.Exchange.Contains("FO"))
                 {
                     if (discQty == 0)
                         txtDiscQty3lOrder.Text = qty.ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -852,7 +855,8 @@ namespace GALNOTIA.Forms
             cboOrderType.Enabled = true; 
             cboProduct.Enabled = true;
             _brodOrderType = BrodOrderType.AmoOrder;
-            FrmAfterMarketOrder(ContractObj, TransType, 1);
+            if (!openorderwindow)
+                FrmAfterMarketOrder(ContractObj, TransType, 1);
         }
       
         private void rboCoverOrder_CheckedChanged(object sender, EventArgs e)
