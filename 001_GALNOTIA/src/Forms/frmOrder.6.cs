@@ -87,6 +87,7 @@ namespace GALNOTIA.Forms
                 }
             }
         }
+        private System.Windows.Forms.ToolTip ttip_product;
         private void cboProduct_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (cboProduct.SelectedIndex < 0) return;
@@ -111,7 +112,8 @@ namespace GALNOTIA.Forms
                     cbo2lOrder.SelectedIndex = 0;
                 }
             }
-            System.Windows.Forms.ToolTip ttip_product = new System.Windows.Forms.ToolTip();
+            if (ttip_product == null)
+                ttip_product = new System.Windows.Forms.ToolTip();
             ttip_product.SetToolTip(cboProduct, strTool);
         }
         private void cbo2lOrder_SelectedIndexChanged(object sender, EventArgs e)
@@ -346,7 +348,7 @@ namespace GALNOTIA.Forms
                     {
 
 
-                            if ((Convert.ToDouble(txtCoTriggerPrice.Text) * PriceObj.Divisor * ContractObj.LMultiplier) % (ContractObj.LTickSize * PriceObj.Divisor) > 0)
+                            if (ContractObj.LTickSize * PriceObj.Divisor != 0 && (Convert.ToDecimal(txtCoTriggerPrice.Text) * Convert.ToDecimal(PriceObj.Divisor) * Convert.ToDecimal(ContractObj.LMultiplier)) % (Convert.ToDecimal(ContractObj.LTickSize) * Convert.ToDecimal(PriceObj.Divisor)) > 0)
                             {
                                 MessageBox.Show("Enter Trigger Price as multiple of tick size of " + ContractObj.LTickSize, "Order");
                                 txtCoTriggerPrice.Focus();
