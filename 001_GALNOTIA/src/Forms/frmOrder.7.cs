@@ -195,9 +195,11 @@ namespace GALNOTIA.Forms
             {
                 Contract contractObj = m_ctlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, _tradingSymbolList.LastOrDefault());
                 SetContractObj(contractObj);
-
+                if (contractObj != null)
+                {
+                    txtQty.Text = (ContractObj.LLotSize).ToString(CultureInfo.InvariantCulture);
+                }
             }
-            txtQty.Text = (ContractObj.LLotSize).ToString(CultureInfo.InvariantCulture);
             if (cboOrderType.Text == "MARKET" || cboOrderType.Text == "SL-M")
             {
                 txtPrice.Text = "0";
@@ -796,7 +798,7 @@ namespace GALNOTIA.Forms
 
             if (_price == "0" || string.IsNullOrEmpty(_price))
             {
-                _price = Convert.ToString(m_ctlData.GetLastPriceAndVolume(ContractObj,true).Price / 100);
+                _price = Convert.ToString(m_ctlData.GetLastPriceAndVolume(ContractObj,true).Price / Math.Pow(10, ContractObj.LPrecision));
             }
 
             string tradingSymbol = ContractObj.StrTrdSymbol;
