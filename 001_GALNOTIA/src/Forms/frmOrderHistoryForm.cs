@@ -6,6 +6,7 @@ using GALNOTIA.DataFeed;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Globalization;
 
 namespace GALNOTIA.Forms
 {
@@ -194,6 +195,16 @@ namespace GALNOTIA.Forms
             orderHistoryUserIdNTBX.Text = "";
             orderHistoryRejectionReasonNLBL.Text = "";
         }
+        private static string FormatPrice(object value, int decimalPoints)
+        {
+            decimal price;
+            if (decimal.TryParse(Convert.ToString(value), NumberStyles.Number, CultureInfo.InvariantCulture, out price))
+            {
+                return price.ToString("0." + new string('0', decimalPoints));
+            }
+            return Convert.ToString(value);
+        }
+
         private void PopulateOrderStatus(DataGridViewRow orderDetail)
         {
             ClearControls();
@@ -229,8 +240,8 @@ namespace GALNOTIA.Forms
             }
             orderHistoryBuySellNTBX.Text = orderDetailList[0].TransactionType;
             orderHistoryRemarksNTBX.Text = "NA";
-            orderHistoryTggrPrNTBX.Text = string.Format("{0:0." + new string('0', decimalPoints) + "}", orderDetail.Cells["TriggerPrice"].Value);
-            orderHistoryAvgPrNTBX.Text = string.Format("{0:0." + new string('0', decimalPoints) + "}", orderDetail.Cells["AvgPrice"].Value);
+            orderHistoryTggrPrNTBX.Text = FormatPrice(orderDetail.Cells["TriggerPrice"].Value, decimalPoints);
+            orderHistoryAvgPrNTBX.Text = FormatPrice(orderDetail.Cells["AvgPrice"].Value, decimalPoints);
             orderHistoryPrdTyNTBX.Text = orderDetailList[0].ProductCode;
             orderHistoryOrdTyNTBX.Text = orderDetailList[0].PriceType;
             orderHistoryValidityNTBX.Text = orderDetailList[0].Validity;
