@@ -147,6 +147,8 @@ namespace GALNOTIA.Forms
         //Method to fetch scrip properties
         async private void FetchScripProperties()
         {
+            try
+            {
             ScripData scripProp = new ScripData();
             // The await resumes on the UI thread, so the grid rows below can be added directly.
             var scripDataResult = ((await Ray.RayApi.Instance(Global.data_server, Global.feed_server).ScripinfoAsync(this._contract.Exchange, this._contract.Token)));
@@ -214,6 +216,11 @@ namespace GALNOTIA.Forms
                     count += 1;
                 }
             }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
 
         }
@@ -227,9 +234,9 @@ namespace GALNOTIA.Forms
         {
             if (e.KeyCode == Keys.Escape)
             {
-                // The form is hidden rather than closed, and _instance is cleared, so the next
+                // The form is closed, and _instance is cleared, so the next
                 // GetInstance call builds a new window.
-                this.Hide();
+                this.Close();
                 _instance = null;
                 // Suppressing the key press stops Escape from reaching the grid.
                 e.SuppressKeyPress = true;
