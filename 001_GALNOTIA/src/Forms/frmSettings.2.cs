@@ -13,7 +13,8 @@ namespace GALNOTIA.Forms
             //General Settings
             if (tabs.Text == "General")
             {
-                if (Convert.ToInt32(SessionExpiryTextBox.Text) < 10)
+                int sessionExpiry;
+                if (!int.TryParse(SessionExpiryTextBox.Text, out sessionExpiry) || sessionExpiry < 10)
                 {
                     MessageBox.Show(
                         "Can not set system locking time below 10 minutes",
@@ -438,10 +439,11 @@ namespace GALNOTIA.Forms
                 catch (Exception)
                 {
                     MessageBox.Show("Please enter details in correct format!");
+                    return false;
                 }
                 try
                 {
-                    if (nOrderQtyTextBoxFnO.Text == "" || Convert.ToDouble(nOrderQtyTextBoxFnO.Text) == 0)
+                    if (nOrderQtyTextBoxFnO.Text == "" || Convert.ToDouble(nOrderQtyTextBoxFnO.Text) < 1)
                     {
                         MessageBox.Show("Multiplier should " +
                                         "not be less than 1 or empty!", Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -469,10 +471,11 @@ namespace GALNOTIA.Forms
                     MessageBox.Show("Please enter details in correct format!",
                         Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     nOrderQtyTextBoxFnO.Focus();
+                    return false;
                 }
                 try
                 {
-                    if (nOrderQtyTextBoxCM.Text == "" || Convert.ToDouble(nOrderQtyTextBoxCM.Text) == 0)
+                    if (nOrderQtyTextBoxCM.Text == "" || Convert.ToDouble(nOrderQtyTextBoxCM.Text) < 1)
                     {
                         MessageBox.Show("Multiplier should " +
                                         "not be less than 1 or empty!", Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -499,6 +502,7 @@ namespace GALNOTIA.Forms
                     MessageBox.Show("Please enter details in correct format!",
                         Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     nOrderQtyTextBoxCM.Focus();
+                    return false;
                 }
 
             }
