@@ -340,7 +340,11 @@ namespace GALNOTIA.Forms
                 }
                 return;
             }
-            if (_ret) return;
+            if (_ret)
+            {
+                _ret = false;
+                return;
+            }
             if (Global.DefaultMwPopout == true)
             {
                 this.cboMwScripCount.Text = "50";
@@ -391,6 +395,7 @@ namespace GALNOTIA.Forms
                 var reader = new XmlTextReader(settingsFilePath);
                 reader.XmlResolver = null;
                 string currentName = null;
+                using (reader)
                 while (reader.Read())
                 {
                     switch (reader.NodeType)
@@ -458,6 +463,7 @@ namespace GALNOTIA.Forms
                 var reader = new XmlTextReader(settingsFilePath);
                 reader.XmlResolver = null;
                 string currentName = null;
+                using (reader)
                 while (reader.Read())
                 {
                     switch (reader.NodeType)
@@ -505,6 +511,7 @@ namespace GALNOTIA.Forms
                 var reader = new XmlTextReader(settingsFilePath);
                 reader.XmlResolver = null;
                 string currentName = null;
+                using (reader)
                 while (reader.Read())
                 {
                     switch (reader.NodeType)
@@ -599,6 +606,7 @@ namespace GALNOTIA.Forms
             var reader = new XmlTextReader(settingsFilePath);
             reader.XmlResolver = null;
             string currentName = null;
+            using (reader)
             while (reader.Read())
             {
                 switch (reader.NodeType)
