@@ -33,7 +33,8 @@ namespace GALNOTIA.Forms
                 MessageBox.Show("Default xml file missing", Global.AppName);
                 return;
             }
-            XmlTextReader textReader = new XmlTextReader(path);
+            using (XmlTextReader textReader = new XmlTextReader(path))
+            {
             textReader.XmlResolver = null;
             string ltype = null;
             // Read until end of file	
@@ -53,6 +54,8 @@ namespace GALNOTIA.Forms
                             {
                                 StartPiServer.Checked = true;
                             }
+                            else
+                                StartPiServer.Checked = false;
                             _main.AppSettings.PiBridgeSetting.StartPiBridgeServerAutomatically = StartPiServer.Checked;
 
                         }
@@ -70,6 +73,7 @@ namespace GALNOTIA.Forms
                         break;
                 }
             }
+            }
             _main.ApplyUserApplSettings(_main.AppSettings, false);
         }
 
@@ -82,7 +86,7 @@ namespace GALNOTIA.Forms
 
             txtBox.ReadOnly = false;
 
-            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)8 && e.KeyChar != '.')  
+            if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)8)  
             {
                 txtBox.ReadOnly = true;
                 return;
@@ -246,7 +250,8 @@ namespace GALNOTIA.Forms
                 MessageBox.Show("Default xml file missing", Global.AppName);
                 return;
             }
-            XmlTextReader textReader = new XmlTextReader(path);
+            using (XmlTextReader textReader = new XmlTextReader(path))
+            {
             textReader.XmlResolver = null;
             string ltype = null;
             // Read until end of file	
@@ -283,7 +288,10 @@ namespace GALNOTIA.Forms
                                 _main.AppSettings.OrderSettings.OrderQty = nOrderQtyBtn.Checked;
                             }
                             else
+                            {
                                 nOrderPriceBtn.Checked = true;
+                                _main.AppSettings.OrderSettings.OrderQty = false;
+                            }
                         }
                         else if (ltype == "DefaultQty")
                         {
@@ -293,7 +301,10 @@ namespace GALNOTIA.Forms
                                 _main.AppSettings.OrderSettings.DefaultQty = nDefaultQtyBtn.Checked;
                             }
                             else
+                            {
                                 nMarketQtyBtn.Checked = true;
+                                _main.AppSettings.OrderSettings.DefaultQty = false;
+                            }
                         }
                         else if (ltype == "DisQty")
                         {
@@ -317,6 +328,11 @@ namespace GALNOTIA.Forms
                                 ConfirmOrder.Checked = true;
                                 _main.AppSettings.OrderSettings.ConfirmOrder = ConfirmOrder.Checked;
                             }
+                            else
+                            {
+                                ConfirmOrder.Checked = false;
+                                _main.AppSettings.OrderSettings.ConfirmOrder = false;
+                            }
                         }
                         else if (ltype == "TransactionPassword")
                         {
@@ -325,12 +341,18 @@ namespace GALNOTIA.Forms
                                 TranscationPassCheckbox.Checked = true;
                                 _main.AppSettings.OrderSettings.TransactionPassword = TranscationPassCheckbox.Checked;
                             }
+                            else
+                            {
+                                TranscationPassCheckbox.Checked = false;
+                                _main.AppSettings.OrderSettings.TransactionPassword = false;
+                            }
                         }
                         break;
                     case XmlNodeType.EndElement:
                         ltype = textReader.Name;
                         break;
                 }
+            }
             }
             _main.ApplyUserApplSettings(_main.AppSettings, false);
         }
@@ -473,7 +495,8 @@ namespace GALNOTIA.Forms
                 MessageBox.Show("Default xml file missing", Global.AppName);
                 return;
             }
-            XmlTextReader textReader = new XmlTextReader(path);
+            using (XmlTextReader textReader = new XmlTextReader(path))
+            {
             textReader.XmlResolver = null;
             string ltype = null;
             // Read until end of file	
@@ -542,97 +565,97 @@ namespace GALNOTIA.Forms
                         else if (ltype == "SemilogFlag")
                         {
                             this.SemiLogCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.SemilogScale = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.SemilogScale = SemiLogCheckBox.Checked;
 
                         }
                         else if (ltype == "XGridFlag")
                         {
                             this.XGridCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.XGrid = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.XGrid = XGridCheckBox.Checked;
                         }
                         else if (ltype == "YGridFlag")
                         {
                             this.YGridCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.YGrid = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.YGrid = YGridCheckBox.Checked;
                         }
                         else if (ltype == "PanelSepFlag")
                         {
                             this.PanelSeparatorCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.PanelSeparator = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.PanelSeparator = PanelSeparatorCheckBox.Checked;
                         }
                         else if (ltype == "ThreeDFlag")
                         {
                             this.ThreeDStyleCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.ThreeDStyle = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.ThreeDStyle = ThreeDStyleCheckBox.Checked;
 
                         }
                         else if (ltype == "DarvasBoxFlag")
                         {
                             this.DarvasBoxCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.DarvasBox = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.DarvasBox = DarvasBoxCheckBox.Checked;
 
                         }
                         else if (ltype == "CrossHairFlag")
                         {
                             this.CrossHairCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.CrossHair = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.CrossHair = CrossHairCheckBox.Checked;
                         }
                         else if (ltype == "DataBoxFlag")
                         {
                             this.DataBoxCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.DataBox = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.DataBox = DataBoxCheckBox.Checked;
 
                         }
                         else if (ltype == "DaySeparatorFlag")
                         {
                             this.DaySeparatorCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.DaySeparator = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.DaySeparator = DaySeparatorCheckBox.Checked;
 
                         }
                         else if (ltype == "PivotLinesFlag")
                         {
                             this.PivotCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.PivotLines = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.PivotLines = PivotCheckBox.Checked;
 
 
                         }
                         else if (ltype == "BasicPivotFlag")
                         {
                             this.rboBasicPivot.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.BasicPivot = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.BasicPivot = rboBasicPivot.Checked;
 
                         }
                         else if (ltype == "CamarillaPivotFlag")
                         {
                             this.rboCamarillaPivot.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.CamarillaPivot = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.CamarillaPivot = rboCamarillaPivot.Checked;
 
                         }
                         else if (ltype == "FibonacciPivotFlag")
                         {
                             this.rboFibonacciPivot.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.FibonacciPivot = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.FibonacciPivot = rboFibonacciPivot.Checked;
                         }
                         else if (ltype == "WoodiesPivotFlag")
                         {
                             this.rboWoodiesPivot.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.WoodiesPivot = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.WoodiesPivot = rboWoodiesPivot.Checked;
                         }
                         else if (ltype == "QuickOrderPanelFlag")
                         {
                             this.QuickOrderPanelCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.QuickOrderPanel = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.QuickOrderPanel = QuickOrderPanelCheckBox.Checked;
                         }
                         else if (ltype == "ConfirmationQloFlag")
                         {
                             this.CheckBoxDisConfirmMsg.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.QloConfirm =PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.QloConfirm =CheckBoxDisConfirmMsg.Checked;
 
                         }
                         else if (ltype == "DefaultTemplateFlag")
                         {
                             this.CheckBoxDefTemplate.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.DefaultTemplate = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.DefaultTemplate = CheckBoxDefTemplate.Checked;
 
                         }
                         else if (ltype == "EnableBtnSearch3Flag")
@@ -654,19 +677,19 @@ namespace GALNOTIA.Forms
                         else if (ltype == "RboTemplate1Flag")
                         {
                             this.rboTemplate1.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.RboTemplate1 = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.RboTemplate1 = rboTemplate1.Checked;
 
                         }
                         else if (ltype == "RboTemplate2Flag")
                         {
                             this.rboTemplate2.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.RboTemplate2 = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.RboTemplate2 = rboTemplate2.Checked;
 
                         }
                         else if (ltype == "RboTemplate3Flag")
                         {
                             this.rboTemplate3.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.RboTemplate3 = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.RboTemplate3 = rboTemplate3.Checked;
 
                         }
                         else if (ltype == "TemplateAddress1Flag")
@@ -757,13 +780,14 @@ namespace GALNOTIA.Forms
                         else if (ltype == "VolumePanelFlag")
                         {
                             this.VolumePanelCheckBox.Checked = textReader.Value == "True" ? true : false;
-                            _main.AppSettings.ChartColorSettings.PanelVolume = PromptCheckBox.Checked;
+                            _main.AppSettings.ChartColorSettings.PanelVolume = VolumePanelCheckBox.Checked;
                         }
                         break;
                     case XmlNodeType.EndElement:
                         ltype = textReader.Name;
                         break;
                 }
+            }
             }
             _main.ApplyUserApplSettings(_main.AppSettings, false);
         }
