@@ -310,7 +310,7 @@ namespace GALNOTIA.Forms
                         cboType.Text = strOptionType;
                     }
                     _prevSymbol = ContractData.Token;
-                    _prevExchange = cboExng.Text;
+                    _prevExchange = ContractData.Exchange;
                 }
             }
             else
