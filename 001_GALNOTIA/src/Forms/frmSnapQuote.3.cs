@@ -40,6 +40,9 @@ namespace GALNOTIA.Forms
                 }
                 #endregion
 
+                if (snap == null)
+                    return;
+
                 if (string.Compare(strexchange, "CDS", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     snap.Divisor = 10000000;
@@ -168,7 +171,7 @@ namespace GALNOTIA.Forms
                             LCktlbl.Text = "LO CKT: " + string.Format(snap.DivFormat, Math.Round((decimal)currentContract.Lpr, snap.Precision));
 
                         LTTlbl.Text = lasttime;
-                        lastUpdatedTimelbl.Text = lastupdtime;
+                        LUTlbl.Text = lastupdtime;
 
                         if (snap.ExchangeTradeTime.GetHashCode() != 0)
                         {
@@ -334,19 +337,18 @@ namespace GALNOTIA.Forms
                         continue;
 
                     netQty += item.NetQty;
-                    sellQty = item.SellAvgQty;
-                    buyQty = item.BuyAvgQty;
-                    buyValue += item.BuyAvgPrice * buyQty;
-                    sellValue += item.SellAvgPrice * sellQty;
+                    sellQty += item.SellAvgQty;
+                    buyQty += item.BuyAvgQty;
+                    buyValue += item.BuyAvgPrice * item.BuyAvgQty;
+                    sellValue += item.SellAvgPrice * item.SellAvgQty;
                     pnl += item.PNL;
                     matchCount++;
                 }
 
-                if (netQty > 0)
-                {
-                    avgBuyPrice = buyValue / netQty;
-                    avgSellPrice = sellValue / netQty;
-                }
+                if (buyQty > 0)
+                    avgBuyPrice = buyValue / buyQty;
+                if (sellQty > 0)
+                    avgSellPrice = sellValue / sellQty;
 
                 if (matchCount > 0)
                 {
