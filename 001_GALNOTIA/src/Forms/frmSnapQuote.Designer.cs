@@ -692,7 +692,6 @@ namespace GALNOTIA.Forms
             this.volValueLabel.TabStop = false;
             this.yrlyLowValueLabel.BackColor = Color.Transparent;
             this.yrlyLowValueLabel.FillInfo.Draw = false;
-            this.yrlyLowValueLabel.Font = new Font("MS Outlook", 15.75f, FontStyle.Regular, GraphicsUnit.Point, 2);
             this.yrlyLowValueLabel.ForeColor = SystemColors.ControlText;
             this.yrlyLowValueLabel.Item.AutoSizeMask = Nevron.UI.AutoSizeMask.Width;
             this.yrlyLowValueLabel.Item.TextAlign = ContentAlignment.MiddleRight;
