@@ -208,7 +208,7 @@ namespace GALNOTIA.Forms
                                 obj.BuyAvgQty += tradeObj.filledQty;
 
                             if (tradeObj.trdPrice.ToString() != null && tradeObj.filledQty.ToString()!=null && tradeObj.filledQty > 0) 
-                                obj.BuyAvgPrice = Convert.ToDouble(tradeObj.trdPrice) / obj.BuyAvgQty;
+                                obj.BuyAvgPrice = (obj.BuyAvgPrice * (obj.BuyAvgQty - tradeObj.filledQty) + Convert.ToDouble(tradeObj.trdPrice) * tradeObj.filledQty) / obj.BuyAvgQty;
                         }
                         else
                         {
@@ -216,7 +216,7 @@ namespace GALNOTIA.Forms
                                 obj.SellAvgQty += tradeObj.filledQty;
 
                             if (tradeObj.trdPrice.ToString() != null && tradeObj.filledQty >0 ) 
-                                obj.SellAvgPrice = Convert.ToDouble(tradeObj.trdPrice) / obj.SellAvgQty;
+                                obj.SellAvgPrice = (obj.SellAvgPrice * (obj.SellAvgQty - tradeObj.filledQty) + Convert.ToDouble(tradeObj.trdPrice) * tradeObj.filledQty) / obj.SellAvgQty;
                         }
 
                         if (tradeObj.filledQty.ToString() != null)
@@ -251,14 +251,14 @@ namespace GALNOTIA.Forms
         private void CallBackObj_MarketDataUpdate(DDFDataManager.PriceUpdate quote)
         {
             
-            var contractObj = _main.DataApi.GetLatestSnapQuote(quote.Exchange, quote.StrSymbol); 
-
-            UpdateSnapQuote(contractObj, quote);
             if (InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() => CallBackObj_MarketDataUpdate(quote)));
                 return;
             }
+            var contractObj = _main.DataApi.GetLatestSnapQuote(quote.Exchange, quote.StrSymbol); 
+
+            UpdateSnapQuote(contractObj, quote);
 
             if (cboTrdSymbol.Items.Count > 0 && !string.IsNullOrEmpty(cboTrdSymbol.Text))
                 UpdateAvgValues(cboTrdSymbol.SelectedItem.ToString());
