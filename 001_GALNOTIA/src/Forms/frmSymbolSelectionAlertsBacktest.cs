@@ -234,7 +234,10 @@ namespace GALNOTIA.Forms
             {
                 cboNormOrSpread.Items.AddRange(DDFDataManager.NormOrSpread[cboExng.Text].ToArray());
             }
-            cboNormOrSpread.SelectedIndex = 0;
+            if (cboNormOrSpread.Items.Count > 0)
+            {
+                cboNormOrSpread.SelectedIndex = 0;
+            }
         }
 
         /// <summary>
@@ -427,11 +430,16 @@ namespace GALNOTIA.Forms
             {
                 string expdd = "";
                 string expmmm = "";
-                // Expiries longer than five characters are searched as they are; shorter ones are
-                // reordered as last two plus first three characters, the same as in the expiry
-                // handler.
+                // Expiries longer than five characters and three-character ones are searched as
+                // they are; other ones are reordered as last two plus first three characters, the
+                // same as in the expiry handler.
                 if (cboExpiry.Text.Length > 5)
                 {
+                    expmmm = cboExpiry.Text;
+                }
+                else if (cboExpiry.Text.Length == 3)
+                {
+                    expdd = cboExpiry.Text;
                     expmmm = cboExpiry.Text;
                 }
                 else
@@ -469,6 +477,10 @@ namespace GALNOTIA.Forms
                                     {
                                         char[] bsecode = instr.ToCharArray();
                                         int weekExpIndx = FindIndexOfExpiryDate(cboExpiry.Text);
+                                        if (cboExpiry.Text.Length > 5)
+                                        {
+                                            expdd = Convert.ToDateTime(cboExpiry.Text).ToString("MMM", System.Globalization.CultureInfo.InvariantCulture);
+                                        }
                                         if (bsecode[0] == Global.BfoWeekExpiryMapping[weekExpIndx] && bsecode[1] == Global.BfoMonthMapping[expdd.ToUpper()] && cboType.Text[0] == bsecode[2])
                                         {
                                             cboTrdSymbol.SelectedItem = instrument;
@@ -753,6 +765,9 @@ namespace GALNOTIA.Forms
                     cboTrdSymbol.Text = newStr;
                 }
 
+                if (cboTrdSymbol.SelectedItem == null)
+                    return;
+
                 // The chart title is split on whitespace. Its first token is the current symbol,
                 // and its last tokens give the bar size and periodicity read below.
                 var prevScrip = CtlChart.document.Text.Split();
@@ -805,7 +820,11 @@ namespace GALNOTIA.Forms
                     return;
                 CtlChart.exchange = cboExng.SelectedItem.ToString();
                 CtlChart.m_Symbol = cboTrdSymbol.SelectedItem.ToString();
-                CtlChart.m_Token = contract.Token;
+                Contract newContract = CtlChart.m_ctlData.ReturnContractGivenExcgAndTrdSymbol(CtlChart.exchange, CtlChart.m_Symbol);
+                if (newContract != null)
+                {
+                    CtlChart.m_Token = newContract.Token;
+                }
                 // Keeps the previous periodicity. For a title ending "5 Min", the second-to-last
                 // token gives a bar size of 5 and the day count comes from localvardays. Daily,
                 // weekly and monthly use a bar size of 1 and Localvarmonths. A title without any
