@@ -932,7 +932,7 @@ namespace GALNOTIA
             {
                 case 0:
                     int len = searchtxt.Text.Trim().Count();
-                    if (searchtxt.Text != "" && len > 3 && System.Text.RegularExpressions.Regex.IsMatch(searchtxt.Text, "^[a-zA-Z]^[0-9]+$") == true)
+                    if (searchtxt.Text != "" && len > 3 && System.Text.RegularExpressions.Regex.IsMatch(searchtxt.Text, "^[a-zA-Z0-9]+$") == true)
                     {
                         break;
                     }
