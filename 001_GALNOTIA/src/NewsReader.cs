@@ -244,6 +244,7 @@ namespace GALNOTIA
             }
 
             ReloadFeeds();
+            var fetched = new List<NewsEvent>();
             lock (_feeds)
             {
                 foreach (var url in _feeds.ToArray())
@@ -261,20 +262,12 @@ namespace GALNOTIA
                     {
                         continue;
                     }
-                    foreach (var nEvent in nEvents)
-                    {
-                        if (_news.Find(x => x.EventId == nEvent.EventId) == null)
-                        {
-                            _news.Add(nEvent);
-                        }
-                    }
+                    fetched.AddRange(nEvents);
                     if (IsDisposed)
                         return;
                 }
             }
 
-            RemoveOldNews(DateTime.Now.AddDays(-1 * _history));
-            _news = _news.OrderByDescending(x => x.DateTime).ToList();
             if (IsDisposed)
                 return;
 
@@ -282,7 +275,19 @@ namespace GALNOTIA
             {
                 if (GInstance != null)
                 {
-                    GInstance.Invoke(new MethodInvoker(() => ApplyFilter(_currentFilter)));
+                    GInstance.Invoke(new MethodInvoker(() =>
+                    {
+                        foreach (var nEvent in fetched)
+                        {
+                            if (_news.Find(x => x.EventId == nEvent.EventId) == null)
+                            {
+                                _news.Add(nEvent);
+                            }
+                        }
+                        RemoveOldNews(DateTime.Now.AddDays(-1 * _history));
+                        _news = _news.OrderByDescending(x => x.DateTime).ToList();
+                        ApplyFilter(_currentFilter);
+                    }));
                 }
                 if (GInstance != null)
                 {
@@ -300,9 +305,10 @@ namespace GALNOTIA
             try
             {
                 XmlSerializer s = new XmlSerializer(typeof(List<NewsEvent>));
-                TextWriter w = new StreamWriter(fileName);
-                s.Serialize(w, _news);
-                w.Close();
+                using (TextWriter w = new StreamWriter(fileName))
+                {
+                    s.Serialize(w, _news);
+                }
             }
             catch
             {
@@ -315,9 +321,10 @@ namespace GALNOTIA
                 lock (_news)
                 {
                     XmlSerializer s = new XmlSerializer(typeof(List<NewsEvent>));
-                    FileStream reader = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                    _news = (List<NewsEvent>)s.Deserialize(reader);
-                    reader.Close();
+                    using (FileStream reader = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        _news = (List<NewsEvent>)s.Deserialize(reader);
+                    }
                 }
             }
             catch
@@ -389,6 +396,8 @@ namespace GALNOTIA
             if (_newsFiltered.Count <= e.ItemIndex)
             {
                 listView1.VirtualListSize = _newsFiltered.Count;
+                e.Item = new ListViewItem("");
+                return;
             }
             NewsEvent item = _newsFiltered[e.ItemIndex];
             e.Item = new ListViewItem("");
@@ -523,7 +532,7 @@ namespace GALNOTIA
         }
         private int DoSearch(string text)
         {
-            foreach (var ev in _newsFiltered)
+            foreach (var ev in _news)
             {
                 ev.IsSearchResult = false;
             }
