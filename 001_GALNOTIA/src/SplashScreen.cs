@@ -76,40 +76,46 @@ namespace GALNOTIA
             string strFullPath = Application.StartupPath + "\\Quotes.txt";
             string lLine;
             Random Rand = new Random();
-            StreamReader lQuoteReader = new StreamReader(strFullPath, Encoding.GetEncoding("iso-8859-1"));
-
-            while ((lLine = lQuoteReader.ReadLine()) != null)
+            try
             {
-                if (lLine.Trim() != "")
+                using (StreamReader lQuoteReader = new StreamReader(strFullPath, Encoding.GetEncoding("iso-8859-1")))
                 {
-                    var strArr = lLine.Split('|');
-                    // Only lines with exactly one '|' count: "text|author" gives Item1 "text" and
-                    // Item2 "author", while "a|b|c" or a line without '|' is skipped.
-                    if (strArr.Length == 2)
-                    {                      
-                        // Keys run 0, 1, 2 and so on with no gaps, which the random lookup below
-                        // relies on.
-                        _quoteDic.Add(lNoQuote, new Tuple<string, string>(strArr[0], strArr[1]));
-                        lNoQuote++;
+                    while ((lLine = lQuoteReader.ReadLine()) != null)
+                    {
+                        if (lLine.Trim() != "")
+                        {
+                            var strArr = lLine.Split('|');
+                            // Only lines with exactly one '|' count: "text|author" gives Item1 "text" and
+                            // Item2 "author", while "a|b|c" or a line without '|' is skipped.
+                            if (strArr.Length == 2)
+                            {                      
+                                // Keys run 0, 1, 2 and so on with no gaps, which the random lookup below
+                                // relies on.
+                                _quoteDic.Add(lNoQuote, new Tuple<string, string>(strArr[0], strArr[1]));
+                                lNoQuote++;
+                            }
+                        }
                     }
                 }
-            }
 
-            if (_quoteDic.Count > 0)
-            {
-                // The upper bound is exclusive, so with 3 quotes the key is 0, 1 or 2 and is
-                // always present.
-                int lQuoteId = Rand.Next(0, _quoteDic.Count);
-                Tuple<string, string> t1 = _quoteDic[lQuoteId];
-                splashScreenNRichTXB.Text = t1.Item1;
-                authorNameNRichTXB.Text = t1.Item2;
+                if (_quoteDic.Count > 0)
+                {
+                    // The upper bound is exclusive, so with 3 quotes the key is 0, 1 or 2 and is
+                    // always present.
+                    int lQuoteId = Rand.Next(0, _quoteDic.Count);
+                    Tuple<string, string> t1 = _quoteDic[lQuoteId];
+                    splashScreenNRichTXB.Text = t1.Item1;
+                    authorNameNRichTXB.Text = t1.Item2;
+                }
             }
-            
-            this.Cursor = Cursors.Arrow;
-            // Disabling the timer makes this body run only once, so the dictionary is filled only
-            // once.
-            tmrUnload.Enabled = false;
-            this.Finished = true;         
+            finally
+            {
+                this.Cursor = Cursors.Arrow;
+                // Disabling the timer makes this body run only once, so the dictionary is filled only
+                // once.
+                tmrUnload.Enabled = false;
+                this.Finished = true;         
+            }
         }
 
         public void SetStatus(string text)
