@@ -16,7 +16,16 @@ namespace GALNOTIA.User_Controls
     private async void FetchOrders()
     {
 
-            Dictionary<string, dynamic> orderBook = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(await Ray.RayApi.Instance(Global.data_server, Global.feed_server).OrdersAsync());
+            Dictionary<string, dynamic> orderBook;
+            try
+            {
+                orderBook = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(await Ray.RayApi.Instance(Global.data_server, Global.feed_server).OrdersAsync());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format(" Order book not fetched. Error reason : {0}.", ex.Message), Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             dynamic data = null;
             dynamic completeData = null;
             string rejectMessge;
@@ -37,6 +46,13 @@ namespace GALNOTIA.User_Controls
 
             if (orderBook["status"] == "success" && orderBook["message"].Trim() == "No Orders")
             {
+                dgvPending.Rows.Clear();
+                PendingOrders.Clear();
+                _completeOrders.Clear();
+                dgvCompleted.Rows.Clear();
+                UpdateFooterValues();
+                gboxPendingOrders.HeaderItem.Text = "Pending Orders [" + PendingOrders.Count + "]";
+                gboxCompleteOrders.HeaderItem.Text = "Completed Orders [" + _completeOrders.Count + "]";
                 return;
             }
 
@@ -140,12 +156,15 @@ namespace GALNOTIA.User_Controls
                         order.LegOrder = row["leg_order_indicator"];
 
 
-                        index += 1;
-
                         PendingOrders.Add(order.OmsOrderId, order);
+                        index += 1;
                     }
                     catch (Exception)
                     {
+                        if (dgvPending.Rows.Count > index)
+                        {
+                            dgvPending.Rows.RemoveAt(index);
+                        }
                     }
 
                 }
@@ -220,12 +239,15 @@ namespace GALNOTIA.User_Controls
 
                         DataGridViewCell discQty = dataGridViewRow.Cells["DisclosedQuantity"];
                         discQty.Value = row["disclosed_quantity"];
-                        index += 1;
-
                         _completeOrders.Add(order.OmsOrderId, order);
+                        index += 1;
                     }
                     catch (Exception)
                     {
+                        if (dgvCompleted.Rows.Count > index)
+                        {
+                            dgvCompleted.Rows.RemoveAt(index);
+                        }
                     }
                 }
             }
