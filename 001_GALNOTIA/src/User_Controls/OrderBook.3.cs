@@ -116,13 +116,21 @@ namespace GALNOTIA.User_Controls
                 if (!_completeOrders.ContainsKey(orderDetailObj.OmsOrderId))
                 {
                     _completeOrders.Add(orderDetailObj.OmsOrderId, newOrder);
+                    dgvCompleted.Rows.Insert(rowIndex, row);
                 }
                 else
                 {
                     _completeOrders[orderDetailObj.OmsOrderId] = newOrder;
+                    for (var i = 0; i < dgvCompleted.Rows.Count; i++)
+                    {
+                        if (String.Compare(dgvCompleted.Rows[i].Cells["OmsOrderID"].Value.ToString(), newOrder.OmsOrderId, StringComparison.OrdinalIgnoreCase) == 0)
+                        {
+                            rowIndex = i;
+                            break;
+                        }
+                    }
+                    row = dgvCompleted.Rows[rowIndex];
                 }
-
-                dgvCompleted.Rows.Insert(rowIndex, row);
 
                 row.Cells["Exchange"].Value = newOrder.Exchange;
                 row.Cells["TradingSymbol"].Value = newOrder.TrdSymbol;
