@@ -78,7 +78,7 @@ namespace GALNOTIA.User_Controls
 
             if (e.Button == MouseButtons.Right)
             {
-                if (this.dgvPending.HitTest(e.X, e.Y).Type == DataGridViewHitTestType.ColumnHeader)
+                if (gridView != null && gridView.HitTest(e.X, e.Y).Type == DataGridViewHitTestType.ColumnHeader)
                 {
                     this.ctmChooseColumn.Show(Cursor.Position);
                 }
@@ -103,7 +103,8 @@ namespace GALNOTIA.User_Controls
         {
             if (e.Button != MouseButtons.Right) return;
             if (dgvPending.Rows.Count <= 0 || e.RowIndex == -1) return;
-            dgvPending.CurrentCell = this.dgvPending.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (e.ColumnIndex >= 0)
+                dgvPending.CurrentCell = this.dgvPending.Rows[e.RowIndex].Cells[e.ColumnIndex];
             dgvPending.Rows[e.RowIndex].Selected = true;
             this.dgvPending.Focus();
 
@@ -117,7 +118,8 @@ namespace GALNOTIA.User_Controls
         {
             if (e.Button != MouseButtons.Right) return;
             if (dgvCompleted.Rows.Count <= 0 || e.RowIndex == -1) return;
-            dgvCompleted.CurrentCell = this.dgvCompleted.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (e.ColumnIndex >= 0)
+                dgvCompleted.CurrentCell = this.dgvCompleted.Rows[e.RowIndex].Cells[e.ColumnIndex];
             dgvCompleted.Rows[e.RowIndex].Selected = true;
             this.dgvCompleted.Focus();
 
