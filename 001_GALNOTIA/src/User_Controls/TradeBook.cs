@@ -78,6 +78,8 @@ namespace GALNOTIA.User_Controls
             }
             if (root["status"] == "success" && root["message"].Trim() == "No Trades")
             {
+                tradeBookDataGrid.Rows.Clear();
+                UpdateFooterValues();
                 return;
             }
             if (root["status"] == "success")
@@ -146,6 +148,14 @@ namespace GALNOTIA.User_Controls
             _sellQty = 0;
             _localSellQty = 0;
             _sellVal = 0.0;
+            txtBuyQty.Text = "BQ : " + _buyQty;
+            txtBuyVal.Text = "BV : " + _buyVal;
+            txtSellVal.Text = "SV : " + _sellVal;
+            txtSellQty.Text = "SQ : " + _sellQty;
+            txtNetQty.Text = "NQ : " + (_buyQty - _sellQty);
+            txtNetVal.Text = "NV : " + (_sellVal - _buyVal);
+            txtAvgBuyVal.Text = "B-ATP : " + 0;
+            txtAvgSellVal.Text = "S-ATP : " + 0;
             foreach (DataGridViewRow t in tradeBookDataGrid.Rows)
             {
                 string exchange = t.Cells["tb_exchange"].Value.ToString();
@@ -283,7 +293,7 @@ namespace GALNOTIA.User_Controls
         {
             if (e.Button == MouseButtons.Right)
             {
-                if (tradeBookDataGrid.RowCount <= 0 || e.RowIndex == -1) return;
+                if (tradeBookDataGrid.RowCount <= 0 || e.RowIndex == -1 || e.ColumnIndex == -1) return;
                 tradeBookDataGrid.CurrentCell =
                     tradeBookDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex]; //Select the clicked cell, for instance.
                 tradeBookDataGrid.Rows[e.RowIndex].Selected = true;
