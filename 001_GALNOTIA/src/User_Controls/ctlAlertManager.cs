@@ -39,8 +39,12 @@ public partial class ctlAlertManager : UserControl
 
     public static ctlAlertManager GetInstance(frmMain main, ctlData ctlData)
     {
-        // Once a control exists, later calls return it and ignore their arguments.
-        return _instance ?? (_instance = new ctlAlertManager(main, ctlData));
+        // Once an undisposed control exists, later calls return it and ignore their arguments.
+        if (_instance is null || _instance.IsDisposed)
+        {
+            _instance = new ctlAlertManager(main, ctlData);
+        }
+        return _instance;
     }
 
     public static ctlAlertManager GetInstanceIfExisting()
@@ -135,15 +139,15 @@ public partial class ctlAlertManager : UserControl
                 WaitTime = rec["wait_time"]
 
             };
-            // Index 0 takes the first value and every later index takes the last one; for two
-            // values [100, 200] this gives [100, 200].
+            // Each index takes the value at the same position; for three values [100, 200, 300]
+            // this gives [100, 200, 300].
             for (int i = 0; i < ((JContainer)rec["user_set_values"]).Count; i++)
             {
                 if (i <= 0)
-                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"].First);
+                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"][i]);
 
                 if (i > 0)
-                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"].Last);
+                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"][i]);
             }
 
             BasicAlertList.Add(basicAlertData);
@@ -161,9 +165,9 @@ public partial class ctlAlertManager : UserControl
             // and 90 gives "1mn(s)".
             row.Cells["dgvFrequency"].Value = Convert.ToInt32(dataRow.WaitTime) / 60 + "mn(s)";
             DateTime datetime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            // Expiry is seconds since the Unix epoch, added to the epoch in local time; 86400
-            // shows one day after the local epoch.
-            DateTime alerttime = datetime.ToLocalTime().AddSeconds(dataRow.Expiry);
+            // Expiry is seconds since the Unix epoch, added to the UTC epoch and then converted
+            // to local time; 86400 shows one day after the epoch in local time.
+            DateTime alerttime = datetime.AddSeconds(dataRow.Expiry).ToLocalTime();
             row.Cells["dgvExpiry"].Value = alerttime.ToString("dd/MM/yyyy HH:mm");
             row.Cells["dgvStatus"].Value = dataRow.Status.ToUpper();
             row.Cells["dgvExchange"].Value = dataRow.Exchange;
