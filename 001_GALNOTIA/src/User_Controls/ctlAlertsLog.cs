@@ -287,7 +287,7 @@ namespace GALNOTIA.User_Controls
                         InitQuantity = Convert.ToInt32(row.Cells["quantity"].Value),
                         Exchange = row.Cells["exchange"].Value.ToString(),
                         TrdSymbol = tSymbol,
-                        OrdTypeStr = row.Cells["OrderType"].Value.ToString(),
+                        OrdTypeStr = Convert.ToString(row.Cells["OrderType"].Value),
                         LimitPrice = Convert.ToDouble(price),
                         TriggerPrice = Convert.ToDouble(row.Cells["TriggerPrice"].Value),
                         OrderId = orderId,
