@@ -173,9 +173,10 @@ namespace GALNOTIA.User_Controls
 
                 timer1.Start();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-                
+                System.Diagnostics.Trace.WriteLine("Screeners fetch failed: " + ex);
+                timer1.Start();
             }
         }
     }
