@@ -68,13 +68,14 @@ namespace GALNOTIA.Zenberix {
         private async void cmdOK_Click(object sender, EventArgs e) {
             Timer cls = new Timer();
             cls.Start();
+            cls.Dispose();
             RayApi api = RayApi.Instance(Global.data_server, Global.feed_server);
 
             TopMost = false;
 
             if (_initialized) {
                 Settings.Default.Username = txtUsername.Text.Trim();
-                Settings.Default.Password = txtPassword.Text.Trim();
+                Settings.Default.Password = txtPassword.Text;
 
                 UserProfile.LoginId = Settings.Default.Username;
                 var loginReply = await api.LoginAsync(Settings.Default.Username, Settings.Default.Password, "web");
@@ -166,11 +167,12 @@ namespace GALNOTIA.Zenberix {
 
 
                     while (!twofaDone) {
-                        var set = new DataFeed.frmSecondAuth(api, this);
-                        set.TopMost = true;
-                        if (set.ShowDialog() != DialogResult.OK) {
-                            set.Close();
-                            return;
+                        using (var set = new DataFeed.frmSecondAuth(api, this)) {
+                            set.TopMost = true;
+                            if (set.ShowDialog() != DialogResult.OK) {
+                                set.Close();
+                                return;
+                            }
                         }
                     }
                     return;
@@ -290,7 +292,8 @@ namespace GALNOTIA.Zenberix {
                     UserProfile.Reset_password = reset_password;
                     LoginSucceeded();
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                MessageBox.Show(ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -350,6 +353,9 @@ namespace GALNOTIA.Zenberix {
         }
 
         protected override void Dispose(bool disposing) {
+            if (disposing) {
+                rayCall.TwoFaUpdate -= RayApi_TwoFaUpdate;
+            }
             if (disposing && components != null) {
                 components.Dispose();
             }
