@@ -57,6 +57,7 @@ namespace GALNOTIA
                 }
                 _drawingpathName = _savefolder + "\\LD_" + m_ActiveChart._contract.Exchange + "_" + m_ActiveChart._contract.Token;
                 simpledrwpath = _drawingpath;
+                _templateName = "";
                 if (System.IO.File.Exists(_drawingpathName + "_" + m_ActiveChart.m_BarSize + ".sct"))
                 {
                     _templateName = _drawingpathName + "_" + m_ActiveChart.m_BarSize + ".sct";
@@ -622,7 +623,7 @@ namespace GALNOTIA
         private static void FixBrowserVersion(string appName, int lvl)
         {
             FixBrowserVersion2("HKEY_LOCAL_MACHINE", appName + ".exe", lvl);
-            FixBrowserVersion2("HKEY_LOCAL_MACHINE", appName + ".exe", lvl);
+            FixBrowserVersion2("HKEY_CURRENT_USER", appName + ".exe", lvl);
             FixBrowserVersion2("HKEY_CURRENT_USER", appName + ".vshost.exe", lvl);
             FixBrowserVersion2("HKEY_CURRENT_USER", appName + ".vshost.exe", lvl);
         }
