@@ -81,7 +81,10 @@ namespace GALNOTIA
                     }
                 }
             }
-            catch(Exception e) { }
+            catch(Exception e)
+            {
+                MessageBox.Show("Error occurred: " + e.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void mnuPayIn_Click(object sender, CommandEventArgs e)

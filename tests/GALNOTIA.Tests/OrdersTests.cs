@@ -459,7 +459,10 @@ public class OrdersTests
             Assert.Contains("Pay in: NUSER", http.GetStringAsync(page).Result);
             http.PostAsync(page, new FormUrlEncodedContent(new Dictionary<string, string> { ["amount"] = "2500" })).Result.EnsureSuccessStatusCode();
         }
-        Assert.Empty(_s.MessagesFrom(from, false));
+        // Mono has no program that opens a web address, so each page's Process.Start fails, and the
+        // program says so; any other message would mean the server's reply was not read.
+        MainSession.WaitFor(() => _s.MessageCount >= from + 2);
+        Assert.Equal(Enumerable.Repeat("Error occurred: Cannot find the specified file", 2), _s.MessagesFrom(from));
 
         Command("mnuAccounts_Click");
         var cash = _s.OnUi(() => CashPosition.GetInstance(_s.Main, Data)).dataGridView1;
