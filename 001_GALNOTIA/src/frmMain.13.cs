@@ -686,7 +686,7 @@ namespace GALNOTIA
                 {
                     mw = x.Value;
                     if (mw == null)
-                        return;
+                        continue;
                     if (!File.Exists(InputFilePath))
                     {
                         doc = m_DocMan.GetDocumentByText("Default MW");
@@ -694,7 +694,7 @@ namespace GALNOTIA
                         {
                             m_DocMan.ActiveDocument = doc;
                         }
-                        return;
+                        continue;
                     }
                     List<string> symbols = new List<string>();
                     string[] columnList = null;
@@ -813,12 +813,16 @@ namespace GALNOTIA
         public void SaveWorkspace()
         {
             List<string> newDefaultworkspacelist = new List<string>();
+            var activeData = m_ctlData;
             foreach(var op in _ddfUserMktWtchDictionary)
             {
                
                     m_ctlData = op.Value;
                     if (m_ctlData == null)
+                    {
+                        m_ctlData = activeData;
                         return;
+                    }
 
                     string output = "Symbols\r\n";
                     List<string> symbols = new List<string>();
@@ -902,6 +906,7 @@ namespace GALNOTIA
 
 
             }
+            m_ctlData = activeData;
             if (AppSettings.FontSettings.Layout)
             {
                 if (_defaultWorkSpaceNames == null)
