@@ -169,27 +169,27 @@ namespace GALNOTIA
             SaveWorkspaceDialog();
         }
 
-        private static void ClearAlerts()
+        private static bool ClearAlerts()
         {
             using (var server = new modulusfe.platform.Service())
             {
                 try
                 {
                     server.ClearAlerts(ClientID, ClientPassword, LicenseKey);
+                    return true;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Trace.TraceWarning("Clearing alerts failed: " + ex.Message);
+                    return false;
                 }
             }
         }
 
         private void tmrClearAlerts_Tick(object sender, EventArgs e)
         {
-            if (lastDate != DateTime.Now.Date)
-            {
+            if (lastDate != DateTime.Now.Date && ClearAlerts())
                 lastDate = DateTime.Now.Date;
-                ClearAlerts();
-            }
         }
 
         public void Speak(String text)
@@ -658,8 +658,12 @@ namespace GALNOTIA
             prePopupUpdate.OptionsCommands.Add(prePopupUpdateOptionCommand);
 
             var myStream = GetType().Assembly.GetManifestResourceStream("M4.Resources.updates.bmp");
+            if (myStream == null)
+                return;
 
-            var img = new Bitmap(myStream);
+            Bitmap img;
+            using (var src = new Bitmap(myStream))
+                img = new Bitmap(src);
             if (myStream != null)
                 myStream.Close();
             prePopupUpdate.Shape = img;
