@@ -236,9 +236,11 @@ namespace GALNOTIA
 
             foreach (KeyValuePair<string, ctlData> kvp in _ddfUserMktWtchDictionary)
             {
-                m_ctlData = kvp.Value;
-                if (m_ctlData == null)
+                var mwCtlData = kvp.Value;
+                if (mwCtlData == null)
                     return;
+                if (m_ctlData == null)
+                    m_ctlData = mwCtlData;
 
                 if (!ContractDictionary.ContainsKey(quote.Exchange))
                     return;
@@ -246,7 +248,7 @@ namespace GALNOTIA
                     return;
                 var scrip = ContractDictionary[quote.Exchange][quote.Key];
                 quote.Token = scrip.Token;
-                m_ctlData.UpdateGrid(quote, ContractDictionary[quote.Exchange][quote.Key].LMultiplier);
+                mwCtlData.UpdateGrid(quote, ContractDictionary[quote.Exchange][quote.Key].LMultiplier);
                 DataApi.RealTimeUpdate(scrip.StrTrdSymbol, DateTime.Now, quote.Price / quote.Divisor,
                     quote.Volume, true, scrip.Exchange, scrip.LLotSize, false); //Updates Alerts
                 var val = scrip.Exchange + "_" + scrip.Token;
@@ -326,7 +328,6 @@ namespace GALNOTIA
             td.Palette.Scheme = ColorScheme.Blue;
             td.Title = Global.AppName;
             td.Content.Image = NSystemImages.Information;
-            Clipboard.SetDataObject(td.Content, true);
 
             foreach (Match mact in mactches)
             {
