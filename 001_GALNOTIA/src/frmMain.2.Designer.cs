@@ -24,8 +24,8 @@ namespace GALNOTIA
             if (exityesOrNo && components != null)
             {
                 components.Dispose();
-                base.Dispose(exityesOrNo);
             }
+            base.Dispose(disposing);
         }
     }
 }
