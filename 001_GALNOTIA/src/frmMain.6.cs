@@ -23,7 +23,7 @@ namespace GALNOTIA
                 dynamic resp = Global.JsonDeserialize<dynamic>(message);
                 var respmsg = Convert.ToString(resp["message"]);
                 var respstatus = Convert.ToString(resp["status"]);
-                var respdata = Convert.ToString(resp["data"]["alert_id"]);
+                var respdata = resp["data"] == null ? string.Empty : Convert.ToString(resp["data"]["alert_id"]);
                 if (!string.IsNullOrEmpty(respmsg))
                 {
                     m_ctlData.OutputWindow1.DisplayOrdersAndAlerts(respmsg, OutputWindow.OutputIcon.Info);
