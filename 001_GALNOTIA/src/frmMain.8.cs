@@ -280,8 +280,9 @@ namespace GALNOTIA
             {
                 frmorder.FrmNewOrder(m_ctlData.ReturnContractGivenExcgAndTrdSymbol(exchange, symbol), "BUY");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -343,8 +344,9 @@ namespace GALNOTIA
             {
                 frmorder.FrmNewOrder(m_ctlData.ReturnContractGivenExcgAndTrdSymbol(exchange, symbol), "SELL");
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -372,7 +374,7 @@ namespace GALNOTIA
                         return;
                     }
 
-                    frmOrder order = m_ctlData.CreateOrderWindow(c, "BUY");
+                    frmOrder order = frm.m_ctlData.CreateOrderWindow(c, "BUY");
                     if (order == null)
                     {
                         return;
@@ -448,7 +450,7 @@ namespace GALNOTIA
                         return;
                     }
 
-                    frmOrder order = m_ctlData.CreateOrderWindow(c, "SELL");
+                    frmOrder order = frm.m_ctlData.CreateOrderWindow(c, "SELL");
                     if (order == null)
                     {
                         return;
