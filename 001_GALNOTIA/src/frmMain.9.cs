@@ -204,6 +204,10 @@ namespace GALNOTIA
               this.m_DockManager.DocumentManager.AddDocument(_document);  
               chart.document = _document ;
 		   }
+		   else
+		   {
+		      chart.Dispose();
+		   }
 		}
 
 		private void cmdImportExcel_Click(object sender, CommandEventArgs e)
@@ -218,6 +222,10 @@ namespace GALNOTIA
              this.m_DockManager.DocumentManager.AddDocument(_document);  
              chart.document = _document ;
           }
+		   else
+		   {
+		      chart.Dispose();
+		   }
 
 		}
 
@@ -489,6 +497,8 @@ namespace GALNOTIA
 									}
 							   }
 						}
+						else
+							return;
 						using (StreamWriter sw = File.AppendText(this._fileName))
 						{
 							string log = "\r\n";
@@ -511,8 +521,9 @@ namespace GALNOTIA
 						}
 					#endregion
 				}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message);
 			}
 		}
         #endregion
