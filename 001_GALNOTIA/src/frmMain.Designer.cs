@@ -132,7 +132,7 @@ namespace GALNOTIA
                     cmdBuySymbolFixed.Properties.ImageList = silverChartIcons;
                     cmdSellSymbolFixed.Properties.ImageList = silverChartIcons;
                     cmdExitSymbolFixed.Properties.ImageList = silverChartIcons;
-                    mnuFile.Properties.ImageList = blueImageList;
+                    mnuFile.Properties.ImageList = silverImageList;
                     mnuFileLoadWorkspace.Properties.ImageList = silverImageList;
                     mnuFileSaveWorkspace.Properties.ImageList = silverImageList;
                     mnuOrderbook.Properties.ImageList = silverImageList;
@@ -294,7 +294,7 @@ namespace GALNOTIA
                     cmdBuySymbolFixed.Properties.ImageList = darkChartIcons;
                     cmdSellSymbolFixed.Properties.ImageList = darkChartIcons;
                     cmdExitSymbolFixed.Properties.ImageList = darkChartIcons;
-                    mnuFile.Properties.ImageList = silverImageList;
+                    mnuFile.Properties.ImageList = velviviaThemeImageList;
                     mnuFileLoadWorkspace.Properties.ImageList = velviviaThemeImageList;
                     mnuFileSaveWorkspace.Properties.ImageList = velviviaThemeImageList;
                     mnuOrderbook.Properties.ImageList = velviviaThemeImageList;
