@@ -53,6 +53,8 @@ namespace GALNOTIA
             {
                 if (_client.Name == "ctlChart")
                     (_client as ctlChart).PoppedOut = false;
+                else if (_client.Name == "ctlData")
+                    (_client as ctlData).PoppedOut = false;
             }
 
             if ((_myParent != null) && (this.Controls[0] != null))
