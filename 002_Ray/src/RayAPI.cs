@@ -983,7 +983,7 @@ namespace Ray
         {
             var jsonString = JsonSerialize(new Dictionary<string, dynamic>
             {
-                {"branch_id", "undefined"},
+                {"branch_id", branch_id},
                 {"broker", broker},
                 {"exchange", exchange},
                 {"instrument_token", instrument_token},
