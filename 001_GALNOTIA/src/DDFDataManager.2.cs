@@ -104,7 +104,8 @@ namespace GALNOTIA
             cboNormOrSpread.Items.Clear();
             if (NormOrSpread.ContainsKey(cboExng.Text))
                 cboNormOrSpread.Items.AddRange(NormOrSpread[cboExng.Text].ToArray());
-            cboNormOrSpread.SelectedIndex = 0;
+            if (cboNormOrSpread.Items.Count > 0)
+                cboNormOrSpread.SelectedIndex = 0;
         }
         void FillTrdSymbolComboBox()
         {

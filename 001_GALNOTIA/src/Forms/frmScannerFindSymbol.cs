@@ -103,7 +103,8 @@ namespace GALNOTIA.Forms
             cboNormOrSpread.Items.Clear();
             if (DDFDataManager.NormOrSpread.ContainsKey(cboExng.Text))
                 cboNormOrSpread.Items.AddRange(DDFDataManager.NormOrSpread[cboExng.Text].ToArray());
-            cboNormOrSpread.SelectedIndex = 0;
+            if (cboNormOrSpread.Items.Count > 0)
+                cboNormOrSpread.SelectedIndex = 0;
         }
 
         private void FillTrdSymbolComboBox()
