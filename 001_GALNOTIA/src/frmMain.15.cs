@@ -425,7 +425,7 @@ namespace GALNOTIA
                 if (contract.StrSeries == "INDEX" || contract.StrSeries == "FUTIRT" || contract.StrSeries.Contains("UND") )
                     return;
 
-                frmOrder fOrder = m_ctlData.CreateOrderWindow(contract, "BUY");
+                frmOrder fOrder = activeChart.m_ctlData.CreateOrderWindow(contract, "BUY");
                 if (fOrder == null) return;
 
                 if (activeChart.PoppedOut)
@@ -497,7 +497,7 @@ namespace GALNOTIA
                 if (contract.StrSeries == "INDEX" || contract.StrSeries == "FUTIRT" || contract.StrSeries.Contains("UND"))
                     return;
 
-                frmOrder fOrder = m_ctlData.CreateOrderWindow(contract, "SELL");
+                frmOrder fOrder = activeChart.m_ctlData.CreateOrderWindow(contract, "SELL");
                 if (fOrder == null) return;
                 if (activeChart.PoppedOut)
                 {
