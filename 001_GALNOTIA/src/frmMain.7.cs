@@ -56,7 +56,7 @@ namespace GALNOTIA
             alertLog.ProductType = "MIS";
             alertLog.Quantity = contract.LLotSize;
             alertLog.SourceComponent = "Basic Alert id:" + alertDetailObj.AlertId;
-            var unixTimeStampString = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime().AddSeconds(alertDetailObj.Expiry);
+            var unixTimeStampString = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(alertDetailObj.Expiry).ToLocalTime();
             alertLog.Timestamp = unixTimeStampString;
             alertLog.TradingSymbol = alertDetailObj.TradingSymbol;
             alertLog.TriggerPrice = 0;
