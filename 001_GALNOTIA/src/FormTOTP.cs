@@ -29,6 +29,8 @@ namespace GALNOTIA
 
         private async void FormTOTP_Load(object sender, System.EventArgs e)
         {
+            try
+            {
             string reply = await _api.SetupTOTP(UserProfile.LoginId);
             string message;
             if (!Utils.ReplySucceeded(reply, out message))
@@ -39,12 +41,24 @@ namespace GALNOTIA
             JToken data = JObject.Parse(reply)["data"];
             _secret.Text = (string)data["secret"];
             _token = (string)data["twofa_token"] ?? _token;
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         protected override async void OnOK()
         {
+            try
+            {
             if (Filled(_code) && await SubmitAsync(_api.ActivateTotp(UserProfile.LoginId, _code.Text.Trim(), _token)))
                 Global.TOTP = true;
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

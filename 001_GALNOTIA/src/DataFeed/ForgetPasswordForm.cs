@@ -27,8 +27,15 @@ namespace GALNOTIA.DataFeed
 
         protected override async void OnOK()
         {
+            try
+            {
             if (Filled(_loginId, _email, _pan))
                 await SubmitAsync(_api.ForgotPassword(_email.Text.Trim(), _loginId.Text.Trim(), _pan.Text.Trim()));
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

@@ -37,8 +37,15 @@ namespace GALNOTIA.DataFeed
                 return;
             }
             string password = _new.Text;
+            try
+            {
             if (await SubmitAsync(RayApi.Instance(Global.data_server, Global.feed_server).ChangePassword(password, null, _old.Text, null)) && frmMain.GInstance != null)
                 frmMain.GInstance.Password = password;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

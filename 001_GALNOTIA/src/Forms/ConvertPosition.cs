@@ -182,6 +182,8 @@ namespace GALNOTIA.Forms
 
         private async void PositionConversion(string prodToChng, int quantity, string txnType)
         {
+            try
+            {
             var tradingSymbol = _contract.StrTrdSymbol;
             if (_contract.Exchange == "NFO" || _contract.Exchange == "MCX" || _contract.Exchange=="CDS")
             {
@@ -227,6 +229,11 @@ namespace GALNOTIA.Forms
 
                 MessageBox.Show(JsonConvert.SerializeObject(results["message"]),
                     Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -125,6 +125,8 @@ namespace GALNOTIA.Forms
         }
         private async void Update2FA( List<Dictionary<string, object>> QueAns)
         {
+            try
+            {
             var result =await
                  RayApi.Instance(Global.data_server,Global.feed_server)
                  .Set2FA(QueAns, Settings.Default.Username);
@@ -137,6 +139,11 @@ namespace GALNOTIA.Forms
                 foreach (int id in Global.IdAndQuestionDic.Keys.Except(QueAns.Select(qa => (int)qa["index"])).ToList())
                     Global.IdAndQuestionDic.Remove(id);
                 DialogResult = DialogResult.OK;
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

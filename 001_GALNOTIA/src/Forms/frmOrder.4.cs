@@ -14,6 +14,8 @@ namespace GALNOTIA.Forms
     {
         private async void triggerRange(Contract contract,string TransType)
         {
+            try
+            {
             string response = await Ray.RayApi.Instance(Global.data_server, Global.feed_server).TriggerPriceRangeAsync(contract.Exchange, contract.Token, TransType);
             TriggerRangeData jsonObj = new TriggerRangeData();
             Dictionary<string, dynamic> jsonObject; jsonObject = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(response);
@@ -68,6 +70,11 @@ namespace GALNOTIA.Forms
             }
 
             txtDiscQty.Enabled = false;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         public void FrmBracketOrder(Contract c, string buySellFlag = "BUY", int qty = 1)
         {

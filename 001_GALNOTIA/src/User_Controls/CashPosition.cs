@@ -43,6 +43,8 @@ namespace GALNOTIA.User_Controls
 
         private async void GetFunds()
         {
+            try
+            {
             RayApi api = RayApi.Instance(Global.data_server, Global.feed_server);
             var cash = await ctlDataGridView.GetData(api.CashAsync()) as JObject;
             var limits = await ctlDataGridView.GetData(api.LimitsAsync("ALL")) as JObject;
@@ -50,6 +52,11 @@ namespace GALNOTIA.User_Controls
                 return;
             cash.Merge(limits);
             dataGridView1.Fill(new[] { cash });
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

@@ -13,6 +13,8 @@ namespace GALNOTIA.User_Controls
     {
         private async void BOLegOrderFind(string OmsOrderId)
         {
+            try
+            {
             Dictionary<string, dynamic> GetOrders = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(await RayApi.Instance(Global.data_server, Global.feed_server).OrdersAsync());
             dynamic obj = null;
             if (GetOrders.ContainsKey("errors"))
@@ -50,6 +52,11 @@ namespace GALNOTIA.User_Controls
                         }
                     }
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

@@ -14,6 +14,8 @@ namespace GALNOTIA.User_Controls
     {
         private async void PopulateOrderHistory(string orderNumber, Contract contractDetail, string rejectedReason, string ExchangeUpdateTime)
         {
+            try
+            {
             Dictionary<string, dynamic> o = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(await RayApi.Instance(Global.data_server, Global.feed_server).OrderHistoryAsync(orderNumber));
             dynamic resp = null;
             if (o.ContainsKey("errors"))
@@ -78,6 +80,11 @@ namespace GALNOTIA.User_Controls
             using (frmOrderHistoryForm frmOrderHistory = frmOrderHistoryForm.Instance(orderNumber, list, contractDetail, rejectedReason))
             {
                 frmOrderHistory.ShowDialog();
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format(" Orderhistory not fetched. Error reason : {0}.", ex.Message), Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

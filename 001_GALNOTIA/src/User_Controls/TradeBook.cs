@@ -62,6 +62,8 @@ namespace GALNOTIA.User_Controls
         }
         async void FetchTrades()
         {
+            try
+            {
             var resultString = await RayApi.Instance(Global.data_server, Global.feed_server).TradesAsync();
             dynamic root = JsonConvert.DeserializeObject<Dictionary<String, Object>>(resultString);
             dynamic data = null;
@@ -129,6 +131,11 @@ namespace GALNOTIA.User_Controls
                 }
             }
             UpdateFooterValues();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format(" Trade book not fetched. Error reason : {0}.", ex.Message), Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
         }
         public static TradeBook GetInstance(frmMain main, ctlData ctlData)

@@ -74,6 +74,8 @@ public partial class ctlAlertManager : UserControl
     /// </summary>
     private async void FetchAlerts()
     {
+        try
+        {
         var data = await RayApi.Instance(Global.data_server, Global.feed_server).AlertManagerAsync();
         var postdata = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(data);
         dynamic results = null;
@@ -175,6 +177,11 @@ public partial class ctlAlertManager : UserControl
             count++;
         }
         AlertDataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void btnRefresh_Click(object sender, EventArgs e)

@@ -49,6 +49,8 @@ namespace GALNOTIA.User_Controls
 
         private async void GetHoldings()
         {
+            try
+            {
             JToken data = await ctlDataGridView.GetData(RayApi.Instance(Global.data_server, Global.feed_server).HoldingsAsync());
             if (!(data is JArray rows))
                 return;
@@ -60,6 +62,11 @@ namespace GALNOTIA.User_Controls
                 r["nse_pnl"] = Math.Round(qty * ((double)r["nse_ltp"] - (double)r["buy_avg"]), 2);
             }
             DematHoldingDataGridView.Fill(rows);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
     }
 }

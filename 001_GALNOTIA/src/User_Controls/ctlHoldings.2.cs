@@ -67,6 +67,8 @@ namespace GALNOTIA.User_Controls
 
         public async void GetPositions()
         {
+            try
+            {
             JToken data = await ctlDataGridView.GetData(RayApi.Instance(Global.data_server, Global.feed_server).PositionsAsync(rboDayWise.Checked ? "daywise" : "netwise"));
             if (!(data is JArray rows))
                 return;
@@ -85,6 +87,11 @@ namespace GALNOTIA.User_Controls
                     Quantity = position.CfBuyQty - position.CfSellQty,
                     AvgPrice = carriedBuy ? position.CfAvgBuyPriceMtm : position.CfAvgSellPriceMtm
                 };
+            }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -66,6 +66,7 @@ namespace GALNOTIA.Zenberix {
         }
 
         private async void cmdOK_Click(object sender, EventArgs e) {
+            try {
             Timer cls = new Timer();
             cls.Start();
             cls.Dispose();
@@ -143,6 +144,9 @@ namespace GALNOTIA.Zenberix {
                         }
                     }
                 }
+            }
+            } catch (Exception ex) {
+                MessageBox.Show("Error occurred: " + ex.Message, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
