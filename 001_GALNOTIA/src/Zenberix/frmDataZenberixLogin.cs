@@ -184,11 +184,12 @@ namespace GALNOTIA.Zenberix {
                 if (type == "PIN") {
 
                     while (!twofaDone) {
-                        var set = new DataFeed.frmSecondAuth(api, this);
-                        set.TopMost = true;
-                        if (set.ShowDialog() != DialogResult.OK) {
-                            set.Close();
-                            return;
+                        using (var set = new DataFeed.frmSecondAuth(api, this)) {
+                            set.TopMost = true;
+                            if (set.ShowDialog() != DialogResult.OK) {
+                                set.Close();
+                                return;
+                            }
                         }
 
                         Dictionary<int, string> idQuestionDic = new Dictionary<int, string>();
@@ -237,11 +238,12 @@ namespace GALNOTIA.Zenberix {
                 if (twofa_enabled == true) {
                     twofaDone = false;
                     while (!twofaDone) {
-                        var set = new DataFeed.frmSecondAuth(api, this);
-                        set.TopMost = true;
-                        if (set.ShowDialog() != DialogResult.OK) {
-                            set.Close();
-                            return;
+                        using (var set = new DataFeed.frmSecondAuth(api, this)) {
+                            set.TopMost = true;
+                            if (set.ShowDialog() != DialogResult.OK) {
+                                set.Close();
+                                return;
+                            }
                         }
 
                         Dictionary<int, string> idQuestionDic = new Dictionary<int, string>();
