@@ -230,6 +230,11 @@ namespace GALNOTIA
                 {
                     strikeExpiry = cboExpiry.Text;
                 }
+                else if (cboExpiry.Text.Length == 3)
+                {
+                    expiry1 = cboExpiry.Text;
+                    strikeExpiry = cboExpiry.Text;
+                }
                 else
                 {
                     expiry1 = cboExpiry.Text.Substring(0, 3);
@@ -259,6 +264,10 @@ namespace GALNOTIA
                                     {
                                         char[] ResidualChar = tempStrikeExpirytype.ToCharArray();
                                         int expiryIndex = FindIndexOfExpiryDate(cboExpiry.Text);
+                                        if (cboExpiry.Text.Length > 5)
+                                        {
+                                            expiry1 = Convert.ToDateTime(cboExpiry.Text).ToString("MMM", System.Globalization.CultureInfo.InvariantCulture);
+                                        }
                                         if (ResidualChar[0] == Global.BfoWeekExpiryMapping[expiryIndex] && ResidualChar[1] == Global.BfoMonthMapping[expiry1.ToUpper()] && cboType.Text[0] == ResidualChar[2])
                                         {
                                             cboTrdSymbol.SelectedItem = item;
