@@ -230,6 +230,11 @@ namespace GALNOTIA.Forms
                 string interimExpiry = "";
                 if (cboExpiry.Text.Length > 5)
                     interimExpiry = cboExpiry.Text;
+                else if (cboExpiry.Text.Length == 3)
+                {
+                    dt = cboExpiry.Text;
+                    interimExpiry = cboExpiry.Text;
+                }
                 else
                 {
                     dt = cboExpiry.Text.Substring(0, 3);
@@ -280,6 +285,8 @@ namespace GALNOTIA.Forms
                                 {
                                     char[] chars = rtrdSymbol.ToCharArray();
                                     int val = FindIndexOfExpiryDate(cboExpiry.Text);
+                                    if (cboExpiry.Text.Length > 5)
+                                        dt = Convert.ToDateTime(cboExpiry.Text).ToString("MMM", System.Globalization.CultureInfo.InvariantCulture);
                                     if (chars[0] == Global.BfoWeekExpiryMapping[val] && chars[1] == Global.BfoMonthMapping[dt.ToUpper()] && cboType.Text[0] == chars[2])
                                     {
                                         cboTrdSymbol.SelectedItem = s;
