@@ -710,6 +710,11 @@ namespace GALNOTIA.Forms
                 {
                     expiry_year = cboExpiry.Text;
                 }
+                else if (cboExpiry.Text.Length == 3)
+                {
+                    expiry_month = cboExpiry.Text;
+                    expiry_year = cboExpiry.Text;
+                }
                 else
                 {
                     expiry_month = cboExpiry.Text.Substring(0, 3);
@@ -735,6 +740,10 @@ namespace GALNOTIA.Forms
                                     if (t_expiry.Length == 3)
                                     {
                                         char[] expiry_array = t_expiry.ToCharArray();
+                                        if (cboExpiry.Text.Length > 5)
+                                        {
+                                            expiry_month = Convert.ToDateTime(cboExpiry.Text).ToString("MMM", System.Globalization.CultureInfo.InvariantCulture);
+                                        }
                                         if (expiry_array[1] == Global.BfoMonthMapping[expiry_month.ToUpper()] && cboType.Text[0] == expiry_array[2])
                                         {
                                             cboTrdSymbol.SelectedItem = str;
