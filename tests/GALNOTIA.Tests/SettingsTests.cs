@@ -109,6 +109,15 @@ public class SettingsTests
             _s.OnUi(() => MainSession.Call(f, "generalRestoreDefaultBTN_Click", f, EventArgs.Empty));
             Assert.Equal("600", _s.OnUi(() => MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text));
             Assert.False(Global.ReconcileFlag);
+
+            // Restore defaults on the Chart tab stores each chart flag as the default file gives it.
+            _s.OnUi(() =>
+            {
+                MainSession.Get<TabControl>(f, "nSettingTabPages").SelectedTab = MainSession.Get<TabPage>(f, "ChartSettingsTab");
+                MainSession.Get<Button>(f, "chartcolorRestoreDefaultBTN").PerformClick();
+            });
+            var chart = Main.AppSettings.ChartColorSettings;
+            Assert.Equal((true, true, true, false), (chart.XGrid, chart.DataBox, chart.QuickOrderPanel, chart.SemilogScale));
         }
         finally
         {
@@ -125,15 +134,19 @@ public class SettingsTests
         var f = _s.WaitForForm<frmSettings>();
         try
         {
-            int from = _s.MessageCount;
-            _s.OnUi(() =>
+            int from;
+            foreach (var given in new[] { "5", "" }) // an emptied box is refused as too low, not converted
             {
-                MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text = "5";
-                MainSession.Get<Button>(f, "btnApply").PerformClick();
-            });
-            Assert.Equal("Can not set system locking time below 10 minutes", _s.MessagesFrom(from).Last());
-            Assert.Equal("10", _s.OnUi(() => MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text));
-            Assert.Contains("<sessionExpiryTime>600</sessionExpiryTime>", UserSettings);
+                from = _s.MessageCount;
+                _s.OnUi(() =>
+                {
+                    MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text = given;
+                    MainSession.Get<Button>(f, "btnApply").PerformClick();
+                });
+                Assert.Equal("Can not set system locking time below 10 minutes", _s.MessagesFrom(from).Last());
+                Assert.Equal("10", _s.OnUi(() => MainSession.Get<TextBox>(f, "SessionExpiryTextBox").Text));
+                Assert.Contains("<sessionExpiryTime>600</sessionExpiryTime>", UserSettings);
+            }
 
             _s.OnUi(() => MainSession.Get<TabControl>(f, "nSettingTabPages").SelectedTab = MainSession.Get<TabPage>(f, "OrderSettingsTab"));
             foreach (var (given, kept) in new[] { ("5", 0.0), ("150", 100.0), ("", 0.0) })
@@ -148,6 +161,15 @@ public class SettingsTests
                 Assert.Equal(kept, Main.AppSettings.OrderSettings.DisclosedQty);
                 Assert.Contains("<DisQty>" + kept + "</DisQty>", UserSettings);
             }
+            // A value not in number format keeps the form open on Save, so it can be corrected.
+            from = _s.MessageCount;
+            _s.OnUi(() =>
+            {
+                MainSession.Get<TextBox>(f, "nDisQTextBox").Text = "20%";
+                MainSession.Get<Button>(f, "btnSave").PerformClick();
+            });
+            Assert.Equal("Please enter details in correct format!", _s.MessagesFrom(from).Last());
+            Assert.True(_s.OnUi(() => f.Visible));
 
             // An empty index list is written as "null" and read back as no indices.
             _s.OnUi(() =>
@@ -197,6 +219,7 @@ public class SettingsTests
     {
         var data = _s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]);
         var file = Path.Combine(Application.StartupPath, "Workspace", "test.workspace");
+        var watches = new[] { "WsNone", "WsSaved" };
         File.Delete(file);
         _s.OnUi(() =>
         {
@@ -226,10 +249,37 @@ public class SettingsTests
             _s.AnswerFileDialog(file);
             MainSession.WaitFor(() => _s.OnUi(() => data.m_symbols.Contains("NSE_2885")));
             Assert.False(_s.OnUi(() => data.dgvPrices.Columns["Volume"].Visible));
+
+            // At start each named watch loads its own default workspace, also when one before it has none.
+            foreach (var name in watches)
+            {
+                File.Delete(Path.Combine(Application.StartupPath, name + "-default.workspace"));
+                Key(Keys.Control | Keys.W);
+                var dialog = _s.WaitForForm<FrmNameYourMktWatch>();
+                _s.OnUi(() =>
+                {
+                    MainSession.Get<TextBox>(dialog, "nameYourMWTextBox").Text = name;
+                    MainSession.Get<Button>(dialog, "openButton").PerformClick();
+                });
+                MainSession.WaitFor(() => _s.OnUi(() => Main._ddfUserMktWtchDictionary.ContainsKey(name)));
+            }
+            File.WriteAllText(Path.Combine(Application.StartupPath, "WsSaved-default.workspace"), "Symbols\r\nNSE_1594\r\n");
+            _s.OnUi(() => MainSession.Call(Main, "LoadAllCustomMktWatch"));
+            Assert.Equal(new[] { "NSE_1594" }, _s.OnUi(() => Main._ddfUserMktWtchDictionary["WsSaved"].m_symbols.ToArray()));
         }
         finally
         {
-            _s.OnUi(() => data.dgvPrices.Columns["Volume"].Visible = true);
+            _s.OnUi(() =>
+            {
+                data.dgvPrices.Columns["Volume"].Visible = true;
+                foreach (var name in watches)
+                {
+                    var doc = Main.m_DocMan.GetDocumentByText(name + " MW");
+                    if (doc != null)
+                        Main.m_DocMan.RemoveDocument(doc);
+                    File.Delete(Path.Combine(Application.StartupPath, name + "-default.workspace"));
+                }
+            });
         }
     }
 
