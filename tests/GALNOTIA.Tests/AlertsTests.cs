@@ -347,10 +347,11 @@ public class AlertsTests
     {
         var chart = Chart();
         var report = new ConsensusReport();
-        foreach (var name in new[] { "Up", "Mixed", "Quiet" })
+        foreach (var name in new[] { "Up", "Mixed", "Leaning", "Quiet" })
             report.AddExpertAdvisor(new ExpertAdvisor(name, "", "CLOSE > 0", "CLOSE < 0", "", "", false) { Loaded = true });
-        // The signals the engine would raise on the last bar: Up buys twice, Mixed buys and sells, Quiet is silent.
-        var signals = new[] { new[] { "Buy", "Buy" }, new[] { "Buy", "Sell" }, new string[0] };
+        // The signals the engine would raise on the last bar: Up buys twice, Mixed buys and sells, Leaning buys three
+        // times and sells once (1 - 1/3), Quiet is silent.
+        var signals = new[] { new[] { "Buy", "Buy" }, new[] { "Buy", "Sell" }, new[] { "Buy", "Buy", "Sell", "Buy" }, new string[0] };
         report.ProgressCallback = (object sender, int total, int done, ref bool stop) =>
         {
             foreach (var side in signals[done - 1])
@@ -360,8 +361,8 @@ public class AlertsTests
             }
         };
         var result = _s.OnUi(() => report.RunConsensusReport(chart, 20));
-        Assert.Equal(0.5, result.Ranking);
-        Assert.Equal(4, report.ResultCount);
+        Assert.Equal((1 + 0 + 2.0 / 3) / 3, result.Ranking, 2);
+        Assert.Equal(8, report.ResultCount);
         Assert.Contains("'Up' expert advisor generated 2 bullish signals and 0 bearish signals within the previous 20 bars", result.Report);
         Assert.DoesNotContain("Quiet", result.Report);
 

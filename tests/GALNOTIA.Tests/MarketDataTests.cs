@@ -314,6 +314,36 @@ public class MarketDataTests
         var first = Value("Nifty 50");
         MainSession.WaitFor(() => Value("Nifty 50") != first);
         Assert.InRange(double.Parse(Value("SENSEX")), 60000, 100000);
+
+        // Indices the server does not tick, shown too, with feed ticks of their own: India VIX without a previous
+        // close, twice; Nifty Bank's first tick below its previous close.
+        var nse = frmMarketIndices.MIndex["NSE"];
+        var feed = Ray.RayApi.Instance(Global.data_server, Global.feed_server).Broadcaster.MarketDataSource;
+        void Tick(int token, int price, int close) => _s.OnUi(() => ((Delegate)MainSession.Get(feed, "PriceUpdateEvent")).DynamicInvoke(new Ray.FullMarketTick
+            { Type = Ray.MarketDataType.MarketData, Exchange = (byte)Ray.Exchange.NSE, InstrumentToken = token, LastTradedPrice = price, ClosePrice = close }));
+        try
+        {
+            _s.OnUi(() => nse.AddRange(new[] { "India VIX", "Nifty Bank" }));
+            Tick(26017, 1450, 0);
+            Tick(26017, 1480, 0);
+            Assert.Equal("14.80", Value("India VIX"));
+            Tick(26009, 5200000, 5250000);
+            Assert.Equal(System.Drawing.Color.Tomato, _s.OnUi(() => frmMarketIndices._indices["Nifty Bank"].Cells["dgv_change"].Style.BackColor));
+        }
+        finally
+        {
+            _s.OnUi(() =>
+            {
+                foreach (var index in new[] { "India VIX", "Nifty Bank" })
+                {
+                    nse.Remove(index);
+                    if (frmMarketIndices._indices.TryGetValue(index, out var row))
+                        indices.nDataGridView1.Rows.Remove(row);
+                    frmMarketIndices._indices.Remove(index);
+                    Global.MIndexL.Remove(index);
+                }
+            });
+        }
     }
 
     [Fact]
