@@ -81,6 +81,15 @@ public class OrdersTests
         return _s.MessagesFrom(from, false);
     }
 
+    /// <summary>Clicks a link label's link as the mouse does: pressed and released on its text.</summary>
+    private void ClickLink(Form form, string name) => _s.OnUi(() =>
+    {
+        var link = MainSession.Get<LinkLabel>(form, name);
+        var at = new MouseEventArgs(MouseButtons.Left, 1, 3, link.Height / 2, 0);
+        MainSession.Call(link, "OnMouseDown", at);
+        MainSession.Call(link, "OnMouseUp", at);
+    });
+
     private Order WaitForOrder(Func<Order, bool> match, bool pending, int seconds = 20)
     {
         Order order = null;
@@ -127,6 +136,10 @@ public class OrdersTests
         Assert.Null(Cells(Book.dgvPending, "POmsOrderId", order.OmsOrderId, "PStatus"));
         var filled = Cells(Book.dgvCompleted, "OmsOrderId", order.OmsOrderId, "Status", "AveragePrice", "TradedQuantity");
         Assert.Equal(("complete", "3"), (filled[0], filled[2]));
+        // The push channel brings the final update again: the completed grid keeps one row for the order.
+        var again = new JObject { ["topic"] = "h", ["event"] = "n:order", ["payload"] = ServerOrders().Single(o => (string)o["oms_order_id"] == order.OmsOrderId) };
+        _s.OnUi(() => MainSession.Call(Api.ComOrder.Orders, "onMessageCallback", again.ToString()));
+        Assert.Equal(1, _s.OnUi(() => Book.dgvCompleted.Rows.Cast<DataGridViewRow>().Count(r => Convert.ToString(r.Cells["OmsOrderId"].Value) == order.OmsOrderId)));
 
         Command("mnuTradebook_Click");
         var trades = _s.OnUi(() => TradeBook.GetInstance(_s.Main, Data));
@@ -218,16 +231,20 @@ public class OrdersTests
         var amo = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.OrdStatusStr == "after market order req received", true);
         Assert.Equal((2, amoPrice), (amo.InitQuantity, amo.LimitPrice.ToString("F2", CultureInfo.InvariantCulture)));
 
+        // The cover order on a scrip near 1150, where a trigger at x.10 is a tick multiple that double arithmetic
+        // (x.10 * 100 % 5) finds a remainder on.
+        Select("NSE", "AXISBANK-EQ");
         form = Open("mnuCoverOrderBuy_Click");
         MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(form, "txtTriggerPriceRange").Text != ""));
         var range = _s.OnUi(() => MainSession.Get<Label>(form, "txtTriggerPriceRange").Text.Split('-').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray());
         Assert.Equal(("CO", range[0]), _s.OnUi(() => (form.cboProduct.Text, double.Parse(form.txtCoTriggerPrice.Text, CultureInfo.InvariantCulture))));
-        var coPrice = Tick(range[0] + 1);
-        Set(form, "cboOrderType:LIMIT", "txtQty=4", "txtPrice=" + coPrice);
+        var coPrice = Tick(range[0] + 2);
+        var trigger = Math.Ceiling(range[0]) + ".10";
+        Set(form, "cboOrderType:LIMIT", "txtQty=4", "txtPrice=" + coPrice, "txtCoTriggerPrice=" + trigger);
         Assert.Empty(Click(form, "btnSubmit"));
-        var co = WaitForOrder(o => o.TrdSymbol == "KOTAKBANK-EQ" && o.ProdTypeStr == "CO", true);
+        var co = WaitForOrder(o => o.TrdSymbol == "AXISBANK-EQ" && o.ProdTypeStr == "CO", true);
         var sent = ServerOrders().Single(o => (string)o["oms_order_id"] == co.OmsOrderId);
-        Assert.Equal(("BUY", "LIMIT", 4, coPrice, Tick(range[0])), ((string)sent["transaction_type"], (string)sent["order_type"], (int)sent["quantity"],
+        Assert.Equal(("BUY", "LIMIT", 4, coPrice, trigger), ((string)sent["transaction_type"], (string)sent["order_type"], (int)sent["quantity"],
             ((decimal)sent["price"]).ToString("F2", CultureInfo.InvariantCulture), ((decimal)sent["trigger_price"]).ToString("F2", CultureInfo.InvariantCulture)));
         SelectRow(Book.dgvPending, "POmsOrderId", co.OmsOrderId);
         Command("mnuOrderbook_Click");
@@ -393,13 +410,26 @@ public class OrdersTests
         var form = Open("mnuBuyorder_Click");
         var price = Tick(ltp);
         Set(form, "cboProduct:MIS", "txtQty=10", "txtPrice=" + price);
-        _s.OnUi(() => MainSession.Call(form, "Charges_link_LinkClicked", null, null));
+        ClickLink(form, "Charges_link");
         var charges = _s.WaitForForm<frmChargesorder>();
         MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(charges, "val_totalcharges").Text) != "");
         var turnover = 10 * decimal.Parse(price, CultureInfo.InvariantCulture);
         Assert.Equal(Math.Min(20, turnover * 0.0003m).ToString("F2", CultureInfo.InvariantCulture), _s.OnUi(() => MainSession.Get<Label>(charges, "val_brokerage").Text));
         Assert.Equal("0.00", _s.OnUi(() => MainSession.Get<Label>(charges, "val_cttstt").Text));
         Assert.Equal("Charges : " + _s.OnUi(() => MainSession.Get<Label>(charges, "val_totalcharges").Text), _s.OnUi(() => MainSession.Get<LinkLabel>(form, "Charges_link").Text));
+        _s.CloseForms(f => f is frmChargesorder || f is frmOrder);
+
+        // A market order's charges are asked at the last price in rupees, which CDS sends in 10^7ths, not 100ths.
+        var usd = _s.OnUi(() => _s.Main.ContractDictionary["CDS"]["1001"]);
+        Select("CDS", usd.StrTrdSymbol);
+        form = Open("mnuBuyorder_Click");
+        Set(form, "cboOrderType:MARKET", "txtQty=" + usd.LLotSize);
+        var rupees = _s.OnUi(() => (decimal)Data.GetLastPriceAndVolume(usd).Price / 10000000m);
+        ClickLink(form, "Charges_link");
+        charges = _s.WaitForForm<frmChargesorder>();
+        MainSession.WaitFor(() => _s.OnUi(() => MainSession.Get<Label>(charges, "val_totalcharges").Text) != "");
+        var stamp = 0.00002m * usd.LLotSize * rupees; // the stamp duty on a buy: 0.002 % of its turnover
+        Assert.InRange(decimal.Parse(_s.OnUi(() => MainSession.Get<Label>(charges, "val_stampcharges").Text), CultureInfo.InvariantCulture), stamp * 0.99m - 0.005m, stamp * 1.01m + 0.005m);
         _s.CloseForms(f => f is frmChargesorder || f is frmOrder);
     }
 
