@@ -235,7 +235,7 @@ static class Market
                 });
             }
         });
-        // The exchange comes as a name or a code and goes back as its code (frmMain.5.cs).
+        // The exchange comes as a name or a code and goes back as its code (frmMain.NewScripInfoReply.cs).
         Rest.Api(app, "GET", "v1/contract/{exchange}", true, (c, b, s) =>
         {
             string ex = Rest.Route(c, "exchange");

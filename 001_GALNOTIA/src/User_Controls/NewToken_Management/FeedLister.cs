@@ -1,5 +1,5 @@
 /*
- * Named by an alias in frmMain.7.cs; nothing uses a member of it.
+ * Named by an alias in frmMain.UserSettings.cs; nothing uses a member of it.
  */
 namespace GALNOTIA.User_Controls.NewToken_Management
 {
