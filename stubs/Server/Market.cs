@@ -93,7 +93,7 @@ static class Market
         // The contract file's names: "NIFTY 26 DEC 25 FUT", "NIFTY 26 DEC25 24500 CE", "USDINR 26 DEC25 FUT", "CRUDEOIL DEC 6500 CE".
         c.Symbol = c.Exchange == "MCX" ? $"{name} {Date("MMM")} {strike}{c.Kind}"
             : c.Exchange == "NFO" && c.Kind == "FUT" ? $"{name} {Date("dd MMM yy")} FUT" : $"{name} {Date("dd MMMyy")} {strike}{c.Kind}";
-        // The trading symbol is the one the program builds from the name (DDFDataManager.2.cs): MCX takes it as sent, the others drop the spaces.
+        // The trading symbol is the one the program builds from the name (DDFDataManager.Contracts.cs): MCX takes it as sent, the others drop the spaces.
         c.TradingSymbol = c.Exchange == "MCX" ? name + Date("yyMMM") + strike.Trim() + c.Kind : c.Symbol.Replace(" ", "");
         c.Series = c.Kind == "FUT" ? "FUT" : "OPT";
     }
