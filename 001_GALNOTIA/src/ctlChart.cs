@@ -3,7 +3,7 @@
  * the history server through DataClient (Global.ServerIp:Global.ServerPort), live bars from the feed
  * through DataFeed's watch list (this chart is an IDataSubscriber). The main window's chart commands act
  * on the active chart through the members here; the menus (mnu*) are the chart's own commands, which the
- * floating toolbar shows and the fixed toolbar performs. ctlChart.2.cs holds the tools and menus.
+ * floating toolbar shows and the fixed toolbar performs. ctlChart.Commands.cs holds the tools and menus.
  */
 using System;
 using System.Collections.Generic;
