@@ -1,4 +1,0 @@
-namespace Ray
-{
-    public delegate void OrderUpdateDelegate(StOrderUpdate order);
-}
