@@ -1027,7 +1027,7 @@ namespace GALNOTIA
                                 {
                                     PiBridge.Nposition Norder = new PiBridge.Nposition()
                                     {
-                                        _Exchagne = entry.Value.Exchange.PadRight(NumberOfOrdersPerSecond, '\0').ToCharArray(),
+                                        _Exchange = entry.Value.Exchange.PadRight(NumberOfOrdersPerSecond, '\0').ToCharArray(),
                                         _StrAccId = entry.Value.ClientId.PadRight(NumberOfOrdersPerSecond, '\0').ToCharArray(),
                                         _StrProductType = entry.Value.Product.PadRight(NumberOfOrdersPerSecond, '\0').ToCharArray(),
                                         _StrTrdSymbol = entry.Value.TrdSymbol.PadRight(64, '\0').ToCharArray(),
@@ -1046,11 +1046,11 @@ namespace GALNOTIA
 
                                     if (entry.Value.Exchange.Equals("NFO"))
                                     {
-                                        Contract nFOContrct = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(entry.Value.Exchange, entry.Value.TrdSymbol);
-                                        Norder._FillBuyQty = entry.Value.TotBuyQty / nFOContrct.LLotSize;
-                                        Norder._FillSellQty = entry.Value.TotSellQty / nFOContrct.LLotSize;
-                                        Norder._CfBuyQty = entry.Value.CfBuyQty / nFOContrct.LLotSize;
-                                        Norder._CfSellQty = entry.Value.CfSellQty / nFOContrct.LLotSize;
+                                        Contract nfoContract = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(entry.Value.Exchange, entry.Value.TrdSymbol);
+                                        Norder._FillBuyQty = entry.Value.TotBuyQty / nfoContract.LLotSize;
+                                        Norder._FillSellQty = entry.Value.TotSellQty / nfoContract.LLotSize;
+                                        Norder._CfBuyQty = entry.Value.CfBuyQty / nfoContract.LLotSize;
+                                        Norder._CfSellQty = entry.Value.CfSellQty / nfoContract.LLotSize;
                                     }
 
                                     string trdSymbol = entry.Value.TrdSymbol;
@@ -1071,7 +1071,7 @@ namespace GALNOTIA
                                         }
                                     }
 
-                                    Array.Resize(ref Norder._Exchagne, NumberOfOrdersPerSecond);
+                                    Array.Resize(ref Norder._Exchange, NumberOfOrdersPerSecond);
                                     Array.Resize(ref Norder._StrSymbol, NumberOfOrdersPerSecond);
                                     Array.Resize(ref Norder._StrAccId, NumberOfOrdersPerSecond);
                                     Array.Resize(ref Norder._StrProductType, NumberOfOrdersPerSecond);
@@ -1288,7 +1288,7 @@ namespace GALNOTIA
             public PiBrdgHeader _header;
 
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
-            public char[] _Exchagne;
+            public char[] _Exchange;
 
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
             public char[] _StrSymbol;

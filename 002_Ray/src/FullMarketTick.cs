@@ -42,7 +42,7 @@ namespace Ray
     public enum MarketDataType : byte
     {
         MarketData,
-        CircuitLimtMarketData,
+        CircuitLimitMarketData,
         OpenInterestMarketData,
     }
 

@@ -839,7 +839,7 @@ namespace Ray
         /// Bracket order body with square-off and stop-loss values, an order type and a trigger
         /// price; no product field is sent.
         /// </summary>
-        public async Task<string> PlaceBracketOrder(string exchange, int instrumentToken, string transactionType, int quantity, int disclosedQty, string validity, decimal squaeoffvalue, decimal stoplossvalue, decimal price, string source, decimal trailingStoploss, string ordertype, decimal triggerprice)
+        public async Task<string> PlaceBracketOrder(string exchange, int instrumentToken, string transactionType, int quantity, int disclosedQty, string validity, decimal squareOffValue, decimal stoplossvalue, decimal price, string source, decimal trailingStoploss, string ordertype, decimal triggerprice)
         {
             var orderParams = new Dictionary<string, dynamic>
             {
@@ -849,7 +849,7 @@ namespace Ray
                 {"quantity",quantity },
                 {"disclosed_quantity",disclosedQty },
                 {"validity",validity },
-                {"square_off_value",squaeoffvalue},
+                {"square_off_value",squareOffValue},
                 {"stop_loss_value",stoplossvalue },
                 {"price",price },
                 {"source",source },

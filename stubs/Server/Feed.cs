@@ -44,7 +44,7 @@ static class Feed
         }
         var tick = Market.Tick(c);
         s.Ws.Send(Market.Frame(mode, tick), false);
-        tick.Type = MarketDataType.CircuitLimtMarketData;
+        tick.Type = MarketDataType.CircuitLimitMarketData;
         if (c.Tradable) s.Ws.Send(Market.Frame(mode, tick), false);
         tick.Type = MarketDataType.OpenInterestMarketData;
         if (c.Kind != null) s.Ws.Send(Market.Frame(mode, tick), false);

@@ -498,7 +498,7 @@ namespace GALNOTIA.DataFeed
                 byte[] DInPacket = new byte[4096];
                 short iMessageLength;
                 int iBytesToRecv;
-                int iBytesRecved;
+                int iBytesReceived;
                 int iTempBytesToRecv;
                 try
                 {
@@ -547,24 +547,24 @@ namespace GALNOTIA.DataFeed
                 }
                 if (iBytesToRecv >= 0)
                 {
-                    iBytesRecved = 0;
-                    int iTempBytesRecved;
+                    iBytesReceived = 0;
+                    int iTempBytesReceived;
                     while (iBytesToRecv > 0)
                     {
                         try
                         {
-                            iTempBytesRecved = this._cyStream.Read(DInPacket, iBytesRecved, iBytesToRecv);
-                            if (iTempBytesRecved <= 0)
+                            iTempBytesReceived = this._cyStream.Read(DInPacket, iBytesReceived, iBytesToRecv);
+                            if (iTempBytesReceived <= 0)
                             {
                                 this._cyStream.Flush();
                                 this._cySocket.Close();
                                 OnDataReceivedUpdate(this.BarDatas, this.InstrumentKey);
                                 return;
                             }
-                            if (iTempBytesRecved <= iBytesToRecv && iTempBytesRecved > 0)
+                            if (iTempBytesReceived <= iBytesToRecv && iTempBytesReceived > 0)
                             {
-                                iBytesRecved += iTempBytesRecved;
-                                iBytesToRecv -= iTempBytesRecved;
+                                iBytesReceived += iTempBytesReceived;
+                                iBytesToRecv -= iTempBytesReceived;
                             }
                         }
                         catch (System.Exception)
@@ -582,10 +582,10 @@ namespace GALNOTIA.DataFeed
                             if (this._cySocket != null && this._cySocket.Client != null && this._cySocket.Connected)
                             {
                                 byte[] _iOutvCommuPacket = Enumerable.Repeat((byte)0, 10).ToArray();
-                                byte[] _pShorttemp = BitConverter.GetBytes((Int16)6);
+                                byte[] lengthBytes = BitConverter.GetBytes((Int16)6);
                                 _iOutvCommuPacket[0] = 0xff;
                                 _iOutvCommuPacket[1] = 0x00;
-                                System.Buffer.BlockCopy(_pShorttemp, 0, _iOutvCommuPacket, 2, 2);
+                                System.Buffer.BlockCopy(lengthBytes, 0, _iOutvCommuPacket, 2, 2);
                                 System.Buffer.BlockCopy(BitConverter.GetBytes((Int16)9), 0, _iOutvCommuPacket, 4, 2);
                                 this._cyStream.Write(_iOutvCommuPacket, 0, 6);
                             }

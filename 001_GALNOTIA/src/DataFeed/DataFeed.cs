@@ -236,7 +236,7 @@ namespace GALNOTIA.DataFeed
                         priceUpdate.DivFormat = "{0:0.00}";
                     }
                     break;
-                case MarketDataType.CircuitLimtMarketData:
+                case MarketDataType.CircuitLimitMarketData:
                     priceUpdate.HighPriceRange = tick.HighCircuitLimit;
                     priceUpdate.LowPriceRange = tick.LowCircuitLimit;
                     break;
