@@ -93,7 +93,7 @@ namespace GALNOTIA
             };
             for (int i = 0; i < Global.ColumnList.Count; i++)
             {
-                DataGridViewColumn column = Global.ColumnList[i] == "Chart" ? new DataGridViewTickChartColumn() : (DataGridViewColumn)new DataGridViewTextBoxColumn();
+                DataGridViewColumn column = Global.ColumnList[i] == "Chart" ? new DataGridViewTickChartColumn() : new DataGridViewTextBoxColumn();
                 column.Name = Global.ColumnList[i];
                 column.HeaderText = ColumnHeaders[i];
                 column.SortMode = column is DataGridViewTickChartColumn ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;

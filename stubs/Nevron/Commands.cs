@@ -101,7 +101,7 @@ namespace Nevron.UI.WinForm.Controls
             ToolStripItem item = inMenu ? new ToolStripMenuItem()
                 : Commands.Count > 0 ? new ToolStripDropDownButton()
                 : Properties.Selectable ? new ToolStripButton()
-                : (ToolStripItem)new ToolStripLabel();
+                : new ToolStripLabel();
             item.Click += (s, e) => PerformClick();
             return item;
         }

@@ -283,7 +283,7 @@ namespace GALNOTIA.DataFeed
                     }
                     break;
             }
-            clientRequest.EndTime = (int)(Global.LatestCurrentTime.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds;
+            clientRequest.EndTime = (int)(Global.LatestCurrentTime.ToUniversalTime() - Global.UnixBaseTime).TotalSeconds;
             clientRequest.StartTime = clientRequest.EndTime - _completedDataNumber * (messageCodes == MessageCodes.DownloadOneHourly ? 3600 : messageCodes == MessageCodes.DownloadOneMin ? 60 : 86400);
             clientRequest.BarSize = _barSize;
             clientRequest.UserId = "<USER_ID>".PadRight(20, '\0').ToCharArray();
