@@ -1,6 +1,6 @@
 /*
- * The market watch's constructor and the members its callers use that the other pieces do not
- * define: adding and removing rows (exchange_token keys, "space" rows as separators), contract
+ * The market watch's fields, its constructor and the members that do its work:
+ * adding and removing rows (exchange_token keys, "space" rows as separators), contract
  * look-ups in the main window's ContractDictionary, feed subscriptions counted per scrip in
  * DataFeed.SubscriptionMap so watches, charts and alerts share them, and grid price updates.
  */

@@ -1,6 +1,6 @@
 /*
- * frmMain fields the other pieces use: the platform web-service account (nothing in the fragment gives its
- * values), the day alerts were last cleared, and the last chart template file chosen.
+ * frmMain fields: the platform web-service account (left empty; nothing sets it), the day alerts
+ * were last cleared, and the last chart template file chosen.
  */
 using System;
 using Nevron.UI.WinForm.Controls;

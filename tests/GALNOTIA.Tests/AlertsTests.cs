@@ -1,5 +1,5 @@
 /*
- * Issue 8, alerts and analysis: basic alerts and the alert manager, the generated alerts log, the alert and back
+ * Alerts and analysis: basic alerts and the alert manager, the generated alerts log, the alert and back
  * test panels, the scanner, expert advisors, the consensus report, pattern recognition, the neural network and the
  * genetic optimiser. The script-engine stand-in evaluates no script, so scripts raise no signals of their own.
  */

@@ -1,5 +1,5 @@
 /*
- * Issue 7, charts: a new chart from the history server and the feed, chart tools, templates and chart files,
+ * Charts: a new chart from the history server and the feed, chart tools, templates and chart files,
  * popout, colours, Excel, quick order. The program expects its machine to keep Indian time (bar times are IST):
  * the tests that follow live bars switch the process to it while they run.
  */

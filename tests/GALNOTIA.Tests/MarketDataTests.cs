@@ -1,5 +1,5 @@
 /*
- * Issue 5, market data: the default market watch (contracts, the symbol cascade, live prices, right-click menu,
+ * Market data: the default market watch (contracts, the symbol cascade, live prices, right-click menu,
  * remove), named and index market watches, find symbol, snap quote, market indices, script properties, screeners.
  */
 using System;

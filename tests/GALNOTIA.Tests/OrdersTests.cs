@@ -1,5 +1,5 @@
 /*
- * Issue 6, orders and portfolio: order entry and its validation, charges, order book, trade book, positions and
+ * Orders and portfolio: order entry and its validation, charges, order book, trade book, positions and
  * their conversion, holdings, cash position, pay in and pay out. Each test trades its own scrips.
  */
 using System;

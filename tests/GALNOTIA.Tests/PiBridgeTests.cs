@@ -1,6 +1,6 @@
 /*
- * Issues 10 and 17, PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
- * PiBrdgOrder) against the stand-in server; the tests play that program. Issue 23: modify (201) and cancel (301) by Oms id.
+ * PiBridge: a program on this machine trades through the bridge's TCP port (frames FF 00, length, header,
+ * PiBrdgOrder) against the stand-in server; the tests play that program. Orders are modified (201) and cancelled (301) by Oms id.
  */
 using System;
 using System.IO;

@@ -1,5 +1,5 @@
 /*
- * Issue 9, settings, view and session: user settings and their file, themes, workspaces, status bar and output window,
+ * Settings, view and session: user settings and their file, themes, workspaces, status bar and output window,
  * news, help and tools, updates, change password, lock and idle re-login, exit, admin messages, risk pop-up, sticker.
  */
 using System;

@@ -1,5 +1,5 @@
 /*
- * Issue 4, start and session: login through the login window (second factor, refusals), the security-question
+ * Start and session: login through the login window (second factor, refusals), the security-question
  * reset, forgot password, and the licence check that ends every start. Each test uses its own login window and
  * puts back what a login changes, so the fixture's NUSER session stays as it was.
  */
