@@ -21,7 +21,7 @@ namespace GALNOTIA
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            if (exityesOrNo && components != null)
+            if (exitConfirmed && components != null)
             {
                 components.Dispose();
             }

@@ -209,7 +209,7 @@ namespace GALNOTIA
             {
                 Status = null;
                 Close();
-                if (!exityesOrNo)
+                if (!exitConfirmed)
                 {
                     frmMainUpdateTimetimer.Stop();
                     reLogin = reloginInstance = new Forms.frmUserInactiveReLogin(this, GetIdleTime());

@@ -745,7 +745,7 @@ namespace GALNOTIA
                 }
             }
             DeregisterEvents();
-            this.exityesOrNo = true;
+            this.exitConfirmed = true;
             Settings.Default.WindowState = this.WindowState;
             if (this.WindowState == FormWindowState.Normal)
             {

@@ -46,7 +46,7 @@ namespace GALNOTIA
         public static NPalette NevronPalette;
 
         public ColorScheme curColorScheme;
-        protected internal bool exityesOrNo;
+        protected internal bool exitConfirmed;
         public string m_Style;
         public Dictionary<string, ExpertAdvisor> m_ExpertAdvisors;
 

@@ -470,7 +470,7 @@ public class SettingsTests
             _s.OnUi(() =>
             {
                 MainSession.Set(Main, "m_ctlData", data);
-                Main.exityesOrNo = false;
+                Main.exitConfirmed = false;
                 MainSession.Call(Main, "RegisterEvents");
                 foreach (var key in data.m_symbols.ToList())
                     data.SubscribeScrip(data.ReturnContractGivenExchangeAndToken(key.Split('_')[0], key.Split('_')[1]));
