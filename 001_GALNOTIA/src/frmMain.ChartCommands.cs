@@ -452,9 +452,9 @@ namespace GALNOTIA
 
         public void RunBacktest()
         {
-            test = new ctlBacktest(this, m_ctlData);
-            test.Dock = DockStyle.Fill;
-            Nevron.UI.WinForm.Controls.NUIDocument doc = new Nevron.UI.WinForm.Controls.NUIDocument("Back Test", -1, test);
+            backtest = new ctlBacktest(this, m_ctlData);
+            backtest.Dock = DockStyle.Fill;
+            Nevron.UI.WinForm.Controls.NUIDocument doc = new Nevron.UI.WinForm.Controls.NUIDocument("Back Test", -1, backtest);
             m_DockManager.DocumentManager.AddDocument(doc);
         }
 

@@ -213,7 +213,7 @@ namespace GALNOTIA
         private string _savefolder = Application.StartupPath + "\\Res\\Data\\chdr";
 
         public ctlAlert alert;
-        public ctlBacktest test;
+        public ctlBacktest backtest;
 
         private List<ChartSelection> _storedCharts = new List<ChartSelection>();
 
