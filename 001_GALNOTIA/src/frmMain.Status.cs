@@ -31,34 +31,34 @@ namespace GALNOTIA
         }
         public DataFeed.Order ConvertStructToClassForOrderUpdate(StOrderUpdate stOrderDetail)
         {
-            var orignal = new DataFeed.Order();
-            orignal.Validity = stOrderDetail.Validity;
-            orignal.OmsOrderId = stOrderDetail.OmsOrderId;
-            orignal.TriggerPrice = stOrderDetail.TriggerPrice;
-            orignal.Symbol = stOrderDetail.Symbol;
-            orignal.AvgTradePrice = stOrderDetail.AvgTradePrice;
-            orignal.RemQuantity = stOrderDetail.RemQuantity;
-            orignal.OrdRejReason = stOrderDetail.OrdRejReason;
-            orignal.InitQuantity = stOrderDetail.InitQuantity;
-            orignal.ProdTypeStr = stOrderDetail.ProdTypeStr;
-            orignal.LimitPrice = stOrderDetail.LimitPrice;
-            orignal.OrdTypeStr = stOrderDetail.OrderType;
-            orignal.OrdStatusStr = stOrderDetail.OrdStatusStr;
-            orignal.OrderSide = stOrderDetail.OrdSide;
-            orignal.AccountId = stOrderDetail.AccountId;
+            var order = new DataFeed.Order();
+            order.Validity = stOrderDetail.Validity;
+            order.OmsOrderId = stOrderDetail.OmsOrderId;
+            order.TriggerPrice = stOrderDetail.TriggerPrice;
+            order.Symbol = stOrderDetail.Symbol;
+            order.AvgTradePrice = stOrderDetail.AvgTradePrice;
+            order.RemQuantity = stOrderDetail.RemQuantity;
+            order.OrdRejReason = stOrderDetail.OrdRejReason;
+            order.InitQuantity = stOrderDetail.InitQuantity;
+            order.ProdTypeStr = stOrderDetail.ProdTypeStr;
+            order.LimitPrice = stOrderDetail.LimitPrice;
+            order.OrdTypeStr = stOrderDetail.OrderType;
+            order.OrdStatusStr = stOrderDetail.OrdStatusStr;
+            order.OrderSide = stOrderDetail.OrdSide;
+            order.AccountId = stOrderDetail.AccountId;
 
-            orignal.Symbol        = stOrderDetail.InstrumentToken;
-            orignal.TrdSymbol     = stOrderDetail.TrdSymbol;
-            orignal.ExchangeTime  = stOrderDetail.ExchangeTime;
-            orignal.ExgOrderId    = stOrderDetail.ExgOrderId;
-            orignal.Exchange      = stOrderDetail.Exchange;
-            orignal.DiscQuantity  = stOrderDetail.DiscQuantity;
-            orignal.UserId        = stOrderDetail.UserId;
-            orignal.OrderEntryTime= stOrderDetail.OrderEntryTime;
-            orignal.AvgTradePrice = stOrderDetail.AvgTradePrice;
-            orignal.TradeId       = stOrderDetail.TradeId;
+            order.Symbol        = stOrderDetail.InstrumentToken;
+            order.TrdSymbol     = stOrderDetail.TrdSymbol;
+            order.ExchangeTime  = stOrderDetail.ExchangeTime;
+            order.ExgOrderId    = stOrderDetail.ExgOrderId;
+            order.Exchange      = stOrderDetail.Exchange;
+            order.DiscQuantity  = stOrderDetail.DiscQuantity;
+            order.UserId        = stOrderDetail.UserId;
+            order.OrderEntryTime= stOrderDetail.OrderEntryTime;
+            order.AvgTradePrice = stOrderDetail.AvgTradePrice;
+            order.TradeId       = stOrderDetail.TradeId;
 
-            return orignal;
+            return order;
         }
 
         public void ShowInteractiveStatus(string component, int status)
