@@ -283,10 +283,10 @@ namespace GALNOTIA
 
             Regex regx = new Regex(@"(http|https)://([\w+?\.\w+])+([a-zA-Z0-9\~\!\@\#\$\%\^\&amp;\*\(\)_\-\=\+\\\/\?\.\:\;\'\,]*)?",
                 RegexOptions.IgnoreCase);
-            MatchCollection mactches = regx.Matches(rawMessage);
-            if (mactches.Count > 0)
+            MatchCollection matches = regx.Matches(rawMessage);
+            if (matches.Count > 0)
             {
-                Displayadminmessage(rawMessage, mactches);
+                Displayadminmessage(rawMessage, matches);
             }
             else
             {
@@ -322,18 +322,18 @@ namespace GALNOTIA
         /// Displays the content of messages from admin.
         /// </summary>
         /// <param name="adminMessageUpdate">The admin msg.</param>
-        private void Displayadminmessage(string adminMessageUpdate, MatchCollection mactches)
+        private void Displayadminmessage(string adminMessageUpdate, MatchCollection matches)
         {
             using NTaskDialog td = new NTaskDialog();
             td.Palette.Scheme = ColorScheme.Blue;
             td.Title = Global.AppName;
             td.Content.Image = NSystemImages.Information;
 
-            foreach (Match mact in mactches)
+            foreach (Match match in matches)
             {
-                string link = mact.Value;
+                string link = match.Value;
                 adminMessageUpdate = adminMessageUpdate.Replace(link,
-                    "<a href='" + mact.Value + "'>" + mact.Value + "</a>");
+                    "<a href='" + match.Value + "'>" + match.Value + "</a>");
             }
             td.Content.HyperLinkClick += Content_HyperLinkClick;
             td.Content.Text = adminMessageUpdate;
