@@ -19,33 +19,33 @@ namespace GALNOTIA
     {
         public void SaveWorkspaceDialog()
         {
-            ctlData tempctlData = null;
+            ctlData marketWatch = null;
             foreach (var item in _ddfUserMktWtchDictionary.Select(item => new { item, name = item.Key + " MW" }).Where(a => a.name == m_ActiveDocument.Text).Select(a => a.item))
             {
-                tempctlData = item.Value;
+                marketWatch = item.Value;
             }
 
-            if (tempctlData == null)
+            if (marketWatch == null)
             {
                 return;
             }
 
             var symbolList = new List<string>();
-            var tmpInst = "";
-            for (var i = 0; i < tempctlData.dgvPrices.Rows.Count; i++)
+            var key = "";
+            for (var i = 0; i < marketWatch.dgvPrices.Rows.Count; i++)
             {
-                if (tempctlData.dgvPrices.Rows[i].Cells["Token"].Value.ToString().Contains("space"))
+                if (marketWatch.dgvPrices.Rows[i].Cells["Token"].Value.ToString().Contains("space"))
                 {
-                    tmpInst = tempctlData.dgvPrices.Rows[i].Cells["Token"].Value.ToString();
+                    key = marketWatch.dgvPrices.Rows[i].Cells["Token"].Value.ToString();
                 }
                 else
                 {
-                    tmpInst = tempctlData.dgvPrices.Rows[i].Cells["Exchange"].Value.ToString() + "_" +
-                              tempctlData.dgvPrices.Rows[i].Cells["Token"].Value.ToString();
+                    key = marketWatch.dgvPrices.Rows[i].Cells["Exchange"].Value.ToString() + "_" +
+                              marketWatch.dgvPrices.Rows[i].Cells["Token"].Value.ToString();
                 }
-                if (!string.IsNullOrEmpty(tmpInst))
+                if (!string.IsNullOrEmpty(key))
                 {
-                    symbolList.Add(tmpInst);
+                    symbolList.Add(key);
                 }
             }
 
@@ -54,7 +54,7 @@ namespace GALNOTIA
             var symbolString = symbolList.Aggregate("Symbols\r\n", (current, t) => current + (t + "\r\n"));
 
             symbolString = symbolString + "ColumnList\r\n";
-            foreach (var dataGridViewColumn in Global.ColumnList.Select(column => tempctlData.dgvPrices.Columns[column]).Where(dataGridViewColumn => dataGridViewColumn != null))
+            foreach (var dataGridViewColumn in Global.ColumnList.Select(column => marketWatch.dgvPrices.Columns[column]).Where(dataGridViewColumn => dataGridViewColumn != null))
             {
                 symbolString = symbolString + (dataGridViewColumn.Visible ? "1" : "0") + "," + dataGridViewColumn.DisplayIndex.ToString() + ",";
                 symbolString = symbolString + dataGridViewColumn.Width.ToString() + ";";
