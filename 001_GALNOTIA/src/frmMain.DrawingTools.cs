@@ -356,10 +356,10 @@ namespace GALNOTIA
         {
                 NUIDocument doc = this.m_DockManager.DocumentManager.ActiveDocument;
                 this._newbarsize = doc.Text.Split();
-                string tempof = m_ActiveChart.TimeNow.ToString();
-                tempof = tempof.Replace("/", "");
-                tempof = tempof.Replace(":", "");
-                _folderName = tempof.Split();
+                string timeStamp = m_ActiveChart.TimeNow.ToString();
+                timeStamp = timeStamp.Replace("/", "");
+                timeStamp = timeStamp.Replace(":", "");
+                _folderName = timeStamp.Split();
                 _drawingpath = Application.StartupPath + "\\Res\\Drawings\\" + _folderName[0] + "_" + _folderName[1];
         }
 
