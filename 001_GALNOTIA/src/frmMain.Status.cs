@@ -8,7 +8,6 @@ using M4.Properties;
 using Nevron.UI.WinForm.Controls;
 using Newtonsoft.Json;
 using Ray;
-using RELEVANTICONS = M4.Properties.Resources;
 
 namespace GALNOTIA
 {
@@ -64,7 +63,7 @@ namespace GALNOTIA
         public void ShowInteractiveStatus(string component, int status)
         {
             nStatusBarPanel4.Text = component;
-            nStatusBarPanel4.Icon = status == 4 ? RELEVANTICONS.Red : RELEVANTICONS.green1;
+            nStatusBarPanel4.Icon = status == 4 ? Resources.Red : Resources.green1;
         }
 
         public void ShowBroadCastStatus(string component, int status)
@@ -78,10 +77,10 @@ namespace GALNOTIA
             nStatusBarPanel3.Icon.Dispose();
             if (status == 0)
             {
-                nStatusBarPanel3.Icon = RELEVANTICONS.Red;
+                nStatusBarPanel3.Icon = Resources.Red;
                 return;
             }
-            nStatusBarPanel3.Icon = RELEVANTICONS.green1;
+            nStatusBarPanel3.Icon = Resources.green1;
         }
 
         private void mnuStartPage_Click(object sender, CommandEventArgs e)
