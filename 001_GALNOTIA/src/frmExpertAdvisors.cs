@@ -2,7 +2,7 @@
  * Expert advisors. Apply mode lists the advisors with a tick for those running on the chart; OK adds the
  * newly ticked ones to the chart and removes the unticked ones. Edit mode (SetEditMode(true)) edits the
  * selected advisor in frmEditExpertAdvisor or deletes it through ExpertAdvisorIO (the web service's user
- * data); Iscancelled then tells the caller to reload the list.
+ * data); Changed then tells the caller to reload the list.
  */
 using System;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace GALNOTIA
         readonly ctlChart _chart;
         readonly CheckedListBox _list;
         readonly FlowLayoutPanel _edit;
-        public bool Iscancelled;
+        public bool Changed;
 
         public frmExpertAdvisors(Dictionary<string, ExpertAdvisor> advisors, bool create, ctlChart chart)
         {
@@ -74,13 +74,13 @@ namespace GALNOTIA
             Close();
         }
 
-        /// <summary>Runs an edit or delete on the selected advisor; Iscancelled records that one changed.</summary>
+        /// <summary>Runs an edit or delete on the selected advisor; Changed records that one was edited or deleted.</summary>
         void Change(Func<ExpertAdvisor, bool> action)
         {
             if (_list.SelectedItem == null) return;
             try
             {
-                Iscancelled |= action(_advisors[(string)_list.SelectedItem]);
+                Changed |= action(_advisors[(string)_list.SelectedItem]);
             }
             catch (Exception ex) when (ex is ExpertAdvisorFormatException || ex is ExpertAdvisorIOException)
             {

@@ -310,7 +310,7 @@ namespace GALNOTIA
             {
                 objForm.SetEditMode(true);
                 objForm.ShowDialog(this);
-                if (objForm.Iscancelled)
+                if (objForm.Changed)
                 {
                     LoadExpertAdvisors();
                 }
