@@ -160,7 +160,7 @@ namespace GALNOTIA
         private void GetPiBridgeStatus()
         {
             AccessType = getPiBridgeStatus();
-            OnRecievedPiBridgeStatusFromQ(AccessType);
+            OnReceivedPiBridgeStatusFromQ(AccessType);
 
         }
          public void CloseApplication()

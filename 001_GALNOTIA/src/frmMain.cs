@@ -508,9 +508,9 @@ namespace GALNOTIA
 
         #region Status Change Event logic
 
-        protected virtual void OnRecievedPiBridgeStatusFromQ(PiBridgeAccessType piBridgeSts)
+        protected virtual void OnReceivedPiBridgeStatusFromQ(PiBridgeAccessType piBridgeSts)
         {
-            PiBridgeStatusComplete handler = RecievedPiBridgeStatus;
+            PiBridgeStatusComplete handler = ReceivedPiBridgeStatus;
             if (handler != null) handler(piBridgeSts);
         }
 
@@ -528,7 +528,7 @@ namespace GALNOTIA
         #endregion
 
         #region Load
-        public event PiBridgeStatusComplete RecievedPiBridgeStatus;
+        public event PiBridgeStatusComplete ReceivedPiBridgeStatus;
 
         public frmMain()
         {
@@ -555,7 +555,7 @@ namespace GALNOTIA
             m_DocMan.DocumentClosing += M_DocMan_OnDocumentClosing;
             m_DocMan.DocumentInserted += M_DocMan_OnDocumentInserted;
 
-            RecievedPiBridgeStatus += StartPiBridge;
+            ReceivedPiBridgeStatus += StartPiBridge;
 
         }
 
