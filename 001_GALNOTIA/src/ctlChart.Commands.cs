@@ -19,7 +19,7 @@ namespace GALNOTIA
 {
     public partial class ctlChart
     {
-        public NCommand mnuPriceStyleChart, mnuMTFC, mnuDay, mnuTechAnalysis, mnuViewScrip, mnuVertLine, mnuDaySeperator, menuCrossHair,
+        public NCommand mnuPriceStyleChart, mnuMTFC, mnuDay, mnuTechAnalysis, mnuViewScrip, mnuVertLine, mnuDaySeparator, menuCrossHair,
             mnuOHLChover, mnuVolume, mnuBasicPivot, mnuCamarillaPivot, mnuFibonacciPivot, mnuWoodiePivot, mnuZoomSelectedRegion, mnuViewToolBar;
         Dictionary<NCommand, string> _pivotMenus;
         bool _keepDaySep, _darkTheme;
@@ -48,7 +48,7 @@ namespace GALNOTIA
             });
             mnuPriceStyleChart = Command(PriceStyleMap[Chartpricestyle], (s, e) => ShowFixedCombo(m_frmMain.cboPriceStyleChartFixed, null));
             mnuVertLine = Command("V-Line", (s, e) => BeginDraw(ObjectType.OBJECT_VERT_LINE, "VertLine" + DateTime.Now.Ticks, ""));
-            mnuDaySeperator = Command("Day Separator", (s, e) => { Toggle(mnuDaySeperator); StockChartX1.DaySeparators = mnuDaySeperator.Checked; StockChartX1.Update(); });
+            mnuDaySeparator = Command("Day Separator", (s, e) => { Toggle(mnuDaySeparator); StockChartX1.DaySeparators = mnuDaySeparator.Checked; StockChartX1.Update(); });
             menuCrossHair = Command("Cross Hair", (s, e) =>
             {
                 Toggle(menuCrossHair);
@@ -66,7 +66,7 @@ namespace GALNOTIA
             mnuViewToolBar = Command("Chart Toolbar", (s, e) => { Toggle(mnuViewToolBar); ToolbarChartMenu.Visible = mnuViewToolBar.Checked; });
             ToolbarChartMenu = new NDockingToolbar { Dock = DockStyle.Top, Visible = m_frmMain?.AppSettings?.ChartColorSettings?.FloatingToolbar == true };
             ToolbarChartMenu.Commands.AddRange(new[] { mnuViewScrip, mnuMTFC, mnuDay, mnuPriceStyleChart, mnuTechAnalysis, mnuVertLine, menuCrossHair,
-                mnuOHLChover, mnuVolume, mnuDaySeperator, mnuBasicPivot, mnuCamarillaPivot, mnuFibonacciPivot, mnuWoodiePivot, mnuZoomSelectedRegion });
+                mnuOHLChover, mnuVolume, mnuDaySeparator, mnuBasicPivot, mnuCamarillaPivot, mnuFibonacciPivot, mnuWoodiePivot, mnuZoomSelectedRegion });
             mnuViewToolBar.Checked = ToolbarChartMenu.Visible;
             mnuVolume.Checked = true;
         }
@@ -229,7 +229,7 @@ namespace GALNOTIA
             StockChartX1.ScaleType = s.SemilogScale ? ScaleType.SCALE_LOG : ScaleType.SCALE_LINEAR;
             StockChartX1.VolumePanel = mnuVolume.Checked = EnableVolPanel = s.PanelVolume;
             StockChartX1.CrossHairs = menuCrossHair.Checked = EnableCrosshair = s.CrossHair;
-            StockChartX1.DaySeparators = mnuDaySeperator.Checked = EnableDaySep = s.DaySeparator;
+            StockChartX1.DaySeparators = mnuDaySeparator.Checked = EnableDaySep = s.DaySeparator;
             ohlcText.Visible = mnuOHLChover.Checked = EnableDatabox = s.DataBox;
             QuickOrderNPanel.Visible = s.QuickOrderPanel && _contract != null && _contract.StrSeries != "INDEX";
             Quicklimitorderdisplay(s.QuickLimitOrder);
@@ -470,13 +470,13 @@ namespace GALNOTIA
         /// <summary>Remembers the day separator and pivot in use before the chart is rebuilt.</summary>
         public void CheckDaySepnPivot()
         {
-            _keepDaySep = mnuDaySeperator.Checked;
+            _keepDaySep = mnuDaySeparator.Checked;
             _keepPivot = _pivotMenus.Keys.FirstOrDefault(m => m.Checked);
         }
 
         public void RestoreDaySepnPivot()
         {
-            StockChartX1.DaySeparators = mnuDaySeperator.Checked = _keepDaySep || mnuDaySeperator.Checked;
+            StockChartX1.DaySeparators = mnuDaySeparator.Checked = _keepDaySep || mnuDaySeparator.Checked;
             RedrawPivot(_keepPivot ?? _pivotMenus.Keys.FirstOrDefault(m => m.Checked));
             _keepPivot = null;
         }

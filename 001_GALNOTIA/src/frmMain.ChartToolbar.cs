@@ -289,7 +289,7 @@ namespace GALNOTIA
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle];
                         // From Candle Volume onward, every style also unchecks the chart's
                         // day-separator menu item. Line, Bar and Candle leave it as it was.
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "EquiVolume":
@@ -298,28 +298,28 @@ namespace GALNOTIA
                         // shows the same caption whether or not a chart is active.
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "EquiVolume Shadow":
                         this.cboPriceStyleChartFixed.SelectedItem = m_ActiveChart.Chartpricestyle;
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle];
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle];
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "Heikin Ashi":
                         this.cboPriceStyleChartFixed.SelectedItem = m_ActiveChart.Chartpricestyle;
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "Kagi":
                         this.cboPriceStyleChartFixed.SelectedItem = m_ActiveChart.Chartpricestyle;
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle];
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle];
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "Point & Figure":
@@ -327,7 +327,7 @@ namespace GALNOTIA
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(8);
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(8);
 
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
                         break;
                     case "Renko":
@@ -336,7 +336,7 @@ namespace GALNOTIA
                         // the chart menu and the fixed button.
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(6);
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(6);
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
 
 
                         break;
@@ -344,7 +344,7 @@ namespace GALNOTIA
                         this.cboPriceStyleChartFixed.SelectedItem = m_ActiveChart.Chartpricestyle;
                         m_ActiveChart.mnuPriceStyleChart.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
                         this.cmdChartTypeFixed.Properties.Text = m_ActiveChart.PriceStyleMap[m_ActiveChart.Chartpricestyle].PadLeft(7);
-                        m_ActiveChart.mnuDaySeperator.Checked = false;
+                        m_ActiveChart.mnuDaySeparator.Checked = false;
                         break;
                 }
             }

@@ -221,14 +221,14 @@ namespace GALNOTIA.Forms
                         ((ctlChart)item.Client).RepaintVerticalLines();
                         if (_main.AppSettings.ChartColorSettings.DaySeparator)
                         {
-                            ((ctlChart)item.Client).mnuDaySeperator.Checked = false;
-                            ((ctlChart)item.Client).mnuDaySeperator.PerformClick();
+                            ((ctlChart)item.Client).mnuDaySeparator.Checked = false;
+                            ((ctlChart)item.Client).mnuDaySeparator.PerformClick();
                             ((ctlChart)item.Client).EnableDaySep = true;
                         }
                         else
                         {
-                            ((ctlChart)item.Client).mnuDaySeperator.Checked = true;
-                            ((ctlChart)item.Client).mnuDaySeperator.PerformClick();
+                            ((ctlChart)item.Client).mnuDaySeparator.Checked = true;
+                            ((ctlChart)item.Client).mnuDaySeparator.PerformClick();
                             ((ctlChart)item.Client).EnableDaySep = false;
                         }
                         if (_main.AppSettings.ChartColorSettings.PivotLines && _main.AppSettings.ChartColorSettings.BasicPivot)
