@@ -11,12 +11,12 @@ namespace GALNOTIA
 {
     public partial class frmMain : NForm
     {
-        private void Api1_AlertReply(string message)
+        private void Api_AlertReply(string message)
         {
             if (this.InvokeRequired)
             {
                 // It's on a different thread, so use Invoke.
-                this.BeginInvoke((MethodInvoker)(() => { Api1_AlertReply(message); }));
+                this.BeginInvoke((MethodInvoker)(() => { Api_AlertReply(message); }));
             }
             else
             {

@@ -324,21 +324,21 @@ namespace GALNOTIA
         private void RegisterEvents()
         {
             DataApi.MarketDataUpdate += CallBackObj_MarketDataUpdate;
-            api1.OrderReply += Api1_OrderReply;
-            api1.ScripInfoReply += Api_ScripInfoReply;
-            api1.NewScripInfoReply += NewApi_ScripInfoReply;
-            api1.ComOrder.Orders.AdmMsgRcvEvent += Orders_AdmMsgRcvEvent;
-            api1.AlertReply += Api1_AlertReply;
+            api.OrderReply += Api_OrderReply;
+            api.ScripInfoReply += Api_ScripInfoReply;
+            api.NewScripInfoReply += NewApi_ScripInfoReply;
+            api.ComOrder.Orders.AdmMsgRcvEvent += Orders_AdmMsgRcvEvent;
+            api.AlertReply += Api_AlertReply;
             DataApi.AlertUpdtEvent += DataApi_AlertUpdtEvent;
         }
 
         private async void DeregisterEvents()
         {
-            await api1.Logout();
+            await api.Logout();
             DataApi.MarketDataUpdate -= CallBackObj_MarketDataUpdate;
-            api1.OrderReply -= Api1_OrderReply;
-            api1.ScripInfoReply -= Api_ScripInfoReply;
-            api1.AlertReply -= Api1_AlertReply;
+            api.OrderReply -= Api_OrderReply;
+            api.ScripInfoReply -= Api_ScripInfoReply;
+            api.AlertReply -= Api_AlertReply;
         }
 
 

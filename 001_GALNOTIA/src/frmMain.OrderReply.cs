@@ -7,11 +7,11 @@ namespace GALNOTIA
 {
     public partial class frmMain : NForm
     {
-        private void Api1_OrderReply(string message)
+        private void Api_OrderReply(string message)
         {
             if (this.InvokeRequired)
                 this.BeginInvoke((MethodInvoker)delegate ()
-                { Api1_OrderReply(message); });
+                { Api_OrderReply(message); });
             else
             {
                 Color c = Color.Black;

@@ -658,7 +658,7 @@ namespace GALNOTIA
             }
             if (!Global.TOTP)
             {
-                FormTOTP fTOTP = new FormTOTP(api1, Global.AuthToken, this);
+                FormTOTP fTOTP = new FormTOTP(api, Global.AuthToken, this);
                 fTOTP.TopMost = true;
                 fTOTP.Show();
             }

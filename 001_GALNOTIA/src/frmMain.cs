@@ -190,7 +190,7 @@ namespace GALNOTIA
         public Dictionary<string, Dictionary<string, Contract>> ContractDictionary = new Dictionary<string, Dictionary<string, Contract>>();
         public Dictionary<string, Dictionary<string, RayContract>> RayContractDictionary = new Dictionary<string, Dictionary<string, RayContract>>();
         internal DataFeed.DataFeed DataApi;
-        private RayApi api1 = RayApi.Instance(Global.data_server, Global.feed_server);
+        private RayApi api = RayApi.Instance(Global.data_server, Global.feed_server);
         public int ResyncChart;
         public readonly Dictionary<string, List<string>> ExchangeStatus = new Dictionary<string, List<string>>();
         public List<SnapQuoteAvgPrice> _SnapQuoteAvgPriceList = new List<SnapQuoteAvgPrice>();

@@ -6,7 +6,7 @@ namespace GALNOTIA.Forms
 
         protected override void Dispose(bool disposing)
         {
-            api1.BrokerageReply -= Api1_BrokerageReply;
+            api.BrokerageReply -= Api_BrokerageReply;
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -18,7 +18,7 @@ namespace GALNOTIA.Forms
 {
     public partial class frmChargesorder : Form
     {
-        RayApi api1;
+        RayApi api;
         #region Constructors
 
         public frmChargesorder()
@@ -32,21 +32,21 @@ namespace GALNOTIA.Forms
             }
             // The handler is attached to the instance returned for the global data and feed
             // servers, so replies raised on that instance reach this form.
-            api1 = RayApi.Instance(Global.data_server, Global.feed_server);
-            api1.BrokerageReply += Api1_BrokerageReply;
+            api = RayApi.Instance(Global.data_server, Global.feed_server);
+            api.BrokerageReply += Api_BrokerageReply;
         }
 
         #endregion Constructors
 
         #region Private Events
 
-        private void Api1_BrokerageReply(string message)
+        private void Api_BrokerageReply(string message)
         {
             if (InvokeRequired)
             {
                 // BeginInvoke runs this method again on the UI thread without blocking the caller,
                 // and the return stops the background call from touching labels.
-                BeginInvoke((MethodInvoker)(() => { Api1_BrokerageReply(message); }));
+                BeginInvoke((MethodInvoker)(() => { Api_BrokerageReply(message); }));
                 return;
             }
 

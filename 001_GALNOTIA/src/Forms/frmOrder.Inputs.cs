@@ -817,7 +817,7 @@ namespace GALNOTIA.Forms
             {
                 tradingSymbol = ContractObj.StrTrdSymbol + "-" + ContractObj.StrSeries;
             }
-            api1.Brokerage(UserProfile.LoginId, cboExng.Text, product, tradingSymbol,
+            api.Brokerage(UserProfile.LoginId, cboExng.Text, product, tradingSymbol,
                 TransType, txtQty.Text, _price);
             frmChargesorder chargesorder = new frmChargesorder();
             chargesorder.Visible = true;

@@ -14,7 +14,7 @@ namespace GALNOTIA.Forms
 {
     public partial class frmOrder : NForm
     {
-        private void Api1_BrokerageReply(string message)
+        private void Api_BrokerageReply(string message)
         {
             GALNOTIA.DataFeed.BrokData data = new GALNOTIA.DataFeed.BrokData();
             Dictionary<string, dynamic> parsedObject = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(message);

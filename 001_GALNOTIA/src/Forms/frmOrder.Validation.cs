@@ -118,7 +118,7 @@ namespace GALNOTIA.Forms
             Point p = this.Location;
             Properties.Settings.Default.LastPositionOrderForm = this.Location;
             _instance = null;
-            api1.BrokerageReply -= Api1_BrokerageReply;
+            api.BrokerageReply -= Api_BrokerageReply;
             Hide();
             this.timer1.Stop();
             Owner.Focus();

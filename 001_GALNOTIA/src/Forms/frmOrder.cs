@@ -50,7 +50,7 @@ namespace GALNOTIA.Forms
         private readonly Dictionary<string, Dictionary<string, Contract>> _contractDictionary;
         private readonly string _accounts;
 
-        private Ray.RayApi api1 = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
+        private Ray.RayApi api = Ray.RayApi.Instance(Global.data_server, Global.feed_server);
         private frmOrder(ctlData ctlData)
         {
             TransType = "BUY";
@@ -108,7 +108,7 @@ namespace GALNOTIA.Forms
 
             cboExng.Items.AddRange(UserProfile.Exchanges.Select(exchange => Global.ExchangeMap[exchange]).ToArray());
 
-            api1.BrokerageReply += Api1_BrokerageReply;
+            api.BrokerageReply += Api_BrokerageReply;
 
         }
 
