@@ -45,7 +45,7 @@ namespace GALNOTIA.Forms
         /// </summary>
         static frmSticker _instance;
         private frmMain _main;
-        private Contract _contracObj;
+        private Contract _contract;
         private PriceUpdate _priceUpdate;
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace GALNOTIA.Forms
             // Makes "Limit", the first designer item, the default order type.
             cboProduct.SelectedIndex = 0;
             timer1.Start();
-            FormClosed += (s, e) => _mCtlData.UnsubscribeScrip(_contracObj);
+            FormClosed += (s, e) => _mCtlData.UnsubscribeScrip(_contract);
 
             // Copies the exchanges from ctlData's own exchange combo and skips duplicates, so each
             // exchange appears once.
@@ -351,10 +351,10 @@ namespace GALNOTIA.Forms
             try
             {
                 qty = Convert.ToInt32(quantityTb.Text);
-                var multilot = qty / _contracObj.LLotSize;
-                if (qty - (multilot * _contracObj.LLotSize) > 0)
+                var multilot = qty / _contract.LLotSize;
+                if (qty - (multilot * _contract.LLotSize) > 0)
                 {
-                    MessageBox.Show("Quantity must be a multiple of Lot size, Lot size = " + _contracObj.LLotSize, "Order Sticker");
+                    MessageBox.Show("Quantity must be a multiple of Lot size, Lot size = " + _contract.LLotSize, "Order Sticker");
                     quantityTb.SelectAll();
                     quantityTb.Focus();
                     return;
@@ -387,11 +387,11 @@ namespace GALNOTIA.Forms
             if (MessageBox.Show("Place " + cboProduct.Text + " order with quantity = " + qty
                                 , "Order Sticket", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
-            var product = _contracObj.Exchange == "NSE" || _contracObj.Exchange == "BSE"
+            var product = _contract.Exchange == "NSE" || _contract.Exchange == "BSE"
                 ? new[] { "CNC", "MIS", "NRML" }[_main.AppSettings.OrderSettings.ProducttypeCM]
                 : new[] { "NRML", "MIS" }[_main.AppSettings.OrderSettings.ProducttypeFO];
-            RayApi.Instance(Global.data_server, Global.feed_server).PlaceOrder(_contracObj.Exchange, "DAY", buysell == "B" ? "BUY" : "SELL",
-                lorm == "L" ? "LIMIT" : "MARKET", qty, 0, Convert.ToInt32(_contracObj.Token), 0m, product, Convert.ToDecimal(lmt), "web");
+            RayApi.Instance(Global.data_server, Global.feed_server).PlaceOrder(_contract.Exchange, "DAY", buysell == "B" ? "BUY" : "SELL",
+                lorm == "L" ? "LIMIT" : "MARKET", qty, 0, Convert.ToInt32(_contract.Token), 0m, product, Convert.ToDecimal(lmt), "web");
         }
         private void buyButton_Click(object sender, EventArgs e)
         {
@@ -408,9 +408,9 @@ namespace GALNOTIA.Forms
             // label1 echoes the chosen trading symbol; its contract is kept for prices and orders,
             // and its prices are asked of the feed (as the snap quote does) until another is chosen.
             label1.Text = cboTrdSymbol.Text;
-            _mCtlData.UnsubscribeScrip(_contracObj);
-            _contracObj = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, cboTrdSymbol.Text);
-            _mCtlData.SubscribeScrip(_contracObj);
+            _mCtlData.UnsubscribeScrip(_contract);
+            _contract = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(cboExng.Text, cboTrdSymbol.Text);
+            _mCtlData.SubscribeScrip(_contract);
             buyButton.Text = sellButton.Text = "";
 
         }
@@ -419,9 +419,9 @@ namespace GALNOTIA.Forms
         {
             // Polls only while a contract is set, the form is visible and a trading symbol is
             // chosen, so a hidden sticker makes no feed calls.
-            if (_contracObj==null || !Visible || cboTrdSymbol.Text == "")
+            if (_contract==null || !Visible || cboTrdSymbol.Text == "")
                 return;
-            _priceUpdate = _mCtlData.GetLastPriceAndVolume(_contracObj);
+            _priceUpdate = _mCtlData.GetLastPriceAndVolume(_contract);
             // Prices are scaled before display: an ask of 12345 with divisor 100 and precision 2
             // becomes 123.45 and is then formatted by DivFormat. Without a format, the button
             // texts stay as they were.
