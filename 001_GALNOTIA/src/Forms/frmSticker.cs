@@ -344,7 +344,7 @@ namespace GALNOTIA.Forms
         /// </summary>
         private void PlaceOrder(string buysell)
         {
-            string lorm = "L";
+            string orderType = "L";
             int qty = 0;
             string uid = UserProfile.LoginId;
             
@@ -370,15 +370,15 @@ namespace GALNOTIA.Forms
             // Product text other than "Limit" or "Market" keeps the "L" default.
             switch (cboProduct.Text)
             {
-                case "Limit": lorm = "L";
+                case "Limit": orderType = "L";
                     break;
-                case "Market": lorm = "MKT";
+                case "Market": orderType = "MKT";
                     break;
 
             }
 
             double lmt = 0;
-            if (lorm == "L")
+            if (orderType == "L")
             {
                 // A limit buy takes the ask and a limit sell takes the bid, from the last timer
                 // tick.
@@ -391,7 +391,7 @@ namespace GALNOTIA.Forms
                 ? new[] { "CNC", "MIS", "NRML" }[_main.AppSettings.OrderSettings.ProducttypeCM]
                 : new[] { "NRML", "MIS" }[_main.AppSettings.OrderSettings.ProducttypeFO];
             RayApi.Instance(Global.data_server, Global.feed_server).PlaceOrder(_contract.Exchange, "DAY", buysell == "B" ? "BUY" : "SELL",
-                lorm == "L" ? "LIMIT" : "MARKET", qty, 0, Convert.ToInt32(_contract.Token), 0m, product, Convert.ToDecimal(lmt), "web");
+                orderType == "L" ? "LIMIT" : "MARKET", qty, 0, Convert.ToInt32(_contract.Token), 0m, product, Convert.ToDecimal(lmt), "web");
         }
         private void buyButton_Click(object sender, EventArgs e)
         {
