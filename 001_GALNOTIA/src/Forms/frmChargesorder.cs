@@ -23,8 +23,7 @@ namespace GALNOTIA.Forms
 
         public frmChargesorder()
         {
-            frmMain aa = frmMain.GInstance;
-            this.Owner = aa;
+            this.Owner = frmMain.GInstance;
             InitializeComponent();
             if (new System.IO.FileInfo(Global.IconPath).Exists)
             {
