@@ -121,10 +121,10 @@ namespace GALNOTIA.Zenberix {
                                 Global.TOTP = true;
                             }
                             twofa_token = Convert.ToString(twofa["twofa_token"]);
-                            dynamic abc = Newtonsoft.Json.Linq.JArray.Parse(Convert.ToString(twofa["questions"]));
+                            dynamic questions = Newtonsoft.Json.Linq.JArray.Parse(Convert.ToString(twofa["questions"]));
 
                             Global.IdAndQuestionDic.Clear();
-                            foreach (var item in abc) {
+                            foreach (var item in questions) {
                                 int question_id = (int)item["question_id"];
                                 var question = Convert.ToString(item["question"]);
                                 if (!Global.IdAndQuestionDic.ContainsKey(question_id)) {
