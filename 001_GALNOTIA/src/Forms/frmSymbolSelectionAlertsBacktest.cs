@@ -812,9 +812,9 @@ namespace GALNOTIA.Forms
                 Contract contract = CtlChart.m_ctlData.ReturnContractGivenExcgAndTrdSymbol(CtlChart._contract.Exchange, CtlChart.m_Symbol);
                 if (contract != null)
                 {
-                    string kk = contract.Exchange + "_" + contract.Token;
-                    CtlChart.m_ctlData.RemoveSymbolWatch(kk, CtlChart);
-                    CtlChart.m_ctlData.RemoveAllsubscriptionsChart(kk);
+                    string key = contract.Exchange + "_" + contract.Token;
+                    CtlChart.m_ctlData.RemoveSymbolWatch(key, CtlChart);
+                    CtlChart.m_ctlData.RemoveAllsubscriptionsChart(key);
                 }
                 if (cboTrdSymbol.SelectedItem == null)
                     return;
