@@ -314,29 +314,29 @@ namespace GALNOTIA.User_Controls
             var preString = "";
             foreach (var str in splitArgument)
             {
-                var myString = str;
-                if (myString.IndexOf("[") != -1)
+                var sound = str;
+                if (sound.IndexOf("[") != -1)
                 {
-                    myString = myString.Substring(1, myString.Length - 2);
-                    if (myString.Length > 1 && preString != "symbol" && preString != "news alert" && preString != "trade alert")
+                    sound = sound.Substring(1, sound.Length - 2);
+                    if (sound.Length > 1 && preString != "symbol" && preString != "news alert" && preString != "trade alert")
                     {
                         UnmanagedMethods.PlaySound(Application.StartupPath + "\\Res\\multiple.wav", 0,
                                                    UnmanagedMethods.SND_FILENAME);
                     }
                     else
                     {
-                        for (var i = 0; i < myString.Length; i++)
+                        for (var i = 0; i < sound.Length; i++)
                         {
-                            UnmanagedMethods.PlaySound(Application.StartupPath + "\\Res\\" + myString[i] + ".wav", 0,
+                            UnmanagedMethods.PlaySound(Application.StartupPath + "\\Res\\" + sound[i] + ".wav", 0,
                                                        UnmanagedMethods.SND_FILENAME);
                         }
                     }
                 }
                 else
                 {
-                    UnmanagedMethods.PlaySound(Application.StartupPath + "\\Res\\" + myString + ".wav", 0, UnmanagedMethods.SND_FILENAME);
+                    UnmanagedMethods.PlaySound(Application.StartupPath + "\\Res\\" + sound + ".wav", 0, UnmanagedMethods.SND_FILENAME);
                 }
-                preString = myString;
+                preString = sound;
             }
         }
 
