@@ -591,8 +591,8 @@ namespace GALNOTIA.Forms
             try
             {
                 // determine B2
-                string stopLoossValue = StopLossTextBox.Text;
-                if (!(double.TryParse(stopLoossValue, System.Globalization.NumberStyles.AllowDecimalPoint,
+                string stopLossText = StopLossTextBox.Text;
+                if (!(double.TryParse(stopLossText, System.Globalization.NumberStyles.AllowDecimalPoint,
                     System.Globalization.CultureInfo.InvariantCulture,
                     out stopLossValue)))
                 {

@@ -28,18 +28,18 @@ namespace GALNOTIA.User_Controls
             }
             dynamic data = null;
             dynamic completeData = null;
-            string rejectMessge;
+            string rejectMessage;
             DateTime marketTime = new DateTime(1970, 1, 1, 5, 30, 00);
             int index = 0;
             if (orderBook.ContainsKey("errors"))
             {
-                rejectMessge = "Error occurred: ";
+                rejectMessage = "Error occurred: ";
                 dynamic errors = JsonConvert.DeserializeObject<Dictionary<string, dynamic>>(orderBook["errors"].ToString());
                 if (errors.ContainsKey("detail"))
                 {
-                    rejectMessge += errors["detail"];
+                    rejectMessage += errors["detail"];
                 }
-                MessageBox.Show(rejectMessge, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(rejectMessage, Global.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 return;
             }
