@@ -415,7 +415,7 @@ namespace GALNOTIA.Forms
                 _main.AppSettings.OrderSettings.OrderQty = nOrderQtyBtn.Checked;
                 _main.AppSettings.OrderSettings.DefaultQty = nDefaultQtyBtn.Checked;
                 _main.AppSettings.OrderSettings.ConfirmOrder = ConfirmOrder.Checked;
-                _main.AppSettings.OrderSettings.TransactionPassword = TranscationPassCheckbox.Checked;
+                _main.AppSettings.OrderSettings.TransactionPassword = TransactionPassCheckbox.Checked;
                 try
                 {
                     if (nDisQTextBox.Text == "" || Convert.ToDouble(nDisQTextBox.Text) == 0)

@@ -338,12 +338,12 @@ namespace GALNOTIA.Forms
                         {
                             if (textReader.Value == "True" || textReader.Value == "true")
                             {
-                                TranscationPassCheckbox.Checked = true;
-                                _main.AppSettings.OrderSettings.TransactionPassword = TranscationPassCheckbox.Checked;
+                                TransactionPassCheckbox.Checked = true;
+                                _main.AppSettings.OrderSettings.TransactionPassword = TransactionPassCheckbox.Checked;
                             }
                             else
                             {
-                                TranscationPassCheckbox.Checked = false;
+                                TransactionPassCheckbox.Checked = false;
                                 _main.AppSettings.OrderSettings.TransactionPassword = false;
                             }
                         }

@@ -86,7 +86,7 @@ namespace GALNOTIA.Forms
         private NCheckBox saveLayoutCheckBox;
         private NCheckBox marketwatchSaveCheckBox;
         private NCheckBox saveChartsCheckBox;
-        private NCheckBox TranscationPassCheckbox;
+        private NCheckBox TransactionPassCheckbox;
         private NRadioButton nInLotsRBtn;
         private NRadioButton nInQtyRBtn;
         private NRichTextLabel nRichTextLabel10;
@@ -352,7 +352,7 @@ namespace GALNOTIA.Forms
                 nMarketQtyBtn.Checked = true;
             
             ConfirmOrder.Checked = _main.AppSettings.OrderSettings.ConfirmOrder;
-            TranscationPassCheckbox.Checked = _main.AppSettings.OrderSettings.TransactionPassword;
+            TransactionPassCheckbox.Checked = _main.AppSettings.OrderSettings.TransactionPassword;
 
             foreach (KeyValuePair<string, List<string>> exchangeSymbols in _visibleMarketIndices)
             {

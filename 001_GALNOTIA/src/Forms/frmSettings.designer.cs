@@ -92,7 +92,7 @@ namespace GALNOTIA.Forms
             LblOrderQtymultiplierCM = new Nevron.UI.WinForm.Controls.NRichTextLabel();
             nRichTextLabel5 = new Nevron.UI.WinForm.Controls.NRichTextLabel();
             nDisQTextBox = new Nevron.UI.WinForm.Controls.NTextBox();
-            TranscationPassCheckbox = new Nevron.UI.WinForm.Controls.NCheckBox();
+            TransactionPassCheckbox = new Nevron.UI.WinForm.Controls.NCheckBox();
             ConfirmOrder = new Nevron.UI.WinForm.Controls.NCheckBox();
             OrderSettingsDefaultBtn = new Nevron.UI.WinForm.Controls.NButton();
             nRichTextLabel7 = new Nevron.UI.WinForm.Controls.NRichTextLabel();
@@ -1318,7 +1318,7 @@ namespace GALNOTIA.Forms
             OrderSettingsTab.Controls.Add(nGroupBoxSnapQuoteQty);
             OrderSettingsTab.Controls.Add(nGroupBoxFnO);
             OrderSettingsTab.Controls.Add(nGroupBoxCM);
-            OrderSettingsTab.Controls.Add(TranscationPassCheckbox);
+            OrderSettingsTab.Controls.Add(TransactionPassCheckbox);
             OrderSettingsTab.Controls.Add(ConfirmOrder);
             OrderSettingsTab.Controls.Add(OrderSettingsDefaultBtn);
             OrderSettingsTab.Controls.Add(nRichTextLabel7);
@@ -1595,22 +1595,22 @@ namespace GALNOTIA.Forms
             nDisQTextBox.Size = new System.Drawing.Size(66, 22);
             nDisQTextBox.TabIndex = 68;
             //
-            // TranscationPassCheckbox
+            // TransactionPassCheckbox
             //
-            TranscationPassCheckbox.AutoSize = true;
-            TranscationPassCheckbox.ButtonProperties.BorderOffset = 2;
-            TranscationPassCheckbox.Checked = true;
-            TranscationPassCheckbox.CheckState =
+            TransactionPassCheckbox.AutoSize = true;
+            TransactionPassCheckbox.ButtonProperties.BorderOffset = 2;
+            TransactionPassCheckbox.Checked = true;
+            TransactionPassCheckbox.CheckState =
                 System.Windows.Forms.CheckState.Checked;
-            TranscationPassCheckbox.Location =
+            TransactionPassCheckbox.Location =
                 new System.Drawing.Point(8, 264);
-            TranscationPassCheckbox.Name = "TranscationPassCheckbox";
-            TranscationPassCheckbox.Size =
+            TransactionPassCheckbox.Name = "TransactionPassCheckbox";
+            TransactionPassCheckbox.Size =
                 new System.Drawing.Size(201, 21);
-            TranscationPassCheckbox.TabIndex = 76;
-            TranscationPassCheckbox.Text =
+            TransactionPassCheckbox.TabIndex = 76;
+            TransactionPassCheckbox.Text =
                 "Transaction Password required";
-            TranscationPassCheckbox.Visible = false;
+            TransactionPassCheckbox.Visible = false;
             //
             // ConfirmOrder
             //
