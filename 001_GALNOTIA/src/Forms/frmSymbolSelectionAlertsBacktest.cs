@@ -613,8 +613,8 @@ namespace GALNOTIA.Forms
         private int FindIndexOfExpiryDate(string date)
         {
             int toBeReturnedIndex = 0;
-            DateTime theActualDateOfOccurance = Convert.ToDateTime(date);
-            int day = theActualDateOfOccurance.Day, month = theActualDateOfOccurance.Month;
+            DateTime theActualDateOfOccurrence = Convert.ToDateTime(date);
+            int day = theActualDateOfOccurrence.Day, month = theActualDateOfOccurrence.Month;
 
             DateTime today = DateTime.Now;
             if (today.Month != month)
