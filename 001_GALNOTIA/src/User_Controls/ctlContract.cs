@@ -31,7 +31,7 @@ namespace GALNOTIA.User_Controls
         /// </summary>
         public Contract ContractObj;
         /// <summary>
-        /// Set only through InitailizeContract.
+        /// Set only through InitializeContract.
         /// </summary>
         private Dictionary<string, Dictionary<string, Contract>> _contractDictionary;
         private readonly Dictionary<string, bool> _enabled = new Dictionary<string, bool>();
@@ -42,7 +42,7 @@ namespace GALNOTIA.User_Controls
             InitializeComponent();
         }
 
-        public void InitailizeContract(Dictionary<string, Dictionary<string, Contract>>  contractDictionary)
+        public void InitializeContract(Dictionary<string, Dictionary<string, Contract>>  contractDictionary)
         {
             _contractDictionary = contractDictionary;
         }
