@@ -1,6 +1,6 @@
 /*
  * Declares what a progress display offers: title and action text, an InitProgress range,
- * ReportProgress, Complete, and a pollable CancelReqested; order isn't enforced.
+ * ReportProgress, Complete, and a pollable CancelRequested; order isn't enforced.
  */
 using System.Windows.Forms;
 
@@ -12,7 +12,7 @@ namespace GALNOTIA.AsyncOperations
 {
     public interface IProgressVisualizer
     {
-        bool CancelReqested { get; }
+        bool CancelRequested { get; }
 
         void SetProgressTitle(string text);
         void SetProgressAction(string text);
