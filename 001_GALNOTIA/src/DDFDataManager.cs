@@ -56,7 +56,7 @@ namespace GALNOTIA
 
             for (int i = 0; i <= dgvPrices.RowCount - 1; i++)
             {
-                ((DataGridViewTickChartCell)dgvPrices.Rows[i].Cells["Chart"]).DispalyStyle = style != "DarkTheme" ? DataGridViewTickChartCell.DisplayStyles.WhiteTheme : DataGridViewTickChartCell.DisplayStyles.DarkTheme;
+                ((DataGridViewTickChartCell)dgvPrices.Rows[i].Cells["Chart"]).DisplayStyle = style != "DarkTheme" ? DataGridViewTickChartCell.DisplayStyles.WhiteTheme : DataGridViewTickChartCell.DisplayStyles.DarkTheme;
             }
         }
 

@@ -21,7 +21,7 @@ namespace GALNOTIA
 
         private readonly List<long> _ticks = new List<long>();
 
-        public DisplayStyles DispalyStyle { get; set; }
+        public DisplayStyles DisplayStyle { get; set; }
 
         public DataGridViewTickChartCell() : this(DisplayStyles.DarkTheme, "")
         {
@@ -29,14 +29,14 @@ namespace GALNOTIA
 
         public DataGridViewTickChartCell(DisplayStyles style, string description)
         {
-            DispalyStyle = style;
+            DisplayStyle = style;
             Description = description;
         }
 
         public override object Clone()
         {
             var cell = (DataGridViewTickChartCell)base.Clone();
-            cell.DispalyStyle = DispalyStyle;
+            cell.DisplayStyle = DisplayStyle;
             return cell;
         }
 
@@ -68,7 +68,7 @@ namespace GALNOTIA
             var area = Rectangle.Inflate(cellBounds, -3, -3);
             var points = _ticks.Select((t, i) => new PointF(area.Left + (float)area.Width * i / (_ticks.Count - 1),
                 area.Bottom - (max == min ? area.Height / 2f : (float)area.Height * (t - min) / (max - min)))).ToArray();
-            using (var pen = new Pen(DispalyStyle == DisplayStyles.DarkTheme ? Color.LightGray : Color.DimGray))
+            using (var pen = new Pen(DisplayStyle == DisplayStyles.DarkTheme ? Color.LightGray : Color.DimGray))
                 graphics.DrawLines(pen, points);
         }
     }
