@@ -33,7 +33,7 @@ namespace GALNOTIA
         public string displaystatus;
         public bool PoppedOut;
         public frmPopoutChart PopoutForm;
-        internal readonly Dictionary<string, BarData> _tempOHLCBarData = new Dictionary<string, BarData>();
+        internal readonly Dictionary<string, BarData> _ohlcBarData = new Dictionary<string, BarData>();
         public readonly Dictionary<string, McxLot> mcxRatios = new Dictionary<string, McxLot>();
         private readonly Dictionary<string, MarketTicker> WebsocketMap = new Dictionary<string, MarketTicker>();
 

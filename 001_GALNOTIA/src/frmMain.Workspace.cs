@@ -644,7 +644,7 @@ namespace GALNOTIA
             {
                 CreateNewChart(x);
             }
-            m_ctlData._tempOHLCBarData.Clear();
+            m_ctlData._ohlcBarData.Clear();
             activeMarketWatch = "Default MW";
             SplashScreenHelper.Hide();
             SplashscreenLoad = true;
