@@ -86,7 +86,7 @@ namespace GALNOTIA
                 UserProfile.Exchanges.Remove(exchange);
                 return;
             }
-            foreach (KeyValuePair<string, DataFeed.Contract> contaract in m_frmMain.ContractDictionary[exchange])
+            foreach (KeyValuePair<string, DataFeed.Contract> entry in m_frmMain.ContractDictionary[exchange])
             {
                 string strSymbol;
                 string strSeries;
@@ -94,11 +94,11 @@ namespace GALNOTIA
                 string strExpiryDate;
                 string strikePrice;
 
-                strSymbol = contaract.Value.StrSymbolName;
-                strSeries = contaract.Value.StrSeries;
-                strTrdSymbol = contaract.Value.StrTrdSymbol;
-                strExpiryDate = contaract.Value.StrExpiryDate;
-                strikePrice = contaract.Value.StrikePrice;
+                strSymbol = entry.Value.StrSymbolName;
+                strSeries = entry.Value.StrSeries;
+                strTrdSymbol = entry.Value.StrTrdSymbol;
+                strExpiryDate = entry.Value.StrExpiryDate;
+                strikePrice = entry.Value.StrikePrice;
 
                 if (strTrdSymbol != null)
                 {
@@ -126,7 +126,7 @@ namespace GALNOTIA
                     // add symbol for the given exchange and series
                     if (!Symbols.ContainsKey(exchange + '_' + normalOrSpread + '_' + strSeries))
                     {
-                        Symbols[exchange + '_' + normalOrSpread + '_' + strSeries] = new List<string>() { contaract.Value.StrSymbolName };
+                        Symbols[exchange + '_' + normalOrSpread + '_' + strSeries] = new List<string>() { entry.Value.StrSymbolName };
                     }
                     else if (!Symbols[exchange + '_' + normalOrSpread + '_' + strSeries].Contains(strSymbol))
                     {
