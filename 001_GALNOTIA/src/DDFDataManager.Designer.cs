@@ -469,16 +469,15 @@ namespace GALNOTIA
                     {
                         Microsoft.Office.Interop.Excel.Application objApp2 = new Microsoft.Office.Interop.Excel.Application();
                         objApp2.Visible = true;
-                        Microsoft.Office.Interop.Excel.Application xlApp2 = objApp2;
 
                         try
                         {
                             System.IO.File.Open(fileToOpen, System.IO.FileMode.Open, System.IO.FileAccess.Read).Close();
-                            xlApp2.Workbooks.Open(fileToOpen, 0, false, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+                            objApp2.Workbooks.Open(fileToOpen, 0, false, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
                         }
                         catch
                         {
-                            xlApp2.Workbooks.Open(fileToOpen, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
+                            objApp2.Workbooks.Open(fileToOpen, 0, true, 5, "", "", true, Microsoft.Office.Interop.Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, 1, 0);
                         }
                         return;
                     }
@@ -557,10 +556,10 @@ namespace GALNOTIA
         private string excelVersion()
         {
             string subKeyName = @"Excel.Application\CurVer";
-            Microsoft.Win32.RegistryKey subKEy = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subKeyName, false);
-            if (subKEy != null)
+            Microsoft.Win32.RegistryKey subKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subKeyName, false);
+            if (subKey != null)
             {
-                string val = (string)subKEy.GetValue(string.Empty);
+                string val = (string)subKey.GetValue(string.Empty);
                 return val.Substring(val.LastIndexOf(".") + 1);
             }
             else
