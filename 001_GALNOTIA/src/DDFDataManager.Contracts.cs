@@ -38,15 +38,15 @@ namespace GALNOTIA
 
         int FindIndexOfExpiryDate(string date)
         {
-            DateTime dtRecived = Convert.ToDateTime(date);
-            int dayrecived = dtRecived.Day;
-            int monthRecived = dtRecived.Month;
+            DateTime dtReceived = Convert.ToDateTime(date);
+            int dayReceived = dtReceived.Day;
+            int monthReceived = dtReceived.Month;
             DateTime dtNow = DateTime.Now;
-            if (dtNow.Month != monthRecived)
+            if (dtNow.Month != monthReceived)
                 return 5;
             int weekCount = 0;
 
-            for (int i = 0; i < dayrecived; i++)
+            for (int i = 0; i < dayReceived; i++)
                 if (new DateTime(dtNow.Year, dtNow.Month, i + 1).DayOfWeek == DayOfWeek.Thursday)
                     weekCount++;
             return weekCount;
