@@ -320,8 +320,8 @@ namespace GALNOTIA.DataFeed
                 {
                     l_barData[l_barData.Count - 1].TradeDate = l_barData[l_barData.Count - 1].TradeDate.AddSeconds(-l_barData[l_barData.Count - 1].TradeDate.Second);
                     tBarTradeDateTime = l_barData[l_barData.Count - 1].TradeDate;
-                    double doubPrevClosePrice = l_barData[l_barData.Count - 1].ClosePrice;
-                    if (LastPrice > (doubPrevClosePrice * 1.8) || LastPrice < (doubPrevClosePrice * 0.2))
+                    double prevClosePrice = l_barData[l_barData.Count - 1].ClosePrice;
+                    if (LastPrice > (prevClosePrice * 1.8) || LastPrice < (prevClosePrice * 0.2))
                     {
                         return l_barData;
                     }
