@@ -1,5 +1,5 @@
 /*
- * 002_Ray against the stand-in server: RayApi login with each second factor, ComOrder's pushes and
+ * Ray against the stand-in server: RayApi login with each second factor, ComOrder's pushes and
  * MarketTicker's feed. RayApi, OrderUpdate and Broadcaster are process-wide, so all tests share one
  * server and one session (user NUSER, who has no second factor).
  */
