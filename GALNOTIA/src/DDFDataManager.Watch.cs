@@ -69,11 +69,7 @@ namespace GALNOTIA
 
         public Contract ReturnContractGivenExchangeAndToken(string exchange, string token)
         {
-            Dictionary<string, Contract> contracts;
-            Contract contract = null;
-            if (exchange != null && token != null && m_frmMain.ContractDictionary.TryGetValue(exchange, out contracts))
-                contracts.TryGetValue(token, out contract);
-            return contract;
+            return m_frmMain.ReturnContractGivenExchangeAndToken(exchange, token);
         }
 
         private void cmdAdd_Click(object sender, EventArgs e)

@@ -560,5 +560,15 @@ namespace GALNOTIA
         }
 
         #endregion
+
+        /// <summary>The contract of a token on an exchange, or null when either is unknown.</summary>
+        public Contract ReturnContractGivenExchangeAndToken(string exchange, string token)
+        {
+            Dictionary<string, Contract> contracts;
+            Contract contract = null;
+            if (exchange != null && token != null && ContractDictionary.TryGetValue(exchange, out contracts))
+                contracts.TryGetValue(token, out contract);
+            return contract;
+        }
     }
 }

@@ -146,11 +146,7 @@ namespace GALNOTIA.DataFeed
 
             // now we need to map trading symbol for this script and subscription.
 
-            Dictionary<string, Contract> contracts;
-            Contract contract = null;
-            if (_main.ContractDictionary.TryGetValue(item.StrExchange, out contracts))
-                contracts.TryGetValue(item.StrSymbol, out contract);
-            qitem.TrdSymbol = contract?.StrTrdSymbol;
+            qitem.TrdSymbol = _main.ReturnContractGivenExchangeAndToken(item.StrExchange, item.StrSymbol)?.StrTrdSymbol;
 
 
             double doublingtime = 0;
@@ -247,9 +243,8 @@ namespace GALNOTIA.DataFeed
             }
             //now we need to update the db values for the contracts 
             // first get the contract instance 
-            Dictionary<string, Contract> contracts;
-            Contract cont;
-            if (!_main.ContractDictionary.TryGetValue(priceUpdate.Exchange, out contracts) || !contracts.TryGetValue(priceUpdate.StrSymbol, out cont) || cont == null)
+            var cont = _main.ReturnContractGivenExchangeAndToken(priceUpdate.Exchange, priceUpdate.StrSymbol);
+            if (cont == null)
                 return;
             var curitem = priceUpdate;
             curitem.TradingSymbol = cont.StrTrdSymbol;
