@@ -816,8 +816,6 @@ namespace GALNOTIA.Forms
                     CtlChart.m_ctlData.RemoveSymbolWatch(key, CtlChart);
                     CtlChart.m_ctlData.RemoveAllsubscriptionsChart(key);
                 }
-                if (cboTrdSymbol.SelectedItem == null)
-                    return;
                 CtlChart.exchange = cboExng.SelectedItem.ToString();
                 CtlChart.m_Symbol = cboTrdSymbol.SelectedItem.ToString();
                 Contract newContract = CtlChart.m_ctlData.ReturnContractGivenExcgAndTrdSymbol(CtlChart.exchange, CtlChart.m_Symbol);

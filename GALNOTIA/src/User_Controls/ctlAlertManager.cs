@@ -145,11 +145,7 @@ public partial class ctlAlertManager : UserControl
             // this gives [100, 200, 300].
             for (int i = 0; i < ((JContainer)rec["user_set_values"]).Count; i++)
             {
-                if (i <= 0)
-                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"][i]);
-
-                if (i > 0)
-                    basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"][i]);
+                basicAlertData.UserSetValues[i] = Convert.ToDecimal(rec["user_set_values"][i]);
             }
 
             BasicAlertList.Add(basicAlertData);

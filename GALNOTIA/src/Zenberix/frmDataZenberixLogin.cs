@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using M4.Properties;
 using Ray;
-using Timer = System.Windows.Forms.Timer;
 
 namespace GALNOTIA.Zenberix {
     public class frmDataZenberixLogin : Nevron.UI.WinForm.Controls.NForm {
@@ -67,9 +66,6 @@ namespace GALNOTIA.Zenberix {
 
         private async void cmdOK_Click(object sender, EventArgs e) {
             try {
-            Timer cls = new Timer();
-            cls.Start();
-            cls.Dispose();
             RayApi api = RayApi.Instance(Global.data_server, Global.feed_server);
 
             TopMost = false;
