@@ -129,7 +129,7 @@ namespace GALNOTIA.DataFeed
             SpreadOrd = 5,
             TwoLegOrd = 6,
             ThreeLegOrd = 7,
-            Unknown = 5
+            Unknown = 8
         }
 
         /// <summary>
@@ -401,9 +401,9 @@ namespace GALNOTIA.DataFeed
                 case "3L Order":
                     return OrderType.ThreeLegOrd;
 
-                // Unmatched text, null included, yields SpreadOrd rather than an exception.
+                // Unmatched text, null included, yields Unknown rather than an exception.
                 default:
-                    return OrderType.SpreadOrd;
+                    return OrderType.Unknown;
             }
         }
 
