@@ -489,7 +489,7 @@ namespace GALNOTIA
                                         }
                                     }
 
-                                    if ((_oMain.AppSettings.PiBridgeSetting.Mode == PiBridgeAccessType.SEMIAUTO || _oMain.AppSettings.PiBridgeSetting.Mode == PiBridgeAccessType.TWOWAYSEMI))
+                                    if ((_oMain.AppSettings.PiBridgeSetting.Mode == PiBridgeAccessType.SEMIAUTO || _oMain.AppSettings.PiBridgeSetting.Mode == PiBridgeAccessType.TWOWAYSEMI) && blnIsGoodFormat)
                                     {
                                         try
                                         {

@@ -199,7 +199,11 @@ public class PiBridgeTests
         try
         {
             MainSession.Set(MainSession.Get(_s.Main.AppSettings, "PiBridgeSetting"), "Mode", PiBridgeAccessType.SEMIAUTO);
-            Assert.Empty(Exchange(704, Frame(101, "NSE", symbol: "TCS-EQ", price: 3700), Frame(701))); // the query closes the client
+            int Alerts() => _s.OnUi(() => grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Count(r => (string)r.Cells["sourceComponent"].Value == "Bridge"));
+            var before = Alerts();
+            // An order of an invalid validity raises no alert; the query closes the client.
+            Assert.Empty(Exchange(704, Frame(101, "NSE", symbol: "TCS-EQ", validity: "GTC"), Frame(101, "NSE", symbol: "TCS-EQ", price: 3700), Frame(701)));
+            Assert.Equal(before + 1, Alerts());
             Assert.Equal(new object[] { "Bridge", "TCS-EQ", "BUY" }, _s.OnUi(() =>
                 new[] { "sourceComponent", "Symbol", "Trade" }.Select(c => grid.Rows[0].Cells[c].Value).ToArray()));
             Assert.DoesNotContain(OrderBook.GetInstance(_s.Main, null).PendingOrders.Values, o => o.TrdSymbol == "TCS-EQ");
