@@ -785,14 +785,11 @@ namespace GALNOTIA
                                     _header = new PiBrdgHeader()
                                 };
 
-                                if (pendingorder.Exchange.Equals("nse_fo"))
-                                {
-                                    Contract thisContract = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(pendingorder.Exchange, pendingorder.TrdSymbol);
+                                Contract thisContract = _mCtlData.ReturnContractGivenExcgAndTrdSymbol(pendingorder.Exchange, pendingorder.TrdSymbol);
 
-                                    tempPiOrder._InitQuantity = pendingorder.InitQuantity / thisContract.LLotSize;
-                                    tempPiOrder._RemainingQuantity = pendingorder.RemQuantity / thisContract.LLotSize;
-                                    tempPiOrder._DiscQuantity = pendingorder.DiscQuantity / thisContract.LLotSize;
-                                }
+                                tempPiOrder._InitQuantity = pendingorder.InitQuantity / thisContract.LLotSize;
+                                tempPiOrder._RemainingQuantity = pendingorder.RemQuantity / thisContract.LLotSize;
+                                tempPiOrder._DiscQuantity = pendingorder.DiscQuantity / thisContract.LLotSize;
 
                                 byte[] TrdResponse = Enumerable.Repeat((byte)0, 1024).ToArray();
                                 #region Marshelling Structure to bytes and sending it to bridge.

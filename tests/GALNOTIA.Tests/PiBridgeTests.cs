@@ -110,6 +110,11 @@ public class PiBridgeTests
         // Far under the price, so it rests pending; the server's confirmation comes back on the connection.
         Assert.True(Is(Exchange(102, Frame(101, "NSE", price: 2500.5, qty: 3)).Last(), 102, "RELIANCE-EQ", 3));
         MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Any(o => o.TrdSymbol == "RELIANCE-EQ" && o.InitQuantity == 3)), 20);
+        // An NFO option (lot 75) and MCX crude (lot 100), both in lots as they were sent.
+        var (option, crude) = _s.OnUi(() => (_s.Main.ContractDictionary["NFO"]["40001"].StrTrdSymbol, _s.Main.ContractDictionary["MCX"]["430001"].StrTrdSymbol));
+        Exchange(102, Frame(101, "NFO", option, 2, 310));
+        Exchange(102, Frame(101, "MCX", crude, 1, 6000));
+        MainSession.WaitFor(() => _s.OnUi(() => book.PendingOrders.Values.Count(o => o.TrdSymbol == option && o.InitQuantity == 150 || o.TrdSymbol == crude && o.InitQuantity == 100) >= 2), 20);
 
         var replies = Exchange(704, Frame(701));
         Assert.Equal(new short[] { 702, 704 }, new[] { replies.First(), replies.Last() }.Select(Type));
@@ -117,6 +122,8 @@ public class PiBridgeTests
         var listed = replies.Single(r => Is(r, 703, "RELIANCE-EQ", 3));
         Assert.Equal(2500.5, BitConverter.ToDouble(listed, 142));
         Assert.StartsWith("NSE", Encoding.ASCII.GetString(listed, 14, 10));
+        Assert.Contains(replies, r => Is(r, 703, option, 2));
+        Assert.Contains(replies, r => Is(r, 703, crude, 1));
     }
 
     [Fact]
