@@ -925,13 +925,10 @@ namespace GALNOTIA
                                         _header = new PiBrdgHeader()
                                     };
 
-                                    if (completeorder.Exchange.Equals("nse_fo"))
-                                    {
-                                        tempPiOrder._InitQuantity = completeorder.InitQuantity / thisContract.LLotSize;
-                                        tempPiOrder._RemainingQuantity = completeorder.RemQuantity / thisContract.LLotSize;
-                                        tempPiOrder._DiscQuantity = completeorder.DiscQuantity / thisContract.LLotSize;
-                                        tempPiOrder._TradedQuantity = completeorder.TradedQuantity / thisContract.LLotSize;
-                                    }
+                                    tempPiOrder._InitQuantity = completeorder.InitQuantity / thisContract.LLotSize;
+                                    tempPiOrder._RemainingQuantity = completeorder.RemQuantity / thisContract.LLotSize;
+                                    tempPiOrder._DiscQuantity = completeorder.DiscQuantity / thisContract.LLotSize;
+                                    tempPiOrder._TradedQuantity = completeorder.TradedQuantity / thisContract.LLotSize;
 
                                     byte[] TrdResponse = Enumerable.Repeat((byte)0, 1024).ToArray();
                                     #region Marshelling Structure to bytes and sending it to bridge.

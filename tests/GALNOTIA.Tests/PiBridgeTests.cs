@@ -133,13 +133,17 @@ public class PiBridgeTests
         // Over the price, so it fills at once: the confirmation, then the fill in the trades. Under the circuit limit, refused.
         Assert.True(Is(Exchange(102, Frame(101, "NSE", "INFY-EQ", 7, 1700)).Last(), 102, "INFY-EQ", 7));
         Assert.True(Is(Exchange(103, Frame(101, "NSE", "INFY-EQ", 9, 100)).Last(), 103, "INFY-EQ", 9));
+        var option = _s.OnUi(() => _s.Main.ContractDictionary["NFO"]["40005"].StrTrdSymbol);
+        Exchange(102, Frame(101, "NFO", option, 1, 100));
         MainSession.WaitFor(() => _s.OnUi(() => book._completeOrders.Values.Count(o => o.TrdSymbol == "INFY-EQ") == 2
-            && book._completeOrders.Values.Any(o => o.TrdSymbol == "INFY-EQ" && o.TradedQuantity == 7)));
+            && book._completeOrders.Values.Any(o => o.TrdSymbol == "INFY-EQ" && o.TradedQuantity == 7)
+            && book._completeOrders.Values.Any(o => o.TrdSymbol == option && o.TradedQuantity == 75)));
 
         var replies = Exchange(604, Frame(601));
         Assert.Equal(new short[] { 602, 604 }, new[] { replies.First(), replies.Last() }.Select(Type));
         var trades = replies.Skip(1).Take(replies.Length - 2).ToArray();
         Assert.Equal(7, BitConverter.ToInt32(trades.Single(r => Is(r, 603, "INFY-EQ", 7)), 182)); // its traded quantity
+        Assert.Equal(1, BitConverter.ToInt32(trades.Single(r => Is(r, 603, option, 1)), 182)); // an NFO option in lots, as it was sent
         Assert.All(trades, r => Assert.Equal("complete", _s.OnUi(() =>
             book._completeOrders.Values.Single(o => Encoding.ASCII.GetString(r, 88, 20).StartsWith(o.OmsOrderId)).OrdStatusStr)));
     }
