@@ -124,7 +124,8 @@ static class Accounts
                 data["auth_token"] = Open(u);
                 return Rest.Ok("Login successful", data);
             }
-            var p = new Pending { Token = NewToken(), User = u, Type = reset ? "question" : u.twofa_type, Asked = new List<int>() };
+            // A PIN account keeps its type through a reset; setting the questions turns its login to them.
+            var p = new Pending { Token = NewToken(), User = u, Type = reset && u.twofa_type != "PIN" ? "question" : u.twofa_type, Asked = new List<int>() };
             if (reset) p.Asked = _questions.Select(q => (int)q["question_id"]).ToList();
             else if (p.Type == "question") p.Asked = u.answers.Keys.OrderBy(_ => Random.Shared.Next()).Take(2).OrderBy(k => k).ToList();
             if (p.Type == "email_otp")

@@ -101,6 +101,14 @@ public class StartTests
             AnswerSecondFactor(id => "answer " + id);
             MainSession.WaitFor(() => _s.OnUi(() => login.DialogResult == DialogResult.OK));
         });
+        LoginWindow(login =>
+        {
+            _s.LogIn(login, "KUSER", "Kuser@123");
+            var form = _s.WaitForForm<frmModity2FaQuestions>();
+            TickAndSave(form, ((ctlQuestionAnswer[])MainSession.Get(form, "_mCtlQuestionAnswer")).Take(5));
+            AnswerSecondFactor(id => "answer " + id);
+            MainSession.WaitFor(() => _s.OnUi(() => login.DialogResult == DialogResult.OK));
+        });
     }
 
     [Fact]

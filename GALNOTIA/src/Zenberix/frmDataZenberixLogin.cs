@@ -158,6 +158,7 @@ namespace GALNOTIA.Zenberix {
                             return;
                         }
                     }
+                    reset_two_fa = false;
                 }
                 RayApi api = RayApi.Instance(Global.data_server, Global.feed_server);
                 bool twofaDone = false;
