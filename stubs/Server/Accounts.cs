@@ -154,7 +154,7 @@ static class Accounts
     static Pending PendingOf(JObject b, string type)
     {
         var p = Pendings.GetValueOrDefault((string)b["twofa_token"] ?? "");
-        return p != null && Same(p.User.login_id, (string)b["login_id"]) && p.Type == type ? p : null;
+        return p != null && Same(p.User.login_id, (string)b["login_id"]) && Same(p.Type, type) ? p : null;
     }
 
     static IResult Finish(Pending p, string message)

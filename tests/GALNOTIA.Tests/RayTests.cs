@@ -238,7 +238,7 @@ public class RayTests
     }
 
     /// <summary>The current RFC 6238 code (HMAC-SHA1, 30 s, 6 digits) of a base32 secret.</summary>
-    private static string Totp(string secret)
+    internal static string Totp(string secret)
     {
         var key = new List<byte>();
         int buffer = 0, bits = 0;

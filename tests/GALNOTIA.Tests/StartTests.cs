@@ -48,6 +48,17 @@ public class StartTests
     }
 
     [Fact]
+    public void LoginWithTotpTakesTheAppsCode()
+    {
+        LoginWindow(login =>
+        {
+            _s.LogIn(login, "UUSER", "Uuser@123");
+            AnswerSecondFactor(id => RayTests.Totp("GEZDGNBVGY3TQOJQGEZDGNBVGY3TQOJQ"));
+            MainSession.WaitFor(() => _s.OnUi(() => login.DialogResult == DialogResult.OK));
+        });
+    }
+
+    [Fact]
     public void LoginThatSaysResetPasswordLeavesTheResetForTheMainWindow()
     {
         var answers = new Dictionary<int, string> { { 1, "green" }, { 2, "delhi" }, { 3, "bruno" }, { 4, "verma" }, { 5, "hockey" } };
@@ -143,7 +154,7 @@ public class StartTests
     /// <summary>Shows a new login window to drive, then closes it and puts back what a login changes.</summary>
     private void LoginWindow(Action<frmDataZenberixLogin> drive, string rememberedUser = null)
     {
-        var saved = (Settings.Default.Username, Settings.Default.Password, UserProfile.LoginId, UserProfile.Exchanges, UserProfile.Reset_password, Global.AuthToken);
+        var saved = (Settings.Default.Username, Settings.Default.Password, UserProfile.LoginId, UserProfile.Exchanges, UserProfile.Reset_password, Global.AuthToken, Global.TOTP);
         Settings.Default.Username = rememberedUser ?? saved.Username;
         var login = _s.NewLogin();
         _s.Post(() => login.ShowDialog());
@@ -155,7 +166,7 @@ public class StartTests
         {
             _s.CloseForms(f => f is InputDialog || f is frmModity2FaQuestions);
             _s.DropLogin(login);
-            (Settings.Default.Username, Settings.Default.Password, UserProfile.LoginId, UserProfile.Exchanges, UserProfile.Reset_password, Global.AuthToken) = saved;
+            (Settings.Default.Username, Settings.Default.Password, UserProfile.LoginId, UserProfile.Exchanges, UserProfile.Reset_password, Global.AuthToken, Global.TOTP) = saved;
         }
     }
 
@@ -166,7 +177,7 @@ public class StartTests
         return login.cmdOK.Enabled;
     }
 
-    /// <summary>Answers the questions frmSecondAuth shows (the first ones of Global.IdAndQuestionDic) and clicks OK.</summary>
+    /// <summary>Answers the questions frmSecondAuth shows (the first ones of Global.IdAndQuestionDic; id 0 for a code) and clicks OK.</summary>
     private void AnswerSecondFactor(Func<int, string> answer)
     {
         var form = _s.WaitForForm<frmSecondAuth>();
@@ -175,7 +186,7 @@ public class StartTests
             var boxes = (List<TextBox>)MainSession.Get(form, "_answers");
             var ids = Global.IdAndQuestionDic.Keys.ToList();
             for (var i = 0; i < boxes.Count; i++)
-                boxes[i].Text = answer(ids[i]);
+                boxes[i].Text = answer(ids.ElementAtOrDefault(i));
             ((Button)MainSession.Get(form, "cmdOK")).PerformClick();
         });
     }

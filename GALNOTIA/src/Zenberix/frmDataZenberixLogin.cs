@@ -260,7 +260,7 @@ namespace GALNOTIA.Zenberix {
 
                         string _2FAresponse = string.Empty;
 
-                        if (type == "totp") {
+                        if (type == "totp" || type == "TOTP") {
                             _2FAresponse = await api.ActivateTotp(UserProfile.LoginId, Global.TwoFAns1, twofa_token);
                             Global.TOTP = true;
                         } else if (type == "email_otp") {
