@@ -457,6 +457,31 @@ public class OrdersTests
         }));
         Assert.Equal("B", _s.OnUi(() => positions._openPositionsList["MARUTI-EQ"].TradeType));
 
+        // In lots (the settings' General tab; MARUTI's lot is 1 share), more lots than held are refused, not sent.
+        void InLots(bool on)
+        {
+            _s.Post(() => MainSession.Call(_s.Main, "mnuUserSettings_Click", null, null));
+            var settings = _s.WaitForForm<frmSettings>();
+            _s.OnUi(() =>
+            {
+                MainSession.Get<RadioButton>(settings, "nInLotsRBtn").Checked = on;
+                MainSession.Get<Button>(settings, "btnSave").PerformClick();
+            });
+            MainSession.WaitFor(() => _s.OnUi(() => settings.IsDisposed));
+        }
+        InLots(true);
+        _s.Post(() => MainSession.Call(positions, "btnConvert_Click", null, EventArgs.Empty));
+        var inLots = _s.WaitForForm<ConvertPosition>();
+        _s.OnUi(() =>
+        {
+            MainSession.Get<NComboBox>(inLots, "cboNewProductType").SelectedItem = "CNC";
+            MainSession.Get<NTextBox>(inLots, "txtQuantity").Text = "6";
+        });
+        var refused = Click(inLots, "btnConvertPosition");
+        _s.CloseForms(f => f is ConvertPosition);
+        InLots(false);
+        Assert.Equal(new[] { "Quantity cannot be greater than available carry forward quantity." }, refused);
+
         _s.Post(() => MainSession.Call(positions, "btnConvert_Click", null, EventArgs.Empty));
         var convert = _s.WaitForForm<ConvertPosition>();
         _s.OnUi(() =>

@@ -141,7 +141,6 @@ namespace GALNOTIA.Forms
                     if (Global.InLotsFlag)
                     {
                         quantity *= _contract.LLotSize;
-                        _quantity = quantity;
                     }
 
                     int modVal = quantity / _contract.LLotSize;
