@@ -74,13 +74,13 @@ namespace GALNOTIA.User_Controls
                 ? contract.StrSeries
                 : contract.StrSeries;
             cboSymbol.SelectedItem = contract.StrSymbolName;
+            cboExpiry.SelectedItem = contract.StrExpiryDate;
             if (contract.StrOptionType != null && contract.StrOptionType.Trim().Length > 0)
             {
 
-                // Only the first character of the option type is used as the selection.
-                cboType.SelectedItem = contract.StrOptionType.Substring(0, 1);
+                // After the expiry, whose new strike list resets the type to "CE".
+                cboType.SelectedItem = contract.StrOptionType;
             }
-            cboExpiry.SelectedItem = contract.StrExpiryDate;
             cboStrike.SelectedItem = Math.Round(contract.DStrikePrice/price, round).ToString();
             ContractObj = contract;
         }
