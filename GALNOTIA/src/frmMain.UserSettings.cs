@@ -744,8 +744,6 @@ namespace GALNOTIA
                     return;
                 }
             }
-            DeregisterEvents();
-            this.exitConfirmed = true;
             Settings.Default.WindowState = this.WindowState;
             if (this.WindowState == FormWindowState.Normal)
             {
@@ -766,6 +764,8 @@ namespace GALNOTIA
                 }
 
             }
+            DeregisterEvents();
+            this.exitConfirmed = true;
 
             if (sessionInvalidFlag || (!AppSettings.FontSettings.MarketWatch))
             {

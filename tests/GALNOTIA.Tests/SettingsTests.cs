@@ -451,12 +451,38 @@ public class SettingsTests
         var data = _s.OnUi(() => Main._ddfUserMktWtchDictionary["Default"]);
         var workspace = Path.Combine(Application.StartupPath, "default.workspace");
         File.Delete(workspace);
+        var boxes = MainSession.Get<System.Threading.Timer>(_s, "_boxes");
         _s.Answer = DialogResult.Yes;
         try
         {
             // The exit's logout goes out with a second session of the same user, so the shared session lives on.
             headers.Remove("X-Authorization-Token");
             headers.Add("X-Authorization-Token", token);
+
+            // Yes to the exit, then Cancel to a chart's drawings prompt (answered here, the box timer paused): the window stays, logged in.
+            var chart = _s.NewChart("INFY-EQ");
+            _s.OnUi(() =>
+            {
+                var c = chart.StockChartX1;
+                MainSession.Call(Main, "mnuTrendLine_Click", null, null);
+                MainSession.Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, c.Width / 4, c.Height / 4, 0));
+                MainSession.Call(c, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, c.Width / 2, c.Height / 2, 0));
+                MainSession.Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, c.Width / 2, c.Height / 2, 0));
+            });
+            boxes.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
+            var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            _s.Post(() => MainSession.Call(Main, "frmMain_FormClosing", Main, closing));
+            foreach (var answer in new[] { DialogResult.Yes, DialogResult.Cancel })
+            {
+                var box = _s.WaitForForm<Form>(f => f.GetType().Name == "MessageBoxForm" && f.Tag == null);
+                _s.OnUi(() => { box.Tag = "closing"; box.DialogResult = answer; });
+            }
+            boxes.Change(100, 100);
+            MainSession.WaitFor(() => closing.Cancel);
+            Assert.False(_s.OnUi(() => Main.exitConfirmed));
+            Assert.Contains("\"status\":\"success\"", Reply("GET", "api/v2/profile", token));
+            _s.OnUi(() => { chart.m_UserEditing = false; Main.m_DocMan.RemoveDocument(chart.document); });
+
             _s.OnUi(() => MainSession.Call(Main, "frmMain_FormClosing", Main, new FormClosingEventArgs(CloseReason.UserClosing, false)));
             MainSession.WaitFor(() => Reply("GET", "api/v2/profile", token).Contains("Unauthorised"));
             Assert.Contains("\"status\":\"success\"", Reply("GET", "api/v2/profile", Global.AuthToken));
@@ -464,6 +490,7 @@ public class SettingsTests
         }
         finally
         {
+            boxes.Change(100, 100);
             _s.Answer = DialogResult.OK;
             headers.Remove("X-Authorization-Token");
             headers.Add("X-Authorization-Token", Global.AuthToken);
