@@ -371,9 +371,9 @@ namespace GALNOTIA
             }
 
             frmMainUpdateTimetimer.Stop();
-            Enabled = false;
             if(!AppSettings.GeneralSettings.DeActivatePiLock)
             {
+                Enabled = false;
                 reLogin.Show();
             }
             frmMainUpdateTimetimer.Start();

@@ -439,6 +439,20 @@ public class SettingsTests
             _s.Answer = DialogResult.OK;
             Unlock();
         }
+
+        // With the lock deactivated in the settings file, Ctrl+Alt+L shows no lock and leaves the window enabled.
+        File.WriteAllText(Path.Combine(Application.StartupPath, "Res", "userSettings.xml"), UserSettings.Replace(">False</DeActivatePiLockFlag>", ">True</DeActivatePiLockFlag>"));
+        try
+        {
+            _s.OnUi(() => MainSession.Call(Main, "UserSetting"));
+            Key(Keys.Control | Keys.Alt | Keys.L);
+            Assert.True(_s.OnUi(() => Main.Enabled));
+        }
+        finally
+        {
+            RestoreSettingsFile();
+            Unlock();
+        }
     }
 
     [Fact]
