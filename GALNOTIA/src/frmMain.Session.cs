@@ -417,9 +417,9 @@ namespace GALNOTIA
 
                 DataFeed.Contract contract = activeChart._contract;
 
-                if (!checkExchange(contract.Exchange)) return;
-
                 if (contract == null) return;
+
+                if (!checkExchange(contract.Exchange)) return;
 
                 if (contract.MarketType == "SPREAD") return;
                 if (contract.StrSeries == "INDEX" || contract.StrSeries == "FUTIRT" || contract.StrSeries.Contains("UND") )
@@ -490,6 +490,7 @@ namespace GALNOTIA
                 if (string.IsNullOrEmpty(activeChart.StockChartX1.Symbol)) return;
 
                 DataFeed.Contract contract = activeChart._contract;
+                if (contract == null) return;
                 if(!checkExchange(contract.Exchange)) return;
 
                 if (contract.MarketType == "SPREAD") return;
