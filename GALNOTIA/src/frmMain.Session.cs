@@ -145,10 +145,7 @@ namespace GALNOTIA
                                     diBse.Delete(true);
                                     diOld.Delete(true);
 
-                                    dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("Shell.Application"));
-                                    var mItems = shell.NameSpace(dwnPath).Items;
-                                    dynamic dest = shell.NameSpace(Application.StartupPath + @"\Res\Data\Stocks");
-                                    dest.CopyHere(mItems);
+                                    System.IO.Compression.ZipFile.ExtractToDirectory(dwnPath, Application.StartupPath + @"\Res\Data\Stocks");
 
                                     FileInfo fi = new FileInfo(dwnPath);
                                     fi.Delete();

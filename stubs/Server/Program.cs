@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.WebSockets;
 using System.Text;
@@ -46,6 +47,7 @@ static class Program
         app.UseWebSockets();
         app.UseRouting();
         app.MapGet("/updater/{name}", (HttpContext c, string name) => Updater(c.Request.Host.ToString(), name, data));
+        app.MapGet("/updater/new-3/{name}", (string name) => UpdaterZip(name));
         Accounts.Map(app);
         Market.Map(app);
         Trading.Map(app);
@@ -82,6 +84,18 @@ static class Program
                 return Results.Text(sb.ToString());
         }
         return Results.NotFound();
+    }
+
+    /// <summary>The updater's archives: Setup.zip (named in updatenew.txt) holds the patch script the updater starts.</summary>
+    static IResult UpdaterZip(string name)
+    {
+        var files = name == "Setup.zip" ? new[] { ("patch.vbs", "' stand-in: the real script copies the new version over the program\r\n") } : null;
+        if (files == null) return Results.NotFound();
+        var ms = new MemoryStream();
+        using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+            foreach (var (path, text) in files)
+                using (var w = new StreamWriter(zip.CreateEntry(path).Open())) w.Write(text);
+        return Results.Bytes(ms.ToArray(), "application/zip");
     }
 
     /// <summary>The latest weekday on or before day.</summary>

@@ -376,6 +376,22 @@ public class SettingsTests
     }
 
     [Fact]
+    public void UpdateIsUnzippedBeforeItsPatchScriptStarts()
+    {
+        int from = _s.MessageCount;
+        Menu("mnuCheckUpdates_Click");
+        var updater = _s.WaitForForm<PiUpdater>();
+        _s.OnUi(() => updater.piupdaterYes.PerformClick());
+        // Mono has no program for .vbs, so starting the patch script fails.
+        Assert.Equal("Could not install " + Global.AppName + " Update, please download it from Backoffice.", _s.MessagesFrom(from).Single());
+        var temp = Path.Combine(Path.GetTempPath(), "master_temp");
+        Assert.True(File.Exists(Path.Combine(temp, "patch.vbs")));
+        Assert.False(File.Exists(Path.Combine(temp, "1.zip")));
+        MainSession.WaitFor(() => _s.OnUi(() => updater.IsDisposed));
+        _s.OnUi(() => { foreach (Form f in Application.OpenForms) f.Enabled = true; });
+    }
+
+    [Fact]
     public void PasswordIsChangedAndWrongReloginIsRefused()
     {
         var timeout = Global.Timeout;

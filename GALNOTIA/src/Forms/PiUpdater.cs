@@ -112,10 +112,7 @@ namespace GALNOTIA.Forms {
                         stream.Close();
                     }
                 }
-                dynamic shApp = Activator.CreateInstance(Type.GetTypeFromProgID("Shell.Application"));
-                var Unzip = shApp.NameSpace(this._piupdatefile).Items;
-                var destination = shApp.NameSpace(this._pitemppath);
-                destination.CopyHere(Unzip);
+                System.IO.Compression.ZipFile.ExtractToDirectory(this._piupdatefile, this._pitemppath);
                 new FileInfo(this._piupdatefile).Delete();
             } catch (Exception) {
                 if (this.backgroundWorker1 != null) {
