@@ -141,9 +141,9 @@ namespace GALNOTIA
                                     System.IO.DirectoryInfo diBse = new DirectoryInfo(dirToCheck + @"BSE");
                                     System.IO.DirectoryInfo diOld = new DirectoryInfo(Application.StartupPath + @"\Res\Stocks");
 
-                                    di.Delete(true);
-                                    diBse.Delete(true);
-                                    diOld.Delete(true);
+                                    if (di.Exists) di.Delete(true);
+                                    if (diBse.Exists) diBse.Delete(true);
+                                    if (diOld.Exists) diOld.Delete(true);
 
                                     System.IO.Compression.ZipFile.ExtractToDirectory(dwnPath, Application.StartupPath + @"\Res\Data\Stocks");
 

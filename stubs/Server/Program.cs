@@ -80,16 +80,19 @@ static class Program
                 var td = TradingDay(DateTime.Today);
                 sb.Append($"td#{td.ToString("M/d/yyyy", CultureInfo.InvariantCulture)}\n");
                 sb.Append($"pd#{TradingDay(td.AddDays(-1)).ToString("M/d/yyyy", CultureInfo.InvariantCulture)}\n");
-                sb.Append($"flush#0\nchsrv#{host.Split(':')[0]}\nstocks#0\n");
+                // stocks: the index lists in Stocks.zip date from 1/1/2024, so only a program whose lists are older takes them
+                sb.Append($"flush#0\nchsrv#{host.Split(':')[0]}\nstocks#1#1/1/2024\n");
                 return Results.Text(sb.ToString());
         }
         return Results.NotFound();
     }
 
-    /// <summary>The updater's archives: Setup.zip (named in updatenew.txt) holds the patch script the updater starts.</summary>
+    /// <summary>The updater's archives: Setup.zip (named in updatenew.txt) holds the patch script the updater starts;
+    /// Stocks.zip two index lists (symbol tokens), to replace the program's NSE and BSE folders.</summary>
     static IResult UpdaterZip(string name)
     {
-        var files = name == "Setup.zip" ? new[] { ("patch.vbs", "' stand-in: the real script copies the new version over the program\r\n") } : null;
+        var files = name == "Setup.zip" ? new[] { ("patch.vbs", "' stand-in: the real script copies the new version over the program\r\n") }
+            : name == "Stocks.zip" ? new[] { ("NSE/Nifty50.workspace", "Symbols\r\n2885\r\n11536\r\n"), ("BSE/BSEIT.workspace", "Symbols\r\n532540\r\n") } : null;
         if (files == null) return Results.NotFound();
         var ms = new MemoryStream();
         using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))

@@ -392,6 +392,33 @@ public class SettingsTests
     }
 
     [Fact]
+    public void NewerIndexListsFromTheServerReplaceTheProgramsOnes()
+    {
+        var stocks = Path.Combine(Application.StartupPath, "Res", "Data", "Stocks");
+        var files = Directory.GetFiles(stocks, "*", SearchOption.AllDirectories).ToDictionary(f => f, File.ReadAllBytes);
+        try
+        {
+            if (Directory.Exists(Path.Combine(Application.StartupPath, "Res", "Stocks")))
+                Directory.Delete(Path.Combine(Application.StartupPath, "Res", "Stocks"), true); // as shipped: copies made on first use
+            // The server's lists are dated 1/1/2024 (chart1.txt): older lists are replaced by its Stocks.zip.
+            File.SetLastWriteTime(Path.Combine(stocks, "NSE", "Nifty50.workspace"), new DateTime(2023, 1, 1));
+            _s.OnUi(() => MainSession.Call(Main, "ChartTime"));
+            Assert.Equal(new[] { "BSE/BSEIT.workspace", "NSE/Nifty50.workspace" },
+                Directory.GetFiles(stocks, "*", SearchOption.AllDirectories).Select(f => f.Substring(stocks.Length + 1)).OrderBy(f => f));
+            Assert.Equal("Symbols\r\n2885\r\n11536\r\n", File.ReadAllText(Path.Combine(stocks, "NSE", "Nifty50.workspace")));
+        }
+        finally
+        {
+            Directory.Delete(stocks, true);
+            foreach (var f in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(f.Key));
+                File.WriteAllBytes(f.Key, f.Value);
+            }
+        }
+    }
+
+    [Fact]
     public void PasswordIsChangedAndWrongReloginIsRefused()
     {
         var timeout = Global.Timeout;
