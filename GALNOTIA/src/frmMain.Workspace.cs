@@ -106,6 +106,7 @@ namespace GALNOTIA
                     {
                         string Symbol = m_ActiveChart.StockChartX1.Symbol;
                         Contract contract = m_ActiveChart._contract;
+                        if (contract == null) return;
                         Forms.frmSnapQuote frm = new Forms.frmSnapQuote(m_ctlData, contract, this);
                         frm.Text = "SnapQuote: " + Global.ExchangeMap[contract.Exchange] + ", " + Symbol;
                         frm.ContractData = contract;

@@ -343,10 +343,11 @@ public class ChartTests
             Assert.Equal(recs[0].Date, imported.StockChartX1.Records[0].Date);
             Assert.Equal(recs[1].Close, imported.StockChartX1.Records[1].Close);
             Assert.Equal(recs[1].Volume, imported.StockChartX1.Records[1].Volume);
-            // it has a symbol but no contract: bracket orders on it do nothing
+            // it has a symbol but no contract: bracket orders and the snap quote (F6) on it do nothing
             _s.Main.m_DocMan.ActiveDocument = imported.document;
             Click("mnuBracketOrderBuy");
             Click("mnuBracketOrderSell");
+            MainSession.Call(_s.Main, "frmMain_KeyDown", _s.Main, new KeyEventArgs(Keys.F6));
         });
         Close(imported);
 
