@@ -44,7 +44,7 @@ public class ChartTests
         MainSession.WaitFor(() => done, 40);
     }
 
-    private static void Drag(ctlChart chart, float x1, float y1, float x2, float y2)
+    internal static void Drag(ctlChart chart, float x1, float y1, float x2, float y2)
     {
         var c = chart.StockChartX1;
         Point p1 = new Point((int)(c.Width * x1), (int)(c.Height * y1)), p2 = new Point((int)(c.Width * x2), (int)(c.Height * y2));

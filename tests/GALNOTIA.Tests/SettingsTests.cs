@@ -520,11 +520,8 @@ public class SettingsTests
             var chart = _s.NewChart("INFY-EQ");
             _s.OnUi(() =>
             {
-                var c = chart.StockChartX1;
                 MainSession.Call(Main, "mnuTrendLine_Click", null, null);
-                MainSession.Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, c.Width / 4, c.Height / 4, 0));
-                MainSession.Call(c, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, c.Width / 2, c.Height / 2, 0));
-                MainSession.Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, c.Width / 2, c.Height / 2, 0));
+                ChartTests.Drag(chart, 0.25f, 0.25f, 0.5f, 0.5f);
             });
             boxes.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
